@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to RangeAttackSkill; it exists as its own type.
+/// </summary>
+public class BreakingShot : RangeAttackSkill
+{
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// INACTIVE is 0, the default spawn status.
+/// </summary>
+public enum EnemySpawnStatus
+{
+	INACTIVE,
+	
+	ACTIVE,
+	
+	CLOSE
+};

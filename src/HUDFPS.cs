@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class HUDFPS : MonoBehaviour
+{
+    public HUDFPS()
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Empty state with no behaviour of its own.
+/// </summary>
+public class PriestZombieAttackState4 : CreatureState
+{
+    public PriestZombieAttackState4()
+    {
+    }
+}

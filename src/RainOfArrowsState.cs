@@ -1,0 +1,12 @@
+/// <summary>
+/// Skill state with no behaviour of its own; everything comes from CreatureSkillAttackState.
+/// </summary>
+public class RainOfArrowsState : CreatureSkillAttackState
+{
+    public RainOfArrowsState()
+    {
+
+    }
+
+
+}
