@@ -124,7 +124,7 @@ public class AdditiveColorVary : MonoBehaviour {
         SetUpByMode();
     }
 
-    public void StartDangerous(Color endColor, Color startMainColor, Color endMainColor, float speed) {
+    public void StartDangerous(Color endColor, Color startMainColor, Color endMainColor, float speed = 1.5f) {
         dangerousColor = endColor;
         mainStartColor = startMainColor;
         mainEndColor = endMainColor;

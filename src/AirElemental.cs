@@ -145,11 +145,11 @@ public class AirElemental : Boss
         base.Update();
         // If the player stays caught longer than the attack interval plus the extra time, it
         // forces a ranged attack.
-        if (State == Creature.CATCH_STATE && Time.time - mLastAttackTime > AttackInterval + mInfo.SkillTimeInCatch)
+        if (mState == Creature.CATCH_STATE && Time.time - mLastAttackTime > AttackInterval + mInfo.SkillTimeInCatch)
         {
             SetState(RangePrepareState);
         }
-        else if (State == Creature.RUSH_ATTACK2_STATE && Time.time - StateStartTime > mCycloneRush.Duration)
+        else if (mState == Creature.RUSH_ATTACK2_STATE && Time.time - StateStartTime > mCycloneRush.Duration)
         {
             SetState(Creature.RUSH_ATTACK3_STATE);
         }
@@ -224,7 +224,7 @@ public class AirElemental : Boss
         else if(mInternalState==EInternalState.STUN && mLastHp-Hp>mLeaveStunHp)
         {
             // While it is knocked down the stun is kept; the Update timeout ends it later.
-            if (State != Creature.GET_DOWN_STATE && State != Creature.LYING_STATE && State != Creature.GET_UP_STATE)
+            if (mState != Creature.GET_DOWN_STATE && mState != Creature.LYING_STATE && mState != Creature.GET_UP_STATE)
             {
                 LeaveStun();
                 return true;       
@@ -286,7 +286,7 @@ public class AirElemental : Boss
             {
                 BaseMoveSpeed = mInfo.MoveToTargetSpeed;
                 SetShadowEnable(false);
-                mTargetPosition = mThunderTransform.position;
+                TargetPosition = mThunderTransform.position;
                 SetState(Creature.MOVE_TO_TARGET_STATE);
                 TopviewCamera.GetInstance().SetupMoveCameraInfo(mThunderCamera, 20f, 20f, 5f, false);
                 // Saved so it can return here if no player target is found.
@@ -306,13 +306,13 @@ public class AirElemental : Boss
 
             if (mTarget == null)
             {
-                mTargetPosition = mLastPosition;
+                TargetPosition = mLastPosition;
             }else
             {
-                mTargetPosition = mTarget.GetPosition();
+                TargetPosition = mTarget.GetPosition();
             }
             // Aims a little above the target so the flight ends just above the ground.
-            mTargetPosition.y+=0.5f;
+            TargetPosition += Vector3.up * 0.5f;
             TopviewCamera.GetInstance().SetupMoveCameraInfo(mBossCamera, 20f, 20f, 5f, false);
         }
         else if (message == EConditionMessage.EShowShadow)

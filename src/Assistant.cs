@@ -1759,22 +1759,22 @@ public class Assistant : Creature
     }
 
     /// <summary>
-    /// Maps a creature type to its group head using enum order. The exceptions listed return
-    /// CREATURE_NONE, as does anything at MONSTER or above.
+    /// Maps a zombie to the last type of its group (warriors to zealot, rangers to poisonsac, magic
+    /// to lich) using enum order. Those three, and anything past the lich, return CREATURE_NONE.
     /// </summary>
     public static ECreatureType GetTransformType(ECreatureType type)
     {
-        if (type <= ECreatureType.SOLDIER_ZOMBIE)
+        if (type <= ECreatureType.ZEALOT_ZOMBIE)
         {
-            return type == ECreatureType.ZEALOT_ZOMBIE ? ECreatureType.CREATURE_NONE : ECreatureType.SOLDIER_ZOMBIE;
+            return type == ECreatureType.ZEALOT_ZOMBIE ? ECreatureType.CREATURE_NONE : ECreatureType.ZEALOT_ZOMBIE;
         }
-        else if (type <= ECreatureType.ARCHER_ZOMBIE)
+        else if (type <= ECreatureType.POISONSAC_ZOMBIE)
         {
-            return type == ECreatureType.POISONSAC_ZOMBIE ? ECreatureType.CREATURE_NONE : ECreatureType.ARCHER_ZOMBIE;
+            return type == ECreatureType.POISONSAC_ZOMBIE ? ECreatureType.CREATURE_NONE : ECreatureType.POISONSAC_ZOMBIE;
         }
-        else if (type < ECreatureType.MONSTER)
+        else if (type < ECreatureType.LICH_ZOMBIE)
         {
-            return type == ECreatureType.LICH_ZOMBIE ? ECreatureType.CREATURE_NONE : ECreatureType.MONSTER;
+            return ECreatureType.LICH_ZOMBIE;
         }
 
         return ECreatureType.CREATURE_NONE;

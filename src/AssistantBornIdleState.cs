@@ -14,7 +14,7 @@ public class AssistantBornIdleState : CreatureState
 
     public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)CommonCreatureAnim.Idle1);
+        creature.PlayAnim((int)ECreatureAnim.IDLE);
         creature.GetTarget(true);
     }
 

@@ -14,7 +14,7 @@ public class AssistantCatchState : CreatureState
 
     public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)Creature.ECreatureAnim.ZombieDash);
+        creature.PlayAnim((int)ECreatureAnim.MOVE);
         VFXManager.GetInstance().CreateObject("ZB_effect/vfx_dust_particle", creature.GetTransform(),
                                               Vector3.up, creature.GetTransform().forward, 0.8f);
         if (creature.GetActState() == EActState.SKILL_ATTACK || creature.GetActState() == EActState.SKILL_ATTACK_POSITION)

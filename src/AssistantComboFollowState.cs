@@ -12,7 +12,7 @@ public class AssistantComboFollowState : CreatureState
 
     public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)Creature.ECreatureAnim.ZombieDash);
+        creature.PlayAnim((int)ECreatureAnim.MOVE);
 
         creature.SetPhysicsEnable(false);
     }

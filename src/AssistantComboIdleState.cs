@@ -13,7 +13,7 @@ public class AssistantComboIdleState : CreatureState
 
     public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)Creature.ECreatureAnim.Idle);
+        creature.PlayAnim((int)ECreatureAnim.IDLE);
     }
 
     public override void Update(Creature creature)

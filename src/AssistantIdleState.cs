@@ -14,7 +14,7 @@ public class AssistantIdleState : CreatureState
 
     public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)Creature.ECreatureAnim.Idle);
+        creature.PlayAnim((int)ECreatureAnim.IDLE);
         creature.BeginIdle();
     }
 

@@ -13,7 +13,7 @@ public class AssistantLeaveState : CreatureState
 
     public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)Creature.ECreatureAnim.ZombieDash);
+        creature.PlayAnim((int)ECreatureAnim.MOVE);
         // Changing layer to JUST_FLOOR so it only collides with the floor while leaving.
         creature.GetObject().layer = PhysicsLayer.JUST_FLOOR;
         // The slowdown stays on BaseMoveSpeed after this state.

@@ -13,7 +13,7 @@ public class AssistantMeleeAttack1State : CreatureState
 
     public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)Creature.ECreatureAnim.Attack1);
+        creature.PlayAnim((int)ECreatureAnim.ATTACK1);
         creature.OnMeleeAttack1();
         creature.ResetAttack(ESkillType.CreatureMeleeAttack1);
         Assistant assistant = (Assistant)creature;

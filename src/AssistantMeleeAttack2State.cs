@@ -12,7 +12,7 @@ public class AssistantMeleeAttack2State : CreatureState
 
     public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)Creature.ECreatureAnim.Attack2);
+        creature.PlayAnim((int)ECreatureAnim.ATTACK2);
         creature.OnMeleeAttack2();
         creature.ResetAttack(ESkillType.CreatureMeleeAttack2);
         Assistant assistant = (Assistant)creature;

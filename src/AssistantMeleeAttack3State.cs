@@ -13,7 +13,7 @@ public class AssistantMeleeAttack3State : CreatureState
 
     public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)Creature.ECreatureAnim.Attack3);
+        creature.PlayAnim((int)ECreatureAnim.ATTACK3);
         creature.OnMeleeAttack3();
         creature.ResetAttack(ESkillType.CreatureMeleeAttack3);
         Assistant assistant = (Assistant)creature;

@@ -11,7 +11,7 @@ public class AssistantMoveState : CreatureState
     }
     public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)ECreatureAnim.RUN);
+        creature.PlayAnim((int)ECreatureAnim.MOVE);
 
         //移动的时候关闭物理效果
         creature.SetPhysicsEnable(false);

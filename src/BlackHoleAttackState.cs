@@ -13,7 +13,7 @@ public class BlackHoleAttackState : CreatureState
 
     public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)Creature.ECreatureAnim.AttackSkill);
+        creature.PlayAnim((int)ECreatureAnim.POWER);
         creature.ResetAttack(ESkillType.BlackHole);
         var blackHoleSkill = creature.GetSkill(ESkillType.BlackHole) as BlackHoleSkill;
         blackHoleSkill.Start(creature);

@@ -38,7 +38,7 @@ public class BombSlotManager : MonoBehaviour
     void Start()
     {
         // 由房主决定炸弹信息
-        if (LocalPlayer.GetInstance().IsRoomMaster) {
+        if (Lobby.GetInstance().IsMasterPlayer) {
             // Only the room master uploads the slot count and timing. The server then tells every
             // client where bombs spawn.
             UploadBombInfo();

@@ -15,7 +15,7 @@ public class BreakingShotState : CreatureSkillAttackState
     public override void Start(Creature creature)
     {
         base.Start(creature);
-        creature.PlayAnim((int)Creature.ECreatureAnim.BreakingShot);
+        creature.PlayAnim((int)ECreatureAnim.POWER);
         creature.ResetAttack(ESkillType.BreakingShot);
     }
 

@@ -8,13 +8,6 @@ public enum EBulletState
     Dead,
     Active_Pass_target//子弹经过目标
 }
-//子弹检测碰撞的类型
-public enum EBulletCheckCollisionType
-{
-    NONE,
-    ENEMY,//检测和敌人碰撞
-    PLAYER//检测和玩家碰撞
-}
 //子弹移动状态
 public enum EBulletMoveState
 {
@@ -200,7 +193,7 @@ public class Bullet : GameEntity//这个类代表一个游戏内单位子弹
                 entityObject.transform.rotation = bulletInfo.owner.GetTransform().rotation;
             }
         }
-        else if (mStartDirection == EStartDirection.CURRENT_DIRECTION)
+        else if (mStartDirection == EStartDirection.SAME_WITH_PARENT)
         {
             entityObject.transform.rotation = bulletInfo.owner.GetTransform().rotation;
             mTargetUnit = bulletInfo.owner.Target;
@@ -439,7 +432,7 @@ public class Bullet : GameEntity//这个类代表一个游戏内单位子弹
             //子弹区域状态为无效己经被销毁
             mBulletState = EBulletState.Inactive;
             //子弹击中后发生的行为
-            if (mHitAction == EHitAction.DISAPPEAR)
+            if (mHitAction == EHitAction.Disappear)
             {
                 entityObject.SetActive(false);
             }

@@ -23,7 +23,7 @@ public class ChainLabel : MonoBehaviour
             // Text updates only while a local player exists.
             if (LocalPlayer.GetInstance() != null&&LocalPlayer.GetInstance() != null)
             {
-                if (mType == LabelShowDebugType.ChainTip)
+                if (mType == LabelShowDebugType.Chain_Time)
                 {
                     mPlayerHpLable.text = "Chain Time " + ChainManager.GetInstance().ChainTime;
                 }

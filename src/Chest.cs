@@ -163,7 +163,7 @@ public class Chest
                 GameWorld.GetInstance().GainsFromChest.Add(masterRequip);
                 break;
             case LootRateInChestLevel.ColumnName.DECORATION:
-                AccType accessoryType = EqProperty.RandomAnAccessory();
+                EqType accessoryType = EqProperty.RandomAnAccessory();
                 reward = accessoryType.ToString();
                 Economic.GetInstance().ChangeAccessoryNum(accessoryType, 1);
                 GameWorld.GetInstance().GainsFromChest.Add(new EquipSaveData(accessoryType, 1));

@@ -94,6 +94,8 @@ public class ComboManager
         mLastComboTime = Time.time;
 
         mCombo++;
+        float increase = IncreaseType == 1 ? mComboSlotIncreaseEveryHit : (IncreaseType == 0 ? mComboSlotIncreaseEveryHitFloatingEnemy : mComboSlotIncreaseEveryHitFloatingEnemyBySkill);
+        mValue = Mathf.Min(mValue + increase, mComboSlotMax);
         // Types 0 and 2 are normal and skill hits on a floating target, and type 1 is a grounded
         // hit.
         if (IncreaseType == 0 || IncreaseType == 2)

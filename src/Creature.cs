@@ -15,6 +15,17 @@ public class Creature : GameUnit
     public ESkillType InitiativeSkillType;
 
     public static Timer EnemyAttackTimer = new Timer();
+    // Turning speeds (degrees per second) towards the target: idle assistants, and skills that aim.
+    public static float CreatureIdleRotateSpeed = 180f;
+    public static float CreatureSkillAttackRotateSpeed = 120f;
+
+    // Animator slots (ECreatureAnim numbering) of skills that play a slot of their own.
+    public static class EAnimationType
+    {
+        public const int SHOCKING_HIT_TYPE = (int)ECreatureAnim.POWER;
+        public const int WILD_DANCE_2_TYPE = (int)ECreatureAnim.CLAW_DANCE2;
+        public const int WILD_DANCE_3_TYPE = (int)ECreatureAnim.CLAW_DANCE3;
+    }
 
     public ECreatureType CreatureType { get { return mCreatureType; } }
 
@@ -677,7 +688,7 @@ public class Creature : GameUnit
                 {
                     if (GetActState() == EActState.HELP_ATTACK)
                     {
-                        TopviewCamera.GetInstance().CameraShake = dp.IsFloatingAttack ? EShakeType.FLOATING : EShakeType.SKILL;
+                        TopviewCamera.GetInstance().CameraShake = dp.IsFloatingAttack ? EShakeType.FLAOTING : EShakeType.SKILL;
                     }
                 }
 
@@ -1253,7 +1264,7 @@ public class Creature : GameUnit
     {
         switch(message)
         {
-            case EConditionMessage.ENone:
+            case EConditionMessage.EChooseSkill:
                 {
                     ChooseAttackSkill();
                     return false;

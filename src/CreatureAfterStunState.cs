@@ -11,7 +11,7 @@ public class CreatureAfterStunState: CreatureState
     }
     public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)ECreatureAnim.STUN_RECOVER);
+        creature.PlayAnim((int)ECreatureAnim.AFTER_STUN);
     }
     public override void Update(Creature creature)
     {

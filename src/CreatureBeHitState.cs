@@ -13,7 +13,7 @@ public class CreatureBeHitState : CreatureState
     }
 	public override void Start(Creature creature)
 	{
-        creature.PlayAnim((int)ECreatureAnim.BE_HIT);
+        creature.PlayAnim((int)ECreatureAnim.BEHIT);
 	}
     public override void Update(Creature creature)
     {

@@ -11,7 +11,7 @@ public class CreatureBeforeStunState: CreatureState
     }
     public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)ECreatureAnim.BE_SMITTEN);
+        creature.PlayAnim((int)ECreatureAnim.BEFORE_STUN);
     }
     public override void Update(Creature creature)
     {

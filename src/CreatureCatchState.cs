@@ -12,7 +12,7 @@ public class CreatureCatchState : CreatureState
     }
 	public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)ECreatureAnim.RUN);
+        creature.PlayAnim((int)ECreatureAnim.MOVE);
 
         if (creature.GameUnitType != EGameUnitType.ENEMY)
 		{

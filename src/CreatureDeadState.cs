@@ -13,7 +13,7 @@ public class CreatureDeadState : CreatureState
     }
     public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)ECreatureAnim.DIE);
+        creature.PlayAnim((int)ECreatureAnim.DEAD);
 
         // Multiplayer takes priority, so no single-player achievements are counted there.
         if (GameApp.GetInstance().GetGameMode().IsMultiPlayer())

@@ -12,7 +12,7 @@ public class CreatureFloatingState : CreatureState
     }
     public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)ECreatureAnim.FLY);
+        creature.PlayAnim((int)ECreatureAnim.FLOATING);
         creature.mFloatingState = FloatingState.UP;
 
         // Launch speed is set so the rise stops exactly at the ceiling height: v = sqrt(2 * d *

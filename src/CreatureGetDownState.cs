@@ -12,7 +12,7 @@ public class CreatureGetDownState : CreatureState
     }
     public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)ECreatureAnim.GET_DOWN);
+        creature.PlayAnim((int)ECreatureAnim.GETDOWN);
         creature.isCanBeHit = false;
 
         creature.PlaySound(ESoundName.sound_fall);

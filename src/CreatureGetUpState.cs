@@ -11,7 +11,7 @@ public class CreatureGetUpState : CreatureState
     }
     public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)ECreatureAnim.GET_UP);
+        creature.PlayAnim((int)ECreatureAnim.GETUP);
         creature.isCanBeHit = false;      
         
     }

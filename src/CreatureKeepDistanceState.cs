@@ -20,7 +20,7 @@ public class CreatureKeepDistanceState : CreatureState
     public override void Start(Creature creature)
     {
         creature.GetTarget(true);
-        creature.PlayAnim((int)ECreatureAnim.RUN);
+        creature.PlayAnim((int)ECreatureAnim.MOVE);
 
         
     }

@@ -11,7 +11,7 @@ public class CreatureMoveToTargetState : CreatureState
     }
     public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)ECreatureAnim.RUN);
+        creature.PlayAnim((int)ECreatureAnim.MOVE);
 		
 		if (creature.GameUnitType != EGameUnitType.ENEMY)
 		{

@@ -1087,11 +1087,11 @@ public class CreatureParameter : MonoBehaviour
         // contiguous in ECreatureType, starting at 21, in the same order as m_BossRewardList. A
         // non-boss type gives a negative or out-of-range index and throws.
         int index = (int)type - 21;
-        // In the arena sub mode, index % 5 folds the survival bosses onto the five base boss rows,
-        // and column 4 holds the arena experience. Example: index 7 uses row 2.
+        // In the arena sub mode, index % 9 folds the survival bosses (index 9 to 13) onto the five
+        // base boss rows, and column 4 holds the arena experience. Example: index 11 uses row 2.
         if (GameApp.GetInstance().GetGameMode().IsPlayingArenaSubMode())
         {
-            return m_BossRewardList[index%5].m_RewardList[4];
+            return m_BossRewardList[index%9].m_RewardList[4];
         }
         return m_BossRewardList[index].m_RewardList[0];
     }

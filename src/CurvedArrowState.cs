@@ -15,7 +15,7 @@ public class CurvedArrowState : CreatureSkillAttackState
     public override void Start(Creature creature)
     {
         base.Start(creature);
-        creature.PlayAnim((int)Creature.ECreatureAnim.Skill2);
+        creature.PlayAnim((int)ECreatureAnim.POWER2);
         creature.ResetAttack(ESkillType.CurvedArrow);
 
         var curvedArrowSkill = creature.GetSkill(ESkillType.CurvedArrow) as CurvedArrowSkill;

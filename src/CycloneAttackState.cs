@@ -12,7 +12,7 @@ public class CycloneAttackState : CreatureState
 
     public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)Creature.ECreatureAnim.AttackSkill);
+        creature.PlayAnim((int)ECreatureAnim.POWER);
         creature.ResetAttack(ESkillType.Cyclone);
         ArchmageCycloneSkill cyclone = creature.GetSkill(ESkillType.Cyclone) as ArchmageCycloneSkill;
 

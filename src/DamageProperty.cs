@@ -134,7 +134,7 @@ public class DamageProperty
 
     public bool IsCreatureNormalAttack()
     {
-        if ((skillType >= ESkillType.CreatureMeleeAttack && skillType <= ESkillType.OnlineHorseNormalAttack) || 
+        if ((skillType >= ESkillType.CreatureMeleeAttack && skillType <= ESkillType.BossRangeAttack) || 
             skillType == ESkillType.FireShieldBuff)
         {
             return true;
@@ -152,33 +152,32 @@ public class DamageProperty
 
     public bool IsCreatureSkill()
     {
-        return skillType >= ESkillType.CreatureBuffSkill && skillType <= ESkillType.BossDmgCrit;
+        return skillType >= ESkillType.ShieldBash && skillType <= ESkillType.JumpAttack;
     }
 
     public bool IsSkill()
     {
         // Two enum ranges: player skills below CreatureMeleeAttack, and creature skills from
-        // CreatureBuffSkill to BossDmgCrit.
-        if ((skillType >= ESkillType.NormalSkill_1 && skillType < ESkillType.CreatureMeleeAttack) || 
-            ((skillType >= ESkillType.CreatureBuffSkill && skillType <= ESkillType.BossDmgCrit)))
+        // ShieldBash to JumpAttack.
+        if ((skillType >= ESkillType.Infect && skillType < ESkillType.CreatureMeleeAttack) || 
+            ((skillType >= ESkillType.ShieldBash && skillType <= ESkillType.JumpAttack)))
             return true;
         
         return false;
     }
 
     /// <summary>
-    /// The range here includes CreatureBuffSkill itself and CF_NormalAttack, unlike the instance
-    /// IsNormalAttack.
+    /// The range here includes CF_NormalAttack, unlike the instance IsNormalAttack.
     /// </summary>
     public static bool IsNormalAttack(ESkillType skillType)
     {
         return skillType == ESkillType.PlayerNormalAttack || skillType == ESkillType.CF_NormalAttack || 
-            (skillType >= ESkillType.CreatureMeleeAttack && skillType <= ESkillType.CreatureBuffSkill);
+            (skillType >= ESkillType.CreatureMeleeAttack && skillType <= ESkillType.BossRangeAttack);
     }
 
     public static bool IsSkillAttack(ESkillType skillType)
     {
-        return (skillType >= ESkillType.NormalSkill_1 && skillType < ESkillType.CreatureMeleeAttack && skillType != ESkillType.CF_NormalAttack)
-            || (skillType >= ESkillType.CreatureBuffSkill && skillType <= ESkillType.BossDmgCrit);
+        return (skillType >= ESkillType.Infect && skillType < ESkillType.CreatureMeleeAttack && skillType != ESkillType.CF_NormalAttack)
+            || (skillType >= ESkillType.ShieldBash && skillType <= ESkillType.JumpAttack);
     }
 }

@@ -75,6 +75,7 @@ public enum ECreatureAnim
 		LIGHTING_RAY2 = 8,
 		LIGHTING_RAY3 = 9,
 		BLACK_HOLE    = 11,
+		TELEPORT      = 11,
 		SPIKE1         = 18,
 		SPIKE2         = 19,
 		SPIKE3         = 20,

@@ -421,9 +421,7 @@ public abstract class Enemy : Creature {
             Vector3 v = GetPosition() - targetPoint;
             v.y = 0;
             v.Normalize();
-            // Quaternion.EulerAngles takes radians, so these values are treated as radians, not
-            // degrees.
-            Quaternion q = Quaternion.EulerAngles(0, angle[mAttackId % angle.LongLength], 0);
+            Quaternion q = Quaternion.Euler(0, angle[mAttackId % angle.LongLength], 0);
             Vector3 direction = q * v;
             direction.Normalize();
             // The result is one unit from the target, on the side of this enemy, turned by the

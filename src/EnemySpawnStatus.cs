@@ -9,5 +9,7 @@ public enum EnemySpawnStatus
 	
 	ACTIVE,
 	
-	CLOSE
+	CLOSE,
+
+	OVER
 };

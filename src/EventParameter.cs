@@ -466,10 +466,10 @@ public class EventParameter : MonoBehaviour {
             foreach (WaveInfoParam waveInfo in wave.m_WaveParam) {
                 // These checks rely on the enum order: each range covers every value between its
                 // two bounds. Types outside both ranges are not counted.
-                if (waveInfo.m_EnemyType >= ECreatureType.Type_Ashigaru_A && waveInfo.m_EnemyType <= ECreatureType.Type_Samurai_B) {
+                if (waveInfo.m_EnemyType >= ECreatureType.SOLDIER_ZOMBIE && waveInfo.m_EnemyType <= ECreatureType.LICH_ZOMBIE) {
                     num += waveInfo.m_Amount;
                 }
-                else if (waveInfo.m_EnemyType >= ECreatureType.Type_Archer_A && waveInfo.m_EnemyType <= ECreatureType.Archer_C) {
+                else if (waveInfo.m_EnemyType >= ECreatureType.KNIGHT && waveInfo.m_EnemyType <= ECreatureType.SURVIVAL_ARCHMAGE) {
                     num += waveInfo.m_Amount;
                 }
             }
@@ -483,7 +483,7 @@ public class EventParameter : MonoBehaviour {
         foreach (WaveParam wave in m_WaveParams) {
             foreach (WaveInfoParam waveInfo in wave.m_WaveParam) {
                 // Counts only the first range, not the archer range used in GetWholeEnemyNumber.
-                if (waveInfo.m_EnemyType >= ECreatureType.Type_Ashigaru_A && waveInfo.m_EnemyType <= ECreatureType.Type_Samurai_B) {
+                if (waveInfo.m_EnemyType >= ECreatureType.SOLDIER_ZOMBIE && waveInfo.m_EnemyType <= ECreatureType.LICH_ZOMBIE) {
                     num += waveInfo.m_Amount;
                 }
             }

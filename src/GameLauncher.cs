@@ -82,6 +82,7 @@ public class GameLauncher : MonoBehaviour
 		}
 		Debug.Log("UDID = " + GameApp.GetInstance().UUID);
 		bool isLoaded = SaveManager.GetInstance().LoadGame();
+		Debug.Log(isLoaded ? "Save loaded" : "No save: first-time profile");
 		if (isLoaded)
 		{
 			GameWorld.GetInstance().UseGameData();
@@ -222,7 +223,7 @@ public class GameLauncher : MonoBehaviour
 	
     IEnumerator SetAds()
     {
-        WWW getAppStatusWWW = new WWW("http://203.0.113.10:8088/AdvertServer/GetAppStatus?appcode=APP_CODE&v=" + GlobalState.version);
+        WWW getAppStatusWWW = new WWW("http://" + ServerSettings.Get("AdsHost") + ":8088/AdvertServer/GetAppStatus?appcode=APP_CODE&v=" + GlobalState.version);
         while (!getAppStatusWWW.isDone)
         {
             yield return new WaitForSeconds(0.5f);
@@ -249,7 +250,7 @@ public class GameLauncher : MonoBehaviour
                 getAppStatusWWW = null;
             }
         }
-        getAppStatusWWW = new WWW("http://203.0.113.10:8088/AdvertServer/GetAdvertControl?appcode=APP_CODE&v=" + GlobalState.version + "&adcodes=ad001,ad002,ad003");
+        getAppStatusWWW = new WWW("http://" + ServerSettings.Get("AdsHost") + ":8088/AdvertServer/GetAdvertControl?appcode=APP_CODE&v=" + GlobalState.version + "&adcodes=ad001,ad002,ad003");
         Debug.Log("GlobalState.version : " + GlobalState.version);
         while (!getAppStatusWWW.isDone)
         {
@@ -282,7 +283,7 @@ public class GameLauncher : MonoBehaviour
 	
     IEnumerator IAPChecker()
     {
-        WWW getAppStatusWWW = new WWW("http://203.0.113.10:8088/AdvertServer/GetAppStatus?appcode=APP_CODE");
+        WWW getAppStatusWWW = new WWW("http://" + ServerSettings.Get("AdsHost") + ":8088/AdvertServer/GetAppStatus?appcode=APP_CODE");
         while (!getAppStatusWWW.isDone)
         {
             yield return new WaitForSeconds(0.5f);
@@ -316,7 +317,7 @@ public class GameLauncher : MonoBehaviour
             }
         }
 		
-        WWW getBase64MinLengthWWW = new WWW("http://203.0.113.10:7671/IapStatServer/GetVerifyLen?appcode=APP_CODE");
+        WWW getBase64MinLengthWWW = new WWW("http://" + ServerSettings.Get("ReceiptCheckHost") + ":7671/IapStatServer/GetVerifyLen?appcode=APP_CODE");
         while (!getBase64MinLengthWWW.isDone)
         {
             yield return new WaitForSeconds(0.5f);
@@ -398,6 +399,7 @@ public class GameLauncher : MonoBehaviour
         bool isNew = GameApp.GetInstance().GetGlobalState().bIsNewReward;
         string newOne = isNew ? "1" : "0";
         url += "?uuid=" + uuid_ + "&password=" + password + "&check=" + check + "&isnew=" + newOne;
+        Debug.Log("CheckDialyReward " + url);
 
         WWW www = new WWW(url);
         yield return www;

@@ -500,7 +500,7 @@ public class GameUnit : GameEntity
                 hitForce = Vector3.MoveTowards(hitForce, Vector3.zero, mImpactDecaySpeed * Time.deltaTime);
             }
         }
-        else if (mImpactDecaysType == EPushForceDecay.Exponential)
+        else if (mImpactDecaysType == EPushForceDecay.Lerp)
         {
             while (hitForce.sqrMagnitude > 0.04)
             {
@@ -535,7 +535,7 @@ public class GameUnit : GameEntity
     {
         if (mImpact.sqrMagnitude > 0.04)
         {
-            if (mImpactDecaysType == EPushForceDecay.Exponential)
+            if (mImpactDecaysType == EPushForceDecay.Lerp)
             {
                 mImpact = Vector3.Lerp(mImpact, Vector3.zero, 10 * Time.deltaTime);
 

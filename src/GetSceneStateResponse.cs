@@ -45,7 +45,8 @@ class GetSceneStateResponse : Response
 
     public override void ProcessRobotLogic(Robot robot)
     {
-        // Robots are only moved to a fixed spot.
+        // Robots are moved to a fixed spot and start playing.
         robot.o.transform.position = new Vector3(-10, 0.1f, -10);
+        robot.SetState(robot.playingState);
     }
 }

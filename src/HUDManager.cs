@@ -591,7 +591,7 @@ public class HUDManager
         PageMessage gotoPage = PageMessage.PageStart;
         // Single-player saves before leaving. Online play either quits to the start page or leaves
         // the room and stays in multiplayer.
-        if (GameApp.GetInstance().GetGameMode().TypeOfNetwork == NetworkType.Internal_SinglePlayer)
+        if (GameApp.GetInstance().GetGameMode().TypeOfNetwork == NetworkType.Single)
         {
             SaveManager.GetInstance().SaveGame();
             gotoPage = PageMessage.PageMulti_SinglePlayerMode;

@@ -114,7 +114,7 @@ public class HarvestAssistantManage : MonoBehaviour
 			}
 			else
 			{
-				UIMsgBox.instance.ShowMessage(new InGameMessageHandler (), LocalizationManager.GetInstance ().GetString ("MESSAGE_NOENOUGHMITHRIL"), MessageManager.CommonCode.CONFIRM_BACK, 9);
+				UIMsgBox.instance.ShowMessage(new InGameMessageHandler (), LocalizationManager.GetInstance ().GetString ("MESSAGE_NOENOUGHMITHRIL"), (byte)UIMsgBox.ButtonType.OKANDCANCEL, 9);
 			}
 		}
 	}
@@ -126,7 +126,7 @@ public class HarvestAssistantManage : MonoBehaviour
 		for (int i = 0; i < StorageGrid.transform.childCount; ++i) {
 			GameObject tGameObject = StorageGrid.transform.GetChild (i).gameObject;
 			if (tGameObject.name.Equals("Item")) {
-				TempAssistantRepo.Add(tGameObject.GetComponent<HarvestItemManage>().Avatar);
+				TempAssistantRepo.Add(tGameObject.GetComponent<StroageItemManage>().Avatar);
 			}
 		}
 		// A count difference already means a change; otherwise each old member must still be
@@ -182,7 +182,7 @@ public class HarvestAssistantManage : MonoBehaviour
 			GameObject tGameObject = HarvestGrid.transform.GetChild (i).gameObject;
 			if (tGameObject.name.Equals("Item")) 
 			{
-				SerializedAssistant assistant = tGameObject.GetComponent<HarvestItemManage>().Avatar;
+				SerializedAssistant assistant = tGameObject.GetComponent<StroageItemManage>().Avatar;
 				GoodBuy.Unequip (assistant);
 				GoodBuy.UnAccess (assistant);
 				price ++;

@@ -228,7 +228,7 @@ public abstract class ICharacterSkill : Skill
 	public BuffInfo[] GetBuffInfos()
 	{
 		// Buffs apply all together or not at all, with probability BuffProbability.
-		if(Random.value < BuffProbability)
+		if(UnityEngine.Random.value < BuffProbability)
 		{
 			return BuffInfo;
 		}

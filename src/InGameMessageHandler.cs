@@ -10,7 +10,7 @@ class InGameMessageHandler : UIMsgListener
         {
             switch (buttonId)
             {
-                case UIMsg.UIMsgButton.BUTTON_YES:
+                case UIMsg.UIMsgButton.OK:
                     UIMsgBox.instance.CloseMessage();
                     HUDManager.GetInstance().BuyMithril();
                     break;

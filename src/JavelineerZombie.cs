@@ -7,7 +7,7 @@ public class JavelineerZombie : Assistant
         mCreatureType = ECreatureType.JAVELINEER_ZOMBIE;
         // This array is longer than the others because the range attack animation sits at slot 18,
         // reached through GetRangeAttackAnim.
-        mAnimNames = new string[(int)EAnimNames.Count] {
+        mAnimNames = new string[] {
             "Base.Idle",
             "Base.Move",
             "Base.Attack",

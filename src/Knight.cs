@@ -142,10 +142,9 @@ public class Knight : Boss
         // 关掉射线
         SetRayEnable(false);
 
-        // The same state is added twice here.
         AddSkillState(THROW_WEAPON_ATTACK1_STATE);
         AddSkillState(THROW_WEAPON_ATTACK2_STATE);
-        AddSkillState(THROW_WEAPON_ATTACK2_STATE);
+        AddSkillState(THROW_WEAPON_ATTACK3_STATE);
         AddSkillState(SPIN_ATTACK_STATE);
 
     }

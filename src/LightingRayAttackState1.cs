@@ -12,7 +12,7 @@ public class LightingRayAttackState1 : CreatureState
 
     public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)Creature.ECreatureAnim.AttackSkill1);
+        creature.PlayAnim((int)ECreatureAnim.LIGHTING_RAY1);
         if (creature.Target == null) 
         {
             // A target is fetched at once if there is none, so the creature can face something

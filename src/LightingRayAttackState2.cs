@@ -13,7 +13,7 @@ public class LightingRayAttackState2 : CreatureState
 
     public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)Creature.ECreatureAnim.AttackSkill2);
+        creature.PlayAnim((int)ECreatureAnim.LIGHTING_RAY2);
         creature.ResetAttack(ESkillType.LightingRay);
         creature.PlaySoundLoop(ESoundName.sound_thunder);
 

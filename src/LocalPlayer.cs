@@ -187,10 +187,10 @@ public class LocalPlayer : Player
             // The state is sent before base.SetState applies it locally.
             SendPlayerState(state);
 
-			// Narrower than IsMultiPlayer: only PlayOnline drops mithril on death. The count
+			// Only a multiplayer match drops mithril on death. The count
 			// depends on whether the player holds the flag, and a count of zero or less sends
 			// nothing.
-			bool isMultiPlayer = GameApp.GetInstance().GetGameMode().ModePlay == GameModeManager.PlayMode.PlayOnline;
+			bool isMultiPlayer = GameApp.GetInstance().GetGameMode().IsMultiPlayerMode();
             if (isMultiPlayer && Player.DEAD_STATE == state)
             {
                 // 持有秘银时死亡可能产生秘银。

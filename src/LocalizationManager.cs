@@ -64,6 +64,7 @@ public class LocalizationManager
                     // old language; GetString then returns keys unchanged.
                     mDictionary.Clear();
                     Load(asset);
+                    Debug.Log("Language loaded: " + mLanguage);
                     asset = null;
                 }
                 else

@@ -211,10 +211,9 @@ public class LootManager {
 
         if (enemy.IsBoss())
         {
-            // Potion rates are indexed by offset from DRAGON. Boss types must therefore follow
-            // DRAGON in enum order, matching the array; a type before DRAGON gives a negative
-            // index.
-            int index = (int)enemy.CreatureType - (int)ECreatureType.DRAGON;
+            // Potion rates are indexed by offset from KNIGHT, the first boss type, so the boss
+            // types must stay in enum order, matching the array.
+            int index = (int)enemy.CreatureType - (int)ECreatureType.KNIGHT;
             dropRate = (float)mLootRate.ConvertionPotionRate[index];
             if ( rnd < dropRate )
             {
@@ -248,10 +247,10 @@ public class LootManager {
             return false;
         }
 
-        // Relies on enum order: every type from BIG_FAT to SHIKIGAMI inclusive never gives a
-        // stone.
-        if ((enemy.CreatureType >= ECreatureType.BIG_FAT ) &&
-            (enemy.CreatureType <= ECreatureType.SHIKIGAMI ))
+        // Relies on enum order: the small elements and the demolisher have no zombie form, so they
+        // never give a stone.
+        if ((enemy.CreatureType >= ECreatureType.SMALL_ELEMENT_STONE ) &&
+            (enemy.CreatureType <= ECreatureType.DEMOLISHER ))
         {
             //不会掉落boss
             return false;

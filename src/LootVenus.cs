@@ -65,9 +65,9 @@ public class LootVenus : LootScript {
         // Only catch-flag mode sends a request. The object itself is left in place here.
         if (GameApp.GetInstance().GetGameMode().IsCatchFlagMode())
         {
-            // When uid equals the local user ID, the request waits until m_DelayPickInterval
-            // seconds have passed since Set.
-            if (uid != LocalPlayer.GetInstance().GetUserID() ||
+            // Venus the local player dropped itself waits until m_DelayPickInterval seconds
+            // have passed since Set.
+            if (ownerId != LocalPlayer.GetInstance().GetUserID() ||
                  Time.time - mComeoutTime > m_DelayPickInterval)
             {
                 PickVenusRequest request = new PickVenusRequest(uid);

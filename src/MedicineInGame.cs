@@ -55,7 +55,7 @@ public class MedicineInGame
         UILabel label;
 
         // Any type other than revive bottles is shown on the health bottle label.
-        if (type == MedicinalType.BOTTLE_HEALTH)
+        if (type == MedicinalType.BOTTLE_HP)
         {
             label = HpBottleNum;
         }

@@ -11,8 +11,8 @@ public class MultiPlayerManage : MonoBehaviour
     public GameObject Grid;
     public GameObject Item;
 
-    private RoomItemManage highLight;
-    public RoomItemManage HighLight
+    private UIRoom highLight;
+    public UIRoom HighLight
     {
         set
         {

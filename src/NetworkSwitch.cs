@@ -16,9 +16,9 @@ public class NetworkSwitch : MonoBehaviour, UIMsgListener {
 
     void LoginServer()
     {
-        // Only the SocialGamer network type logs in here; any other type makes this method do
+        // Only the Internet network type logs in here; any other type makes this method do
         // nothing.
-        if (GameApp.GetInstance().GetGameMode().TypeOfNetwork == MPNetworkPackage.Type.SocialGamer)
+        if (GameApp.GetInstance().GetGameMode().TypeOfNetwork == NetworkType.MultiPlayer_Internet)
         {
             UIRoomList.LoginAsUser();
             UILoadingNet.m_instance.ShowSystem(LocalizationManager.GetInstance().GetString("MSG_NET_LOGIN_TIMEOUT"), 10.0f, 18, this);
@@ -61,7 +61,7 @@ public class NetworkSwitch : MonoBehaviour, UIMsgListener {
     public void OnButtonClick(UIMsg whichMsg, UIMsg.UIMsgButton buttonId) {
         if (whichMsg.EventId == 200) {
             UIMsgBox.instance.CloseMessage();
-            if (buttonId == UIMsg.UIMsgButton.UIMBUTTON_1) {
+            if (buttonId == UIMsg.UIMsgButton.OK) {
                 optionMenu.SetActive(true);
             }
             else {
@@ -74,7 +74,7 @@ public class NetworkSwitch : MonoBehaviour, UIMsgListener {
         else if (whichMsg.EventId == 52) // login as guest?
         {
             UIMsgBox.instance.CloseMessage();
-            if (buttonId == UIMsg.UIMsgButton.UIMBUTTON_1) {
+            if (buttonId == UIMsg.UIMsgButton.OK) {
                 LoginServer();
             }
         }

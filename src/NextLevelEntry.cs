@@ -79,7 +79,7 @@ public class NextLevelEntry : MonoBehaviour, UIMsgListener
         if (whichMsg.EventId == 80)
         {
             UIMsgBox.instance.CloseMessage();
-            if (buttonId == UIMsg.UIMsgButton.UIMsgButtonOk)
+            if (buttonId == UIMsg.UIMsgButton.OK)
             {
                 // Deactivating stops Update, so the prompt cannot reopen while the fade runs.
                 gameObject.SetActive(false);

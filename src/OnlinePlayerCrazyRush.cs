@@ -1,3 +1,4 @@
+using UnityEngine;
 /// <summary>
 /// Online charge: the unit cannot be hit for skill.Duration; only the local copy steers and deals
 /// damage.
@@ -6,7 +7,7 @@ public class OnlinePlayerCrazyRush : PlayerState
 {
     public override void Start(Player player)
     {
-        player.PlayAnim((int)ECreatureAnimation.CRAZYRUSH);
+        player.PlayAnim((int)EPlayerAnim.Online_CrazyRush);
         player.isCanBeHit = false;
         player.GetSkill(ESkillType.Online_CrazyRush).Start(player);
         player.ResetAttack(ESkillType.Online_CrazyRush);

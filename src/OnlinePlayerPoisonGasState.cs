@@ -1,3 +1,4 @@
+using UnityEngine;
 /// <summary>
 /// Online area attack with no hit reaction; it ends at 85% of the animation.
 /// </summary>
@@ -5,7 +6,7 @@ public class OnlinePlayerPoisonGasState : PlayerState
 {
     public override void Start(Player player)
     {
-        player.PlayAnim((int)ECreatureAnimation.POISONGAS);
+        player.PlayAnim((int)EPlayerAnim.Online_PoisonGas);
         player.isCanBeHit = false;
         player.GetSkill(ESkillType.Online_PoisonGas).Start(player);
         player.ResetAttack(ESkillType.Online_PoisonGas);

@@ -1,3 +1,4 @@
+using UnityEngine;
 /// <summary>
 /// Online curved shot; it hands over to the post-shot state at 95%, and that state ends the skill.
 /// </summary>
@@ -5,7 +6,7 @@ public class OnlinePlayerShotState : PlayerState
 {
     public override void Start(Player player)
     {
-        player.PlayAnim((int)ECreatureAnimation.SHOT);
+        player.PlayAnim((int)EPlayerAnim.Online_Shooting);
         player.isCanBeHit = false;
 
         // The shot counters are cleared before the skill starts so each cast begins fresh.

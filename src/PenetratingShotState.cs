@@ -14,7 +14,7 @@ public class PenetratingShotState : CreatureSkillAttackState
     public override void Start(Creature creature)
     {
         base.Start(creature);
-        creature.PlayAnim((int)Creature.ECreatureAnim.Skill1);
+        creature.PlayAnim((int)ECreatureAnim.POWER);
         creature.ResetAttack(ESkillType.PenetratingShot);
         VFXManager.GetInstance().CreateObject("ZB_effect/vfx_Arrow_PowerShot02",
                                               creature.GetTransform().FindChild(BoneName.ArcherLeftHand),
@@ -53,7 +53,7 @@ public class PenetratingShotState : CreatureSkillAttackState
         // ends; with Times = 3 the clip plays three times.
         if (creature.CurrentAnimTime > skill.TimeStartNextAttack && skill.CurrentTime < skill.Times)
         {
-            creature.PlayAnim((int)Creature.ECreatureAnim.Skill1);
+            creature.PlayAnim((int)ECreatureAnim.POWER);
         }
 
         // The state only finishes after the last shot, once 90% of that final clip has played.

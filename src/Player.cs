@@ -419,8 +419,7 @@ public class Player : GameUnit
     void InitParam()
     {
         mParam = new CreatureParam();
-        // The array is sized 43, so every EParamName value used as an index must stay below 43.
-        mParam.mParams = new float[43];
+        mParam.mParams = new float[(int)EParamName.PARAM_NUM];
         if (mFightConfig != null)
         {
             mParam.mParams[(int)EParamName.ASSIST_FIND_TARGET_RADIUS] = mFightConfig.AssistFindTargetRadius;
@@ -830,7 +829,7 @@ public class Player : GameUnit
                             }
                             else
                             {
-                                TopviewCamera.GetInstance().CameraShake = dp.IsFloatingAttack ? EShakeType.FLOATING : EShakeType.HIT;
+                                TopviewCamera.GetInstance().CameraShake = dp.IsFloatingAttack ? EShakeType.FLAOTING : EShakeType.NORMAL;
                             }
                         }
 
@@ -1058,7 +1057,7 @@ public class Player : GameUnit
 
     public override void OnHitTarget(GameUnit target, ESkillType skillType, HitTargetInfo info)
     {
-        if (skillType == ESkillType.NormalAttack || skillType == ESkillType.Infect ||
+        if (skillType == ESkillType.PlayerNormalAttack || skillType == ESkillType.Infect ||
             skillType == ESkillType.Spray || skillType == ESkillType.Fart || skillType == ESkillType.CrazyRush)
         {
             target.PlaySound(ESoundName.sound_hit_blunt);
@@ -1776,7 +1775,7 @@ public class Player : GameUnit
     public void useHealthBottle()
     {
         mMedicinal.MedicineConsume(MedicinalType.BOTTLE_HP, 1,
-            new MedicineInGame.MedicineDelegate(GameWorld.GetInstance().TeamRestore),
+            p => GameWorld.GetInstance().TeamRestore((float)p),
             CreatureParameter.GetInstance().LootRate.HealthBottleHpAmount);
         PlaySound(ESoundName.sound_use_bottle);
     }

@@ -1,3 +1,4 @@
+using UnityEngine;
 /// <summary>
 /// Runs toward a follow point on the current combo assistant, then goes into the combo attack.
 /// </summary>
@@ -5,7 +6,7 @@ public class PlayerAutoMoveState : PlayerState
 {
 	public override void Start (Player player)
 	{
-		player.PlayAnim((int)ECreatureAnimation.RUN);
+		player.PlayAnim((int)EPlayerAnim.Move);
 		player.ChangeDirectionTime = 0;
 
 		// Physics is off while auto-moving and is turned back on in End.

@@ -2,7 +2,7 @@ public class PlayerBeHitState : PlayerState
 {
 	public override void Start(Player player)
 	{
-		player.PlayAnim((int)ECreatureAnimation.BEAT);
+		player.PlayAnim((int)EPlayerAnim.BeHit);
 	}
 	
 	public override void Update(Player player)

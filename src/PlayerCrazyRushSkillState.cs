@@ -1,3 +1,4 @@
+using UnityEngine;
 /// <summary>
 /// Second phase of the crazy rush; it lasts skill.Duration and then moves to phase three.
 /// </summary>
@@ -5,7 +6,7 @@ public class PlayerCrazyRushSkillState : PlayerState
 {
 	public override void Start(Player player)
 	{
-		player.PlayAnim((int)ECreatureAnimation.CRAZYRUSH02);
+		player.PlayAnim((int)EPlayerAnim.CrazyRush02);
 		
 		GameObject effecObj = VFXManager.GetInstance().CreateObject(
 			"ZB_effect/fx011_chuanci",

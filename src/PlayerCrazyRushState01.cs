@@ -2,7 +2,7 @@ public class PlayerCrazyRushState01 : PlayerState
 {
 	public override void Start(Player player)
 	{
-		player.PlayAnim((int)ECreatureAnimation.CRAZYRUSH01);
+		player.PlayAnim((int)EPlayerAnim.CrazyRush01);
 		player.isCanBeHit = false;
 		
 		CrazyRushSkill Skill = player.GetSkill(ESkillType.CrazyRush) as CrazyRushSkill;

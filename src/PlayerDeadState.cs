@@ -2,7 +2,7 @@ public class PlayerDeadState : PlayerState
 {
 	public override void Start(Player player)
 	{
-		player.PlayAnim((int)ECreatureAnimation.DEAD);
+		player.PlayAnim((int)EPlayerAnim.Dead);
 		// In multiplayer the player lies for 5 seconds and may be revived; in single play the game
 		// ends.
 		if (GameApp.GetInstance().GetGameMode().IsMultiPlayer())

@@ -1,3 +1,4 @@
+using UnityEngine;
 /// <summary>
 /// Invulnerable skill that hits every frame until 90% of the animation.
 /// </summary>
@@ -5,7 +6,7 @@ public class PlayerFartState : PlayerState
 {
 	public override void Start(Player player)
 	{
-		player.PlayAnim((int)ECreatureAnimation.FART);
+		player.PlayAnim((int)EPlayerAnim.Fart);
 		VFXManager.GetInstance().CreateObject(
 			"ZB_effect/fx009_shenlongquan",
 			player.GetTransform(),

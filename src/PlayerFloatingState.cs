@@ -1,3 +1,4 @@
+using UnityEngine;
 /// <summary>
 /// Knocked into the air: rises to FightFloating.Up, hangs for TimeInTop, then falls under gravity
 /// and lands into GetDown.
@@ -6,7 +7,7 @@ public class PlayerFloatingState : PlayerState
 {
 	public override void Start(Player player)
 	{
-		player.PlayAnim((int)ECreatureAnimation.FLOATING);
+		player.PlayAnim((int)EPlayerAnim.Floating);
 		
 		player.PlayerFloatingState = FloatingState.UP;
 		

@@ -1,3 +1,4 @@
+using UnityEngine;
 public class PlayerFrozenState : PlayerState
 {
 	public override void Start(Player player)

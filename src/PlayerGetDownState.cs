@@ -2,7 +2,7 @@ public class PlayerGetDownState : PlayerState
 {
 	public override void Start(Player player)
 	{
-		player.PlayAnim((int)ECreatureAnimation.GET_DOWN);
+		player.PlayAnim((int)EPlayerAnim.GetDown);
 		// The unit cannot be hit while falling, lying or getting up.
 		player.isCanBeHit = false;
 		

@@ -2,7 +2,7 @@ public class PlayerGetUpState : PlayerState
 {
 	public override void Start(Player player)
 	{
-		player.PlayAnim((int)ECreatureAnimation.GET_UP);
+		player.PlayAnim((int)EPlayerAnim.GetUp);
 		player.isCanBeHit = false;
 	}
 

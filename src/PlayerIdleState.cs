@@ -2,7 +2,7 @@ public class PlayerIdleState : PlayerState
 {
 	public override void Start (Player player)
 	{
-		player.PlayAnim((int)ECreatureAnimation.STAND);		
+		player.PlayAnim((int)EPlayerAnim.Idle);		
 	}
 	
 	public override void Update (Player player)

@@ -5,7 +5,7 @@ class PlayerInfectSkillState : PlayerState
 {
 	public override void Start (Player player)
 	{		
-		player.PlayAnim((int)ECreatureAnimation.Infect);
+		player.PlayAnim((int)EPlayerAnim.Infect);
 	}
 
 	public override void Update (Player player)

@@ -1,8 +1,9 @@
+using UnityEngine;
 public class PlayerInfectWithoutCaptureState : PlayerState
 {
 	public override void Start(Player player)
 	{
-		player.PlayAnim((int)ECreatureAnimation.SHOT);
+		player.PlayAnim((int)EPlayerAnim.Infect);
 		VFXManager.GetInstance().CreateObject(
 			"ZB_effect/vfx_Player_SpecialAttack",
 			player.GetTransform(),

@@ -1,8 +1,9 @@
+using UnityEngine;
 public class PlayerLyingState : PlayerState
 {
 	public override void Start(Player player)
 	{
-		player.PlayAnim((int)ECreatureAnimation.LYING);
+		player.PlayAnim((int)EPlayerAnim.Lying);
 		
 		// FloatingTime is reused here as the start time of lying.
 		player.FloatingTime = Time.time;

@@ -8,7 +8,7 @@ public class PlayerMoveForward : PlayerState
 {
     public override void Start(Player player)
     {
-        player.PlayAnim((int)EPlayerAnim.Walk);
+        player.PlayAnim((int)EPlayerAnim.Move);
         player.ChangeDirectionTime = 0f;
 
         // Physics stays off for the whole walk. End turns it back on for every exit.

@@ -7,7 +7,7 @@ public class PlayerMoveState : PlayerState
 {
     public override void Start(Player player)
     {
-        player.PlayAnim((int)EPlayerAnim.Walk);
+        player.PlayAnim((int)EPlayerAnim.Move);
     }
 
     public override void Update(Player player)

@@ -7,7 +7,7 @@ public class PlayerSprayState : PlayerState
 {
     public override void Start(Player player)
     {
-        player.PlayAnim((int)EPlayerAnim.Skill_06_Packing);
+        player.PlayAnim((int)EPlayerAnim.Spray02);
 
         // TransformDirection turns (0,3,2) into the player's rotation, giving 3 up and 2 forward,
         // and ignores the player's position and scale.

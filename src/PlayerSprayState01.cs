@@ -8,7 +8,7 @@ public class PlayerSprayState01 : PlayerState
 {
     public override void Start(Player player)
     {
-        player.PlayAnim((int)EPlayerAnim.Skill_07_Moving);
+        player.PlayAnim((int)EPlayerAnim.Spray01);
         player.isCanBeHit = false;
 
         // The Spray skill must be a CharacterSpraySkill, or the cast yields null and the next line

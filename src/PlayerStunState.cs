@@ -5,7 +5,7 @@ public class PlayerStunState : PlayerState
     public override void Start(Player player)
     {
         // Flag mode uses its own stun animation.
-        int name = player.IsFlagMode() ? (int)EPlayerAnim.Stun2 : (int)EPlayerAnim.Stun;
+        int name = player.IsFlagMode() ? (int)EPlayerAnim.Online_Stun : (int)EPlayerAnim.Stun;
         player.PlayAnim(name);
 
         // The effect's lifetime argument equals the stun time, so it lasts as long as the stun.

@@ -20,7 +20,7 @@ public class PriestZombie : Assistant
         : base()
     {
         mCreatureType = ECreatureType.PRIEST_ZOMBIE;
-        mAnimNames = new string[(int)EAnimNames.Count] {
+        mAnimNames = new string[] {
             "Base.Idle",
             "Base.Run",
             "Base.Attack",

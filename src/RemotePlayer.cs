@@ -179,7 +179,7 @@ public class RemotePlayer : Player
 			GameObject skillObject = AllPlayerConfig.GetBySkillMode(skillModelType);
 			// Assumes a prefab exists for every skill model other than -1; a missing one fails
 			// here.
-			GameObject playerObject = Instantiate(skillObject) as GameObject;
+			GameObject playerObject = Object.Instantiate(skillObject) as GameObject;
 			playerObject.SetActive(true);
 			playerObject.transform.parent = null;
 			PostStartBattle(this, playerObject);
@@ -429,7 +429,7 @@ public class RemotePlayer : Player
 	/// </summary>
 	public override bool OnHpChange()
 	{
-		if (!IsFlagMode() || GameApp.GetInstance().GetGameMode().ModePlay != E_PLAYMODE.VENUS_BATTLE)
+		if (!IsFlagMode() || GameApp.GetInstance().GetGameMode().ModePlay != Mode.CatchFlag)
 		{
 			return false;
 		}
@@ -607,7 +607,7 @@ public class RemotePlayer : Player
 		else
 		{
 			GameObject skillObject = AllPlayerConfig.GetBySkillMode(skillModelType);
-			GameObject playerObject = Instantiate(skillObject) as GameObject;
+			GameObject playerObject = Object.Instantiate(skillObject) as GameObject;
 			playerObject.SetActive(true);
 			playerObject.transform.parent = null;
 			PostCreateInBattle(this, playerObject);

@@ -105,9 +105,9 @@ public class RoleBase :UIPageController
             }
             if (SkillIconManage[1] != null)
             {
-                // A team skill is shown only if it lies above Empty and up to PlayerSkillEnd;
+                // A team skill is shown only if it lies above TeamSkillNone and up to TeamMasterSkill;
                 // anything else hides its icon.
-                if ((int)teamSkill[0] > (int)ESkillType.Empty && (int)teamSkill[0] <= (int)ESkillType.PlayerSkillEnd)
+                if ((int)teamSkill[0] > (int)ESkillType.TeamSkillNone && (int)teamSkill[0] <= (int)ESkillType.TeamMasterSkill)
                 {
                     SkillIconManage[1].gameObject.SetActive(true);
                     SkillIconManage[1].SetSkill(teamSkill[0]);
@@ -116,7 +116,7 @@ public class RoleBase :UIPageController
                 {
                     SkillIconManage[1].gameObject.SetActive(false);
                 }
-                if ((int)teamSkill[1] > (int)ESkillType.Empty && (int)teamSkill[1] <= (int)ESkillType.PlayerSkillEnd)
+                if ((int)teamSkill[1] > (int)ESkillType.TeamSkillNone && (int)teamSkill[1] <= (int)ESkillType.TeamMasterSkill)
                 {
                     SkillIconManage[2].gameObject.SetActive(true);
                     SkillIconManage[2].SetSkill(teamSkill[1]);
@@ -160,15 +160,15 @@ public class RoleBase :UIPageController
     /// </summary>
     public static Race RaceType(ECreatureType Type)
     {
-        if ((Type >= ECreatureType.CT_ORC_PEASANT) && (Type <= ECreatureType.CT_BAT))
+        if ((Type >= ECreatureType.SOLDIER_ZOMBIE) && (Type <= ECreatureType.ZEALOT_ZOMBIE))
         {
             return RoleBase.Race.Warrior;
         }
-        else if ((Type >= ECreatureType.CT_LKF_PEASANT) && (Type <= ECreatureType.CT_LORD_DRAGON))
+        else if ((Type >= ECreatureType.ARCHER_ZOMBIE) && (Type <= ECreatureType.POISONSAC_ZOMBIE))
         {
             return RoleBase.Race.Ranger;
         }
-        else if ((Type >= ECreatureType.CT_DE_PEASANT) && (Type <= ECreatureType.CT_SKELETON))
+        else if ((Type >= ECreatureType.FIREMAGE_ZOMBIE) && (Type <= ECreatureType.LICH_ZOMBIE))
         {
             return RoleBase.Race.Magic;
         }

@@ -23,8 +23,8 @@ public class RoleItemManage : RoleBase
     public override void Init() 
     {
         base.Init();
-        // CT_MAX marks an empty slot, which is shown blank.
-        if (mRole != null && mRole.mType != (int)ECreatureType.CT_MAX)
+        // CREATURE_NONE marks an empty slot, which is shown blank.
+        if (mRole != null && mRole.mType != (int)ECreatureType.CREATURE_NONE)
         {
             this.MyUpdate();
         }

@@ -7,12 +7,12 @@ using System.Security.Cryptography;
 
 public class SceneConfig
 {
-    public static String DailyRewardUrl = "http://203.0.113.10:8089/zombies/GetDialyReward";
+    public static String DailyRewardUrl = "http://" + ServerSettings.Get("DailyRewardHost") + ":8089/zombies/GetDialyReward";
 
 
-    public static String DownloadContentUrl = "http://203.0.113.10:8080/zombies/";
+    public static String DownloadContentUrl = "http://" + ServerSettings.Get("DownloadContentHost") + ":8080/zombies/";
    
-    public static String ActiveCodeUrl = "http://203.0.113.10:8089/zombies/RewardActiveCode";
+    public static String ActiveCodeUrl = "http://" + ServerSettings.Get("ActiveCodeHost") + ":8089/zombies/RewardActiveCode";
 
 
     public static String GetDownloadDir()

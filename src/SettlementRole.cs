@@ -57,7 +57,7 @@ public class SettlementRole : UIPageController
        // end record.
        Avatar = GameWorld.GetInstance().PlayerRecord[(int)EnumRole];
        EndBattleAvatar = GameWorld.GetInstance().PlayerEndRecord[(int)EnumRole];
-       if (Avatar.mType != (int)ECreatureType.TYPE_INVALID) 
+       if (Avatar.mType != (int)ECreatureType.CREATURE_NONE) 
        {
            ExistAvatar();
        }
@@ -174,7 +174,7 @@ public class SettlementRole : UIPageController
     public GameObject LoadRole() 
     {
         Avatar = GameWorld.GetInstance().PlayerRecord[(int)EnumRole];
-        if (Avatar.mType != (int)ECreatureType.TYPE_INVALID) 
+        if (Avatar.mType != (int)ECreatureType.CREATURE_NONE) 
         {
             return LoadPrefab(Avatar,Avatar.mLevel);
         }

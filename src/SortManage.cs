@@ -23,12 +23,12 @@ public class SortManage : MonoBehaviour
     {
 	}
 
-    private void SetMarkButton(ButtonMessage.ButtonInfo _Event)
+    private void SetMarkButton(UIButtonX.ButtonInfo _Event)
     {
         // Before any tab is chosen the Warrior grid is taken as the current one.
         if(MarkGrid == null)
         {
-            MarkGrid = GoodGrid[(int)EAssistantType.Warrior];
+            MarkGrid = GoodGrid[(int)RoleBase.Race.Warrior];
         }
         if(MarkGrid != GoodGrid[_Event.buttonId])
         {

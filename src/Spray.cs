@@ -1,3 +1,4 @@
+using UnityEngine;
 /// <summary>
 /// Pooled hit area that grows along the owner's facing for m_IncreaseDuration, holds for
 /// m_KeepMaxDuration, and then returns itself to the pool.

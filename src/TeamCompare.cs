@@ -88,7 +88,7 @@ public class TeamCompare : UIPageController
                 }
                 if (this.SkillIconManage[1] != null)
                 {
-                    if ((int)teamSkill[0] > (int)ESkillType.Empty && (int)teamSkill[0] <= (int)ESkillType.PlayerSkillEnd)
+                    if ((int)teamSkill[0] > (int)ESkillType.TeamSkillNone && (int)teamSkill[0] <= (int)ESkillType.TeamMasterSkill)
                     {
                         this.SkillIconManage[1].gameObject.SetActive(true);
                         this.SkillIconManage[1].SetSkill(teamSkill[0]);
@@ -97,7 +97,7 @@ public class TeamCompare : UIPageController
                     {
                         this.SkillIconManage[1].gameObject.SetActive(false);
                     }
-                    if ((int)teamSkill[1] > (int)ESkillType.Empty && (int)teamSkill[1] <= (int)ESkillType.PlayerSkillEnd)
+                    if ((int)teamSkill[1] > (int)ESkillType.TeamSkillNone && (int)teamSkill[1] <= (int)ESkillType.TeamMasterSkill)
                     {
                         this.SkillIconManage[2].gameObject.SetActive(true);
                         this.SkillIconManage[2].SetSkill(teamSkill[1]);

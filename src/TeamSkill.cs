@@ -128,7 +128,7 @@ public abstract class TeamSkill : PassiveSkill
 	public static void sApplyTeamSkill(ESkillType Skill_name, Assistant gameunit)
 	{
 		TeamSkillConfig teamSkillConfig = GameWorld.GetInstance().CreatureParam.TeamSkillConfig;
-		if (Skill_name == ESkillType.None || Skill_name == ESkillType.TeamSkillNone)
+		if (Skill_name == (ESkillType)0 || Skill_name == ESkillType.TeamSkillNone)
 		{
 			return;
 		}

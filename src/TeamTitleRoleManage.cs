@@ -22,7 +22,7 @@ public class TeamTitleRoleManage : RoleBase
     public override void Init()
     {
         mRole = GameWorld.GetInstance().GetAssistantFighting((int)mSlot);
-        if (mRole != null && mRole.mType != (int)ECreatureType.CT_MAX)
+        if (mRole != null && mRole.mType != (int)ECreatureType.CREATURE_NONE)
         {
             base.Init();
             this.MyUpdate();

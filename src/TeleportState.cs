@@ -13,7 +13,7 @@ public class TeleportState : CreatureState
 
     public override void Start(Creature creature)
     {
-        creature.PlayAnim((int)Creature.ECreatureAnim.Teleport);
+        creature.PlayAnim((int)ECreatureAnim.TELEPORT);
     }
 
     public override void Update(Creature creature)

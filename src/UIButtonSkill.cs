@@ -1,3 +1,4 @@
+using UnityEngine;
 /// <summary>
 /// Values from RESTART on are set apart from the skill slots, so SKILL..USE_PROPS keep the indices
 /// 0..3 that are cast to int as skill slots.
@@ -137,7 +138,7 @@ public class UIButtonSkill : MonoBehaviour
 		{
 			// Only single play freezes time; online play cannot stop the shared clock, so it
 			// offers to quit instead.
-			if (GameApp.GetInstance().GetGameMode().TypeOfNetwork == ETypeOfNetwork.SingleNetwork)
+			if (GameApp.GetInstance().GetGameMode().TypeOfNetwork == NetworkType.Single)
 			{
 				Time.timeScale = 0;
 				AudioManager.GetInstance().OnPause(true);

@@ -30,7 +30,7 @@ public class UIIAPItem : MonoBehaviour
     m_price = price;
     m_GoodsLabel.text = "x" + m_goods;
 
-    if (m_item == IAPItemType.Item)
+    if (m_item == IAPItemType.ExchangeMirthril)
     {
         // Items show two decimals (4.5 gives "4.50"). Other types use default float text ("4.5").
         m_PriceLabel.text = string.Format("{0:F2}",m_price);
@@ -44,7 +44,7 @@ public class UIIAPItem : MonoBehaviour
   public void SetId(int id)
   {
       m_id = id;
-      if (m_item == IAPItemType.Item)
+      if (m_item == IAPItemType.ExchangeMirthril)
       {
           // Sprite names count from one: id 0 gives "mithril_01". The "0" is fixed, so id 9 gives
           // "mithril_010".

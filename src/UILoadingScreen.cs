@@ -198,6 +198,7 @@ public class UILoadingScreen : MonoBehaviour {
     {
 		// Set before switching scenes so the Loading scene's Update finds the target name.
 		sLevelName = name;
+		Debug.Log("Loading level " + name);
 		
 		Application.LoadLevel("Loading");
 	}

@@ -26,7 +26,7 @@ public class UIRewardItem : MonoBehaviour
     /// </summary>
     public void SetState(ERewardState state)
     {
-        if (state == ERewardState.Retrived_Yesterday)
+        if (state == ERewardState.AlreadyRetrived_Yesterday)
         {
             yesterDay.SetActive(true);
             today.SetActive(false);

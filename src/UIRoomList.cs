@@ -30,7 +30,7 @@ public class UIRoomList : MonoBehaviour, InGameMenuListener, UIMsgListener {
 	protected bool m_updateRooms;
 	private int m_recommendRoomNumber;
 	bool m_pulldownUpdate;
-	private UIDraggablePanelAlign m_dragPanel;
+	private UIDraggablePanel m_dragPanel;
 	// Use this for initialization
 	void Awake () {
 		NGUITools.SetActive(m_join, false);
@@ -41,7 +41,7 @@ public class UIRoomList : MonoBehaviour, InGameMenuListener, UIMsgListener {
 	void Start () 
 	{
 		m_initContainer = m_container.transform.parent.localPosition;
-		m_dragPanel = m_container.transform.parent.GetComponent<UIDraggablePanelAlign>();
+		m_dragPanel = m_container.transform.parent.GetComponent<UIDraggablePanel>();
 		
 		UIEventListener uiListener	= UIEventListener.Get(m_createRoomBtn);
 		uiListener.onClick		+= OnClickCreateRoom;
@@ -76,9 +76,9 @@ public class UIRoomList : MonoBehaviour, InGameMenuListener, UIMsgListener {
 				m_refreshTime = DateTime.Now;
 				
 				// Login as guest and show new room list.
-				if (GameApp.GetInstance().GetGameMode().TypeOfNetwork == GameNetworkType.RemoteOnline)
+				if (GameApp.GetInstance().GetGameMode().TypeOfNetwork == NetworkType.MultiPlayer_Internet)
 				{
-					// Under RemoteOnline the list is requested only from LoginSuccess. Event id 18
+					// Online the list is requested only from LoginSuccess. Event id 18
 					// leads to the close-and-exit-lobby branch of OnButtonClick.
 					LoginAsUser();
 					UILoadingNet.m_instance.ShowSystem( LocalizationManager.GetInstance().GetString("MSG_NET_LOGIN_TIMEOUT"), 10 , 18, this);

@@ -99,7 +99,7 @@ public class UITableSort : MonoBehaviour
 	UIPanel mPanel;
 	
 	// Draggable panel that contains these children
-	UIDraggablePanelAlign mDrag;
+	UIDraggablePanel mDrag;
 	
 	// Whether the children will be repositioned during Start()
 	bool mStarted = false;
@@ -313,7 +313,7 @@ public class UITableSort : MonoBehaviour
 		if (keepWithinPanel)
 		{
 			mPanel = NGUITools.FindInParents<UIPanel>(gameObject);
-			mDrag = NGUITools.FindInParents<UIDraggablePanelAlign>(gameObject);
+			mDrag = NGUITools.FindInParents<UIDraggablePanel>(gameObject);
 		}
 		Reposition();
 	}

@@ -531,11 +531,11 @@ public class UITransform : SwitchMange, UIMsgListener {
     {
         // The box is closed before acting so that DoTransform can open its own success message.
         UIMsgBox.instance.CloseMessage();
-        if (whichMsg.EventId == (byte)EMessageType.ETransform && buttonId == UIMsg.UIMsgButton.UIMB_Button0)
+        if (whichMsg.EventId == (byte)EMessageType.ETransform && buttonId == UIMsg.UIMsgButton.OK)
         {
             DoTransform();
         }
-        else if (whichMsg.EventId == (byte)EMessageType.ENoPotionTransform && buttonId == UIMsg.UIMsgButton.UIMB_Button0)
+        else if (whichMsg.EventId == (byte)EMessageType.ENoPotionTransform && buttonId == UIMsg.UIMsgButton.OK)
         {
 			PageSwitch.GetInstance().HandleMessage(PageMessage.PageShop, null);
         }

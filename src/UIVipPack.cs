@@ -34,7 +34,7 @@ public class UIVipPack : MonoBehaviour, UIMsgListener
                 string content = LocalizationManager.GetInstance().GetString("DOWNLOAD_GAME_CONTENT");
                 // The reply goes to OnlineDataMessageHandler, not to this panel, tagged
                 // DOWNLOAD_DATA.
-                UIMsgBox.instance.ShowMessage(OnlineDataMessageHandler.GetInstance(),content, (byte)UIMsgBlueprint.UIMsgBlueprintType.OKCANCEL, (byte)MsgId.DOWNLOAD_DATA);
+                UIMsgBox.instance.ShowMessage(OnlineDataMessageHandler.GetInstance(),content, (byte)UIMsgBox.ButtonType.OKANDCANCEL, (byte)MsgId.DOWNLOAD_DATA);
             }
         }
     }
@@ -46,7 +46,7 @@ public class UIVipPack : MonoBehaviour, UIMsgListener
     public void OnButtonClick(UIMsg whichMsg, UIMsg.UIMsgButton buttonId)
     {
         if (whichMsg.EventId == (byte)MsgId.DOWNLOAD_DATA) {
-            if (buttonId == UIMsg.UIMsgButton.Ok)
+            if (buttonId == UIMsg.UIMsgButton.OK)
             {
                 UIMsgBox.instance.CloseMessage();
                 DownloadContent.sInstance.StartDownload(OnlineDataMessageHandler.GetInstance().DownloadLevel);

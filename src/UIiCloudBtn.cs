@@ -17,7 +17,7 @@ public class UIiCloudBtn:MonoBehaviour,UIMsgListener
     /// </summary>
     void OnClick()
     {
-        if (iCloudBtn == EiCloudBtn.UPLOADTOICLOUD)
+        if (iCloudBtn == EiCloudBtn.Upload)
         {
            
             if (ICloudRMSManager.GetInstance().IsiCloudAvailable())

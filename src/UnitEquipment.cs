@@ -275,4 +275,23 @@ public class UnitEquipment
             mAccessory[i] = EqType.NONE;
         }
     }
+
+    // Save format: the weapon, then each accessory slot as an int.
+    public void Write(System.IO.BinaryWriter bw)
+    {
+        mWeapon.Write(bw);
+        for (int i = 0; i < MAX_NUM; ++i)
+        {
+            bw.Write((int)mAccessory[i]);
+        }
+    }
+
+    public void Read(System.IO.BinaryReader br)
+    {
+        mWeapon.Read(br);
+        for (int i = 0; i < MAX_NUM; ++i)
+        {
+            mAccessory[i] = (EqType)br.ReadInt32();
+        }
+    }
 }

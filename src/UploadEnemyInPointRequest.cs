@@ -20,6 +20,12 @@ public class UploadEnemyInPointRequest : Request
 
     public override byte[] GetBody()
     {
-        return null;
+        // Laid out as RequireEnemyInPointResponse reads it: the enemy id follows only for one enemy.
+        BytesBuffer bb = new BytesBuffer(3);
+        bb.AddByte(mPointID);
+        bb.AddBool(mOneEnemy);
+        if (mOneEnemy)
+            bb.AddByte(mEnemyID);
+        return bb.GetBytes();
     }
 }

@@ -100,7 +100,7 @@ public class VFXManager
     }
 
     //创建一个预设地效果   animationSpeed only for animation     
-    public GameObject CreateObject(string prefab, Transform target, Vector3 offset, Vector3 lookRotation, float life, bool isAttach, bool isLoop, float animationSpeed = 1.0f, float scale = 1.0f)
+    public GameObject CreateObject(string prefab, Transform target, Vector3 offset, Vector3 lookRotation, float life = 3.0f, bool isAttach = true, bool isLoop = false, float animationSpeed = 1.0f, float scale = 1.0f)
     {
         //check re-usable objects firstly
         ParticleElement pe = null;
@@ -254,7 +254,7 @@ public class VFXManager
         return null;
     }
 
-    public GameObject CreateTimeScaledObject(string prefab, GameUnit target, Vector3 offset, float life, bool isAttach, bool isLoop)
+    public GameObject CreateTimeScaledObject(string prefab, GameUnit target, Vector3 offset, float life, bool isAttach, bool isLoop = false)
     {
         // Team combo effects play at the combo animation speed and are scaled up after creation.
         // target must not be null.
@@ -275,7 +275,7 @@ public class VFXManager
         return CreateObject(prefab, null, position, lookRotation, life, isAttach, isloop, 1.0f);
     }
 
-    public GameObject CreateObject(string prefab, Vector3 position, float life, bool isAttach, bool isloop,float scale = 1.0f)
+    public GameObject CreateObject(string prefab, Vector3 position, float life, bool isAttach = false, bool isloop = false,float scale = 1.0f)
     {
         return CreateObject(prefab, null, position, Vector3.zero, life, isAttach, isloop, 1.0f,scale);
     }

@@ -26,7 +26,7 @@ public class ZombieFlag : MonoBehaviour {
             transform.rotation = rotation;
             Vector3 dis = LocalPlayer.GetInstance().GetPosition() - transform.position;
             dis.y = 0;
-            if (Vector3.SqrMagnitude(dis) < pickRadius)
+            if (Vector3.SqrMagnitude(dis) < pickRadius * pickRadius)
             {
 				// The flag is hidden locally in every mode. The pickup request is only sent in
 				// multiplayer.

@@ -7,4 +7,5 @@ public enum DamageType
 	Damage_Poision,
 	Damage_SlowMove,
 	Damage_Stun,
+	Damage_Continue,
 }

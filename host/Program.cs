@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+
+// The engine's part for the first scene: the scene's objects, the prefabs that the start path
+// instantiates (each a blank object with the project's components it carries), then the frames.
+static class Program
+{
+    static void Main(string[] args)
+    {
+        int frames = 300;
+        string data = Path.Combine(AppContext.BaseDirectory, "Data");
+        for (int i = 0; i + 1 < args.Length; i++)
+        {
+            if (args[i] == "--frames") frames = int.Parse(args[i + 1]);
+            if (args[i] == "--data") data = args[i + 1];
+        }
+        Application.persistentDataPath = data;
+
+        Resources.RegisterPrefab("UI/Atlas", typeof(UIAtlas));
+        Resources.RegisterPrefab("UI/Atlas_CNRef", typeof(UIAtlas));
+        Resources.RegisterPrefab("UI/Atlas_ENRef", typeof(UIAtlas));
+        ((GameObject)Resources.Load("UI/Atlas")).GetComponent<UIAtlas>().replacement = ((GameObject)Resources.Load("UI/Atlas_ENRef")).GetComponent<UIAtlas>();
+        Resources.RegisterPrefab("Game/GameConfig", typeof(CreatureParameter), typeof(FightConfig), typeof(OnlineParameters), typeof(CameraDataInfo), typeof(LevelIfoSetting));
+        Resources.RegisterPrefab("UI/AchievementPopup", typeof(UIAchievementPopup));
+        Resources.RegisterPrefab("IAP/IAP", typeof(ZombieIAP));
+        Resources.RegisterPrefab("Game/GameMain", typeof(MainScript));
+        Resources.RegisterPrefab("Loading/LoadingNetUI", typeof(UILoadingNet));
+        Resources.RegisterPrefab("IAP/MithrilRewards", typeof(MithrilRewardsScript));
+        Resources.RegisterPrefab("UI/MessageBox", typeof(UIMessageBox));
+        Resources.RegisterPrefab("UI/AndroidMessageBox", typeof(UIAndroidQuitMsgBox), typeof(UILabel), typeof(UIMsg), typeof(UIMsgBox));
+        Resources.RegisterPrefab("MinoLor/DownloadContent", typeof(DownloadContent));
+
+        new GameObject("GameLauncher").AddComponent<GameLauncher>();
+        new GameObject("Logo").AddComponent<PlayLogoAnimationScript>();
+
+        ConcurrentQueue<string> commands = new ConcurrentQueue<string>();
+        Thread reader = new Thread(() => { string line; while ((line = Console.ReadLine()) != null) commands.Enqueue(line.Trim()); });
+        reader.IsBackground = true;
+        reader.Start();
+        for (int frame = 0; frame < frames; frame++)
+        {
+            string command;
+            if (commands.TryDequeue(out command)) Apply(command);
+            Engine.Step();
+        }
+        // The program ends as the app quits: every object hears OnApplicationQuit.
+        foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>()) go.SendMessage("OnApplicationQuit", SendMessageOptions.DontRequireReceiver);
+    }
+
+    // `key NAME` holds a key for one frame; `click PATH` sends OnClick to that object as NGUI's camera does.
+    static void Apply(string command)
+    {
+        int space = command.IndexOf(' ');
+        if (space < 0) return;
+        string verb = command.Substring(0, space), arg = command.Substring(space + 1).Trim();
+        if (verb == "key")
+        {
+            Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg));
+        }
+        else if (verb == "click")
+        {
+            GameObject target = GameObject.Find(arg);
+            if (target != null) UICamera.Notify(target, "OnClick", null);
+            else Debug.LogWarning("click: no object " + arg);
+        }
+    }
+}

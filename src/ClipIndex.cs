@@ -1,0 +1,18 @@
+/// <summary>
+/// Animator slots (the "AnimState" value, ECreatureAnim numbering) of the clips named A&lt;nn&gt;_&lt;name&gt;.
+/// Skill N plays slot 14 + N: skill1 is HEAL's 15, skill4 to skill6 are THROW_ATTACK1 to 3 and
+/// skill7 to skill9 are RUSH_ATTACK1 to 3.
+/// </summary>
+public class ClipIndex
+{
+    public const int A00_idle = (int)ECreatureAnim.IDLE;
+    public const int A21_move = (int)ECreatureAnim.MOVE;
+    public const int A11_skill2 = 16;
+    public const int A12_skill3 = 17;
+    public const int A13_skill4 = (int)ECreatureAnim.THROW_ATTACK1;
+    public const int A14_skill5 = (int)ECreatureAnim.THROW_ATTACK2;
+    public const int A15_skill6 = (int)ECreatureAnim.THROW_ATTACK3;
+    public const int A16_skill7 = (int)ECreatureAnim.RUSH_ATTACK1;
+    public const int A17_skill8 = (int)ECreatureAnim.RUSH_ATTACK2;
+    public const int A18_skill9 = (int)ECreatureAnim.RUSH_ATTACK3;
+}

@@ -1,0 +1,40 @@
+/// <summary>
+/// Request ids that the requests do not write as numbers (the others use 102, 128, 130, 133, 137,
+/// 152-154, 191, 198, 200, 203 and 215). GC_ are lobby and game commands, PC_ player commands.
+/// </summary>
+public enum ENetworkCommand : short
+{
+	GC_Login = 1,
+	GC_GetRoomList = 2,
+	GC_SearchRoom = 3,
+	GC_GetRoomData = 4,
+	GC_JoinRoom = 5,
+	GC_CreateRoom = 6,
+	GC_LeaveRoom = 7,
+	GC_GetPlayerList = 8,
+	GC_Invitation = 9,
+	GC_StartGame = 10,
+	GC_GetRank = 11,
+	GC_ReadyForBattle = 12,
+	GC_RestartGame = 13,
+	GC_TimeSync = 14,
+
+	PC_HitPlayer = 30,
+	PC_ChangeHp = 31,
+	PC_HpIncrease = 32,
+	PC_PlayerOnDead = 33,
+	PC_HP_Healed = 34,
+	PC_PlayerPropertyChange = 35,
+	PC_PlayerStateChange = 36,
+	PC_TriggerCombo = 37,
+	PC_Rebirth = 38,
+	PC_ActiveSkill = 39,
+	PC_AssistantStateSwitch = 40,
+	PC_HitToFrozen = 41,
+	PC_BombOnHit = 42,
+	PC_BombHitPlayer = 43,
+	PC_PickUpBomb = 44,
+	PC_PickUpZombieFlag = 45,
+	PC_PickVenus = 46,
+	PC_PlayThirdPersonSkillEffect = 47,
+}

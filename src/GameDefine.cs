@@ -1,0 +1,4 @@
+// HUDManager imports this namespace; nothing in the code is declared in it.
+namespace GameDefine
+{
+}

@@ -1,0 +1,42 @@
+/// <summary>
+/// Answer to JoinRoomRequest and CreateRoomRequest: byte status (1 joined), short room id, bool
+/// whether this player is the room's master.
+/// </summary>
+public class JoinRoomResponse : Response
+{
+	protected byte mStatus;
+	protected short mRoomID;
+	protected bool mIsMaster;
+
+	public override void ReadData(byte[] data)
+	{
+		BytesBuffer bb = new BytesBuffer(data);
+		mStatus = bb.ReadByte();
+		mRoomID = bb.ReadShort();
+		mIsMaster = bb.ReadBool();
+	}
+
+	public override void ProcessLogic()
+	{
+		if (mStatus == 1)
+		{
+			Lobby.GetInstance().SetCurrentRoomID(mRoomID);
+			Lobby.GetInstance().IsMasterPlayer = mIsMaster;
+			UITeam.m_instance.m_roomList.JoinRoomSuccess();
+		}
+		else
+		{
+			UITeam.m_instance.m_roomList.JoinRoomFailed();
+		}
+	}
+
+	public override void ProcessRobotLogic(Robot robot)
+	{
+		robot.sendingCreatingRoomRequest = false;
+		robot.sendingJoingRequest = false;
+		if (mStatus == 1)
+		{
+			robot.SetState(mIsMaster ? robot.masterInRoomState : robot.inRoomState);
+		}
+	}
+}

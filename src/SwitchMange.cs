@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the menu pages that PageSwitch shows one at a time: Show and Hide turn the page's
+/// object on and off; pages add what they share (background, queue, buff button).
+/// </summary>
+public class SwitchMange : MonoBehaviour
+{
+    /// <summary>
+    /// Event ids of the page's own UIMsgBox questions.
+    /// </summary>
+    public enum EMessageType
+    {
+        ETransform,
+        ENoPotionTransform,
+    }
+
+    public virtual void Show()
+    {
+        NGUITools.SetActive(gameObject, true);
+    }
+
+    public virtual void Hide()
+    {
+        NGUITools.SetActive(gameObject, false);
+    }
+}

@@ -1,0 +1,54 @@
+// Stand-in for NGUI 2.x's UIGrid (written from its callers): lays out its active children in cells.
+using UnityEngine;
+
+public class UIGrid : MonoBehaviour
+{
+	public enum Arrangement
+	{
+		Horizontal,
+		Vertical,
+	}
+
+	public Arrangement arrangement = Arrangement.Horizontal;
+	// Cells per row (or column, when vertical); 0 puts every child in one line.
+	public int maxPerLine = 0;
+	public float cellWidth = 200f;
+	public float cellHeight = 200f;
+	public bool repositionNow = false;
+
+	void Start()
+	{
+		Reposition();
+	}
+
+	void Update()
+	{
+		if (repositionNow)
+		{
+			repositionNow = false;
+			Reposition();
+		}
+	}
+
+	// Places the active children in order, left to right and top to bottom, one cell apart.
+	public void Reposition()
+	{
+		Transform myTrans = transform;
+		int x = 0;
+		int y = 0;
+		for (int i = 0; i < myTrans.childCount; ++i)
+		{
+			Transform t = myTrans.GetChild(i);
+			if (!t.gameObject.activeSelf) continue;
+			float depth = t.localPosition.z;
+			t.localPosition = arrangement == Arrangement.Horizontal
+				? new Vector3(cellWidth * x, -cellHeight * y, depth)
+				: new Vector3(cellWidth * y, -cellHeight * x, depth);
+			if (++x >= maxPerLine && maxPerLine > 0)
+			{
+				x = 0;
+				++y;
+			}
+		}
+	}
+}

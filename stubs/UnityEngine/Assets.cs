@@ -1,0 +1,263 @@
+// Stand-in for the Unity engine (application, assets, Resources, WWW, PlayerPrefs, Debug), written from the game's callers; not the engine.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+
+namespace UnityEngine
+{
+	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum SystemLanguage { Chinese = 6, English = 10, French = 14, German = 15, Japanese = 22, Korean = 23, Russian = 30, Spanish = 34, Unknown = 42 }
+	public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
+
+	public static class Application
+	{
+		static string sPersistentDataPath;
+		public static RuntimePlatform platform = RuntimePlatform.Android;
+		public static SystemLanguage systemLanguage = SystemLanguage.English;
+		public static bool isPlaying { get { return true; } }
+		public static bool isEditor { get { return false; } }
+		public static bool runInBackground;
+		public static int targetFrameRate = -1;
+		public static string loadedLevelName { get; internal set; } = "";
+		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
+		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
+		public static string temporaryCachePath { get { return Path.GetTempPath(); } }
+		/// <summary>The folder for saved files; the host and the tests set it (default: a folder under the temp dir).</summary>
+		public static string persistentDataPath
+		{
+			get
+			{
+				if (sPersistentDataPath == null) persistentDataPath = Path.Combine(Path.GetTempPath(), "GameData");
+				return sPersistentDataPath;
+			}
+			set
+			{
+				Directory.CreateDirectory(value);
+				sPersistentDataPath = value;
+				PlayerPrefs.Reload();
+			}
+		}
+		public static void LoadLevel(string name) { Engine.LoadLevel(name); }
+		public static AsyncOperation LoadLevelAsync(string name) { Engine.LoadLevel(name); return new AsyncOperation(); }
+		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
+		public static void Quit() { Debug.Log("Application.Quit"); }
+	}
+
+	public class AsyncOperation : YieldInstruction
+	{
+		public bool isDone { get { return true; } }
+		public float progress { get { return 1f; } }
+		public bool allowSceneActivation = true;
+		public int priority;
+	}
+
+	public static class Debug
+	{
+		public static void Log(object message) { Console.Out.WriteLine("[Log] " + message); }
+		public static void Log(object message, Object context) { Log(message); }
+		public static void LogWarning(object message) { Console.Out.WriteLine("[Warning] " + message); }
+		public static void LogWarning(object message, Object context) { LogWarning(message); }
+		public static void LogError(object message) { Console.Error.WriteLine("[Error] " + message); }
+		public static void LogError(object message, Object context) { LogError(message); }
+		public static void LogException(Exception e) { Console.Error.WriteLine("[Exception] " + e); }
+		public static void DrawLine(Vector3 start, Vector3 end) { }
+		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
+		public static void DrawRay(Vector3 start, Vector3 dir) { }
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
+		public static void Break() { }
+		public static bool isDebugBuild { get { return true; } }
+	}
+
+	public class TextAsset : Object
+	{
+		byte[] mBytes;
+		public TextAsset() { mBytes = new byte[0]; }
+		internal TextAsset(string name, byte[] bytes) { this.name = name; mBytes = bytes; }
+		public string text { get { return new UTF8Encoding(false).GetString(mBytes).TrimStart('\uFEFF'); } }
+		public byte[] bytes { get { return mBytes; } }
+	}
+
+	public class AssetBundle : Object
+	{
+		public Object mainAsset { get; internal set; }
+		public void Unload(bool unloadAllLoadedObjects) { }
+		public Object Load(string name) { return Resources.Load(name); }
+		public Object Load(string name, Type type) { return Resources.Load(name, type); }
+	}
+
+	public static class Resources
+	{
+		static readonly Dictionary<string, Type[]> sPrefabs = new Dictionary<string, Type[]>();
+		static readonly Dictionary<string, Object> sLoaded = new Dictionary<string, Object>();
+
+		/// <summary>Says which components the prefab at this Resources path carries; Load returns a template with them.</summary>
+		public static void RegisterPrefab(string path, params Type[] components)
+		{
+			sPrefabs[path] = components;
+			sLoaded.Remove(path);
+		}
+		internal static void ClearCache() { sLoaded.Clear(); }
+
+		public static Object Load(string path) { return Load(path, typeof(Object)); }
+		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+		public static Object Load(string path, Type type)
+		{
+			Object o;
+			if (sLoaded.TryGetValue(path, out o) && o && type.IsInstanceOfType(o)) return o;
+			o = null;
+			if (type.IsAssignableFrom(typeof(TextAsset)))
+			{
+				foreach (string ext in new[] { ".txt", ".xml", ".bytes", ".json", ".csv" })
+				{
+					string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ext);
+					if (File.Exists(file)) { o = new TextAsset(Path.GetFileName(path), File.ReadAllBytes(file)); break; }
+				}
+				if (o == null && type == typeof(TextAsset)) return null;
+			}
+			string name = path.Substring(path.LastIndexOf('/') + 1);
+			if (o == null && type.IsAssignableFrom(typeof(GameObject)))
+			{
+				GameObject g = new GameObject(name, true);
+				Type[] comps;
+				if (sPrefabs.TryGetValue(path, out comps)) foreach (Type t in comps) g.AddComponent(t);
+				o = g;
+			}
+			if (o == null && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null && !typeof(Component).IsAssignableFrom(type))
+			{
+				o = (Object)Activator.CreateInstance(type);
+				o.name = name;
+			}
+			if (o != null) sLoaded[path] = o;
+			return o;
+		}
+		public static Object[] LoadAll(string path) { return new Object[0]; }
+		public static Object[] LoadAll(string path, Type type) { return new Object[0]; }
+		public static void UnloadAsset(Object asset) { }
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
+	}
+
+	public class WWWForm
+	{
+		internal readonly List<KeyValuePair<string, string>> mFields = new List<KeyValuePair<string, string>>();
+		public void AddField(string name, string value) { mFields.Add(new KeyValuePair<string, string>(name, value)); }
+		public void AddField(string name, int value) { AddField(name, value.ToString(CultureInfo.InvariantCulture)); }
+	}
+
+	// A real HTTP GET (POST with a form), done when the object is made; file:// URLs read the file.
+	public class WWW : IDisposable
+	{
+		static readonly HttpClient sClient = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+		byte[] mBytes = new byte[0];
+		public string url { get; private set; }
+		public string error { get; private set; }
+		public bool isDone { get { return true; } }
+		public float progress { get { return 1f; } }
+		public ThreadPriority threadPriority { get; set; }
+		public Dictionary<string, string> responseHeaders { get; private set; }
+
+		public WWW(string url) : this(url, (WWWForm)null) { }
+		public WWW(string url, WWWForm form)
+		{
+			this.url = url;
+			responseHeaders = new Dictionary<string, string>();
+			try
+			{
+				if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase)) { mBytes = File.ReadAllBytes(new Uri(url).LocalPath); return; }
+				HttpResponseMessage r = form == null ? sClient.GetAsync(url).Result
+					: sClient.PostAsync(url, new FormUrlEncodedContent(form.mFields)).Result;
+				mBytes = r.Content.ReadAsByteArrayAsync().Result;
+				foreach (var h in r.Headers) responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
+				if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
+			}
+			catch (Exception e)
+			{
+				error = (e.InnerException ?? e).Message;
+			}
+		}
+		public WWW(string url, byte[] postData) : this(url, postData, null) { }
+		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+		{
+			this.url = url;
+			responseHeaders = new Dictionary<string, string>();
+			try
+			{
+				HttpResponseMessage r = sClient.PostAsync(url, new ByteArrayContent(postData ?? new byte[0])).Result;
+				mBytes = r.Content.ReadAsByteArrayAsync().Result;
+				if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
+			}
+			catch (Exception e)
+			{
+				error = (e.InnerException ?? e).Message;
+			}
+		}
+		public string text { get { return error != null && mBytes.Length == 0 ? "" : new UTF8Encoding(false).GetString(mBytes); } }
+		public byte[] bytes { get { return mBytes; } }
+		public Texture2D texture { get { return new Texture2D(2, 2); } }
+		// A bundle whose main asset is the placeholder that Resources.Load gives for the file's name (see Resources.RegisterPrefab).
+		public AssetBundle assetBundle
+		{
+			get
+			{
+				if (error != null) return null;
+				string name = Path.GetFileNameWithoutExtension(url.Split('?')[0]);
+				return mBundle ?? (mBundle = new AssetBundle { name = name, mainAsset = Resources.Load(name, typeof(GameObject)) });
+			}
+		}
+		AssetBundle mBundle;
+		public void Dispose() { }
+		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
+		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
+	}
+
+	// Kept in memory and in a file "PlayerPrefs.txt" in Application.persistentDataPath.
+	public static class PlayerPrefs
+	{
+		static Dictionary<string, object> sValues;
+		static string File { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
+
+		internal static void Reload() { sValues = null; }
+		static Dictionary<string, object> Values
+		{
+			get
+			{
+				if (sValues != null) return sValues;
+				sValues = new Dictionary<string, object>();
+				if (!System.IO.File.Exists(File)) return sValues;
+				foreach (string line in System.IO.File.ReadAllLines(File))
+				{
+					string[] p = line.Split('\t');
+					if (p.Length != 3) continue;
+					string v = Uri.UnescapeDataString(p[2]);
+					sValues[Uri.UnescapeDataString(p[1])] = p[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture)
+						: p[0] == "f" ? float.Parse(v, CultureInfo.InvariantCulture) : (object)v;
+				}
+				return sValues;
+			}
+		}
+		static T Get<T>(string key, T def) { object v; return Values.TryGetValue(key, out v) && v is T ? (T)v : def; }
+		static void Set(string key, object value) { Values[key] = value; Save(); }
+
+		public static int GetInt(string key) { return Get(key, 0); }
+		public static int GetInt(string key, int def) { return Get(key, def); }
+		public static float GetFloat(string key) { return Get(key, 0f); }
+		public static float GetFloat(string key, float def) { return Get(key, def); }
+		public static string GetString(string key) { return Get(key, ""); }
+		public static string GetString(string key, string def) { return Get(key, def); }
+		public static void SetInt(string key, int value) { Set(key, value); }
+		public static void SetFloat(string key, float value) { Set(key, value); }
+		public static void SetString(string key, string value) { Set(key, value ?? ""); }
+		public static bool HasKey(string key) { return Values.ContainsKey(key); }
+		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
+		public static void DeleteAll() { Values.Clear(); Save(); }
+		public static void Save()
+		{
+			System.IO.File.WriteAllLines(File, Values.Select(p => (p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t"
+				+ Uri.EscapeDataString(p.Key) + "\t" + Uri.EscapeDataString(Convert.ToString(p.Value, CultureInfo.InvariantCulture))));
+		}
+	}
+}

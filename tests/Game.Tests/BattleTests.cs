@@ -1,0 +1,317 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests
+{
+    // A world whose configuration object carries plain creature numbers: every creature has 100
+    // hp, 10 attack, melee range 3 and follows the growth columns given.
+    static GameWorld NewWorld()
+    {
+        Engine.Reset();
+        GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
+        CreatureParameter param = Serialized(config.AddComponent<CreatureParameter>(), 0);
+        param.mCreatureParams = new CreatureParam[(int)ECreatureType.SURVIVAL_ARCHMAGE + 1];
+        for (int i = 0; i < param.mCreatureParams.Length; i++)
+        {
+            float[] p = new float[(int)EParamName.PARAM_NUM];
+            p[(int)EParamName.HP] = 100;
+            p[(int)EParamName.ATTACK] = 10;
+            p[(int)EParamName.ATTACK_SPEED] = 10;
+            p[(int)EParamName.MOVE_SPEED] = 5;
+            p[(int)EParamName.MELEE_ATTACK_RANGE] = 3;
+            p[(int)EParamName.ATTACK_RANGE] = 3;
+            p[(int)EParamName.DETECT_RANGE] = 30;
+            p[(int)EParamName.HATRED_SCALE] = 1;
+            p[(int)EParamName.HP_UPGRADE] = 10;
+            param.mCreatureParams[i] = new CreatureParam { mParams = p };
+        }
+        param.m_Experiences = new Experience[CreatureParameter.MAX_LEVEL];
+        for (int i = 0; i < param.m_Experiences.Length; i++)
+        {
+            param.m_Experiences[i] = new Experience();
+            param.m_Experiences[i].m_ExperienceColumn[0] = 10;
+            param.m_Experiences[i].m_ExperienceColumn[1] = i * 100;
+        }
+        param.ComboConfig.ComboSlotIncreaseEveryHit = 1;
+        param.ComboConfig.ComboSlotMax = 3;
+        Serialized(config.AddComponent<FightConfig>(), 0);
+        Serialized(config.AddComponent<OnlineParameters>(), 0);
+        Serialized(config.AddComponent<LevelIfoSetting>(), 0).EnemyTypesSet = new EnemyTypesSet[] { new EnemyTypesSet { MinLevel = 1, MaxLevel = 25 } };
+        GameApp.GetInstance().Init();
+        ObjectPool.sGetInstance().Init();
+        VFXManager.GetInstance().Init();
+        GameWorld.GetInstance().Init();
+        return GameWorld.GetInstance();
+    }
+
+    // As the engine loads a component: every serialized field of a class type gets an object of
+    // its defaults, every array is empty.
+    static T Serialized<T>(T obj, int depth)
+    {
+        foreach (FieldInfo f in obj.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            Type t = f.FieldType;
+            if (f.GetValue(obj) != null || t == typeof(string) || typeof(UnityEngine.Object).IsAssignableFrom(t) || depth > 4)
+                continue;
+            if (t.IsArray)
+                f.SetValue(obj, Array.CreateInstance(t.GetElementType(), 0));
+            else if (t.IsClass && t.IsSerializable && t.GetConstructor(Type.EmptyTypes) != null)
+                f.SetValue(obj, Serialized(Activator.CreateInstance(t), depth + 1));
+        }
+        return obj;
+    }
+
+    // A creature object as its prefab would be: an animator and a character controller.
+    static GameObject Body(string name)
+    {
+        GameObject go = new GameObject(name);
+        go.AddComponent<Animator>();
+        go.AddComponent<CharacterController>();
+        return go;
+    }
+
+    static T Spawn<T>(ECreatureType type, Vector3 position) where T : GameUnit
+    {
+        return GameWorld.GetInstance().CreateCreatureWithGameObject(position, Quaternion.identity, type, Body(type.ToString())) as T;
+    }
+
+    static Assistant Zombie(Player leader, Vector3 position)
+    {
+        GameObject body = Body("zombie");
+        new GameObject("Position1").transform.parent = body.transform;
+        new GameObject("Position2").transform.parent = body.transform;
+        Assistant zombie = GameWorld.GetInstance().CreateCreatureWithGameObject(position, Quaternion.identity, ECreatureType.SOLDIER_ZOMBIE, body) as Assistant;
+        zombie.SetLeader(leader);
+        zombie.Init();
+        return zombie;
+    }
+
+    static Player Leader(Vector3 position)
+    {
+        Player leader = new Player();
+        leader.SetObject(Body("leader"));
+        leader.SetPosition(position);
+        return leader;
+    }
+
+    static void Run(float seconds, System.Action everyFrame)
+    {
+        for (float end = Time.time + seconds; Time.time < end; )
+        {
+            Engine.Step();
+            everyFrame();
+        }
+    }
+
+    [Fact]
+    public void EnemyTargetsWhoItHatesThenTheNearestAndAttacksInRange()
+    {
+        GameWorld world = NewWorld();
+        world.InitLocalPlayer();
+        Player leader = Leader(new Vector3(50, 0, 0));
+        Assistant far = Zombie(leader, Vector3.zero);
+        Assistant near = Zombie(leader, Vector3.zero);
+        world.AddPlayer(far);
+        // Born, the soldier takes a dislike to the only unit there.
+        Soldier soldier = Spawn<Soldier>(ECreatureType.SOLDIER_ENEMY, Vector3.zero);
+        world.AddPlayer(near);
+        near.GetTransform().position = new Vector3(2, 0, 0);
+        far.GetTransform().position = new Vector3(10, 0, 0);
+
+        Assert.True(far == soldier.GetTarget(true));
+        far.GetObject().SetActive(false);
+        Assert.True(near == soldier.GetTarget(true));
+
+        Run(1.1f, delegate { });
+        soldier.HandleMessage(EConditionMessage.EChooseSkill);
+        Assert.True(soldier.TryStartAttack());
+        Assert.True(soldier.InAttackState());
+    }
+
+    [Fact]
+    public void BossIgnoresHitsUntilHeavyDamageAndPicksASkillWhenTold()
+    {
+        NewWorld();
+        CreatureParameter.GetInstance().BossKnight.HpEnterStun = 0.2f;
+        GameObject body = Body("Knight");
+        foreach (string part in new string[] { "Bossknightsan", "1", "chr_shadow_2.2", "hand/holder/sword" })
+        {
+            Transform parent = body.transform;
+            foreach (string name in part.Split('/'))
+            {
+                GameObject child = new GameObject(name);
+                child.transform.parent = parent;
+                parent = child.transform;
+            }
+        }
+        body.transform.Find("1").gameObject.AddComponent<SkinnedMeshRenderer>();
+        GameObject sword = body.transform.Find("hand/holder/sword").gameObject;
+        sword.AddComponent<SphereCollider>();
+        sword.layer = PhysicsLayer.NO_COLLIDE;
+        GameWorld.GetInstance().GetParam(ECreatureType.KNIGHT).mParams[(int)EParamName.SKILL] = 1f;
+        Knight knight = GameWorld.GetInstance().CreateCreatureWithGameObject(Vector3.zero, Quaternion.identity, ECreatureType.KNIGHT, body) as Knight;
+        DamageProperty dp = DamageProperty.ShareProperty();
+        dp.skillType = ESkillType.PlayerNormalAttack;
+
+        knight.HandleMessage(EConditionMessage.EChooseSkill);
+        Assert.True(knight.CurrentSkill != null && knight.CurrentSkill != knight.HelpAttackSkill);
+
+        knight.Hp -= 10;
+        Assert.False(knight.OnHpChange());
+        Assert.False(knight.CanChangeToHitState(dp));
+        knight.Hp -= 15;
+        Assert.True(knight.OnHpChange());
+        Assert.True(knight.IsInStunState());
+    }
+
+    [Fact]
+    public void AssistantFollowsItsLeaderWhenLeftBehind()
+    {
+        GameWorld world = NewWorld();
+        world.InitLocalPlayer();
+        Player leader = Leader(Vector3.zero);
+        Assistant zombie = Zombie(leader, Vector3.zero);
+        world.AddPlayer(zombie);
+        Run(0.5f, delegate { zombie.Update(); zombie.LateUpdate(); });
+
+        leader.SetPosition(new Vector3(20, 0, 0));
+        Run(0.5f, delegate { zombie.Update(); zombie.LateUpdate(); });
+        Assert.True(zombie.mState == Assistant.ASSISTANT_FOLLOW_STATE);
+        float before = zombie.GetLeaderDistanceSqr();
+        Run(1f, delegate { zombie.Update(); zombie.LateUpdate(); });
+        Assert.True(zombie.GetLeaderDistanceSqr() < before);
+    }
+
+    [Fact]
+    public void ComboMeterFillsWithHitsOnEnemies()
+    {
+        GameWorld world = NewWorld();
+        ComboManage combo = new GameObject("combo").AddComponent<ComboManage>();
+        combo.mTweenScale = combo.gameObject.AddComponent<TweenScale>();
+        combo.bar = combo.gameObject.AddComponent<UIFilledSprite>();
+        combo.Mark = combo.transform;
+        combo.eIcon = new GameObject("empty");
+        combo.fIcon = new GameObject("full");
+        HUDManager.GetInstance().mInGameHUD = new GameObject("HUD").AddComponent<InGameHUD>();
+        HUDManager.GetInstance().mInGameHUD.mComboManage = combo;
+        world.Begin();
+        Soldier soldier = Spawn<Soldier>(ECreatureType.SOLDIER_ENEMY, Vector3.zero);
+        GameUnit player = new GameUnit();
+        player.GameUnitType = EGameUnitType.PLAYER;
+        DamageProperty dp = DamageProperty.ShareProperty();
+        dp.skillType = ESkillType.PlayerNormalAttack;
+
+        for (int i = 0; i < 2; i++)
+        {
+            ComboManager.sGetInstance().IncreaseValue(soldier, player, dp);
+        }
+        Assert.False(ComboManager.sGetInstance().isFull);
+        ComboManager.sGetInstance().IncreaseValue(soldier, player, dp);
+        Assert.True(ComboManager.sGetInstance().isFull);
+        Assert.Equal(3, ComboManager.sGetInstance().GetCombo());
+    }
+
+    [Fact]
+    public void KillExperienceRaisesTheTeamsLevelsAndStats()
+    {
+        GameWorld world = NewWorld();
+        world.InitLocalPlayer();
+        Assistant zombie = Spawn<Assistant>(ECreatureType.SOLDIER_ZOMBIE, Vector3.zero);
+        zombie.SetLeader(world.GetLocalPlayer());
+        zombie.SimpleInitFromEnemy();
+
+        world.AddExperiene(zombie, 250);
+        Assert.Equal(3, zombie.Level);
+        Assert.Equal(120, zombie.MaxHp);
+        world.AddExperiene(zombie, 100000);
+        Assert.Equal(CreatureParameter.MAX_LEVEL, zombie.Level);
+        Assert.Equal(CreatureParameter.GetInstance().GetExperienceInUpgrade(CreatureParameter.MAX_LEVEL), (int)zombie.Experience);
+    }
+
+    [Fact]
+    public void KilledEnemyDropsItsMoneyAndAChestsMithrilIsKeptAtTheEnd()
+    {
+        GameWorld world = NewWorld();
+        world.InitLocalPlayer();
+        Resources.RegisterPrefab("Loot/money", typeof(LootMoney));
+        CreatureParameter.GetInstance().LootRate.Money = 1f;
+        CreatureParameter.GetInstance().LootRate.Divid = 3;
+        LootManager.GetInstance().Init();
+        Soldier soldier = Spawn<Soldier>(ECreatureType.SOLDIER_ENEMY, Vector3.zero);
+
+        LootManager.GetInstance().OnLoot(Vector3.zero, soldier);
+        Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<LootMoney>().Length);
+
+        SurvivalData data = new SurvivalData { WeaponLoot = new float[0], GoldNum = 100, MithrilLoot = 1f, MithrilNum = 5 };
+        new SurvivalChest(data, new GameObject("chest")).Open();
+        Assert.Equal(7, UnityEngine.Object.FindObjectsOfType<LootMoney>().Length);
+        int mithril = world.WorldEconomic.TotalMithril;
+        world.EndBattle();
+        Assert.Equal(mithril + 5, world.WorldEconomic.TotalMithril);
+    }
+
+    [Fact]
+    public void InfectedEnemyRisesAsAZombieThatLeaves()
+    {
+        GameWorld world = NewWorld();
+        world.InitLocalPlayer();
+        Resources.RegisterPrefab("Assistant/SoldierZombie", typeof(Animator), typeof(CharacterController));
+        Soldier soldier = Spawn<Soldier>(ECreatureType.SOLDIER_ENEMY, new Vector3(3, 0, 0));
+
+        world.AddConvertedEnemy(soldier);
+        Assert.False(soldier.InPlayingState());
+        GameObject zombie = Array.Find(UnityEngine.Object.FindObjectsOfType<GameObject>(), go => go.name.Contains("SoldierZombie"));
+        Assert.True(zombie != null && zombie.transform.position == new Vector3(3, 0, 0));
+    }
+
+    [Fact]
+    public void WavePointSpawnsItsEnemiesAndIsOverWhenTheyAreGone()
+    {
+        NewWorld();
+        Resources.RegisterPrefab("Enemy/Soldier", typeof(Animator), typeof(CharacterController));
+        EnemySpawnPoint point = new GameObject("point").AddComponent<EnemySpawnPoint>();
+        point.setInfo(ECreatureType.SOLDIER_ENEMY, 0.2f, 2, EnemySpawnStatus.ACTIVE);
+
+        Dictionary<string, Enemy> enemies = GameScene.GetInstance().GetEnemies();
+        int before = enemies.Count;
+        Run(0.3f, point.UpdateSpawn);
+        Assert.Equal(before + 1, enemies.Count);
+        Run(0.3f, point.UpdateSpawn);
+        Assert.Equal(before + 2, enemies.Count);
+        Assert.Equal(EnemySpawnStatus.OVER, point.m_ESpawnStatus);
+        Assert.False(point.isOver);
+        foreach (Enemy enemy in new List<Enemy>(enemies.Values))
+        {
+            enemy.Deactivate();
+        }
+        GameScene.GetInstance().LateUpdate();
+        Assert.True(point.isOver);
+    }
+
+    [Fact]
+    public void SurvivalWaveSetsTheEnemyLevelAndAFirstClearGivesItsReward()
+    {
+        GameWorld world = NewWorld();
+        new GameObject("LevelSetting").AddComponent<LevelSetting>();
+        world.InitLevelSetting();
+        GameObject arena = new GameObject("arena");
+        SurvivalParameter survival = Serialized(arena.AddComponent<SurvivalParameter>(), 0);
+        survival.SurvivalData = new SurvivalData[] { new SurvivalData { Level = 4, EnemyDataList = new List<EnemyData>() } };
+        survival.m_FirstTimeReward = new FirstTimeReward { InitWaveCount = 1, WaveInterval = 5, InitMithrilCount = 7 };
+        SurvivalSubScene sub = new GameObject("sub").AddComponent<SurvivalSubScene>();
+        sub.levelEntry = new GameObject("entry");
+        sub.levelEntry.SetActive(false);
+        InfinityLevel infinity = arena.AddComponent<InfinityLevel>();
+        infinity.m_SubScenes = new SurvivalSubScene[] { sub };
+
+        infinity.BeginWave();
+        Assert.Equal(1, world.SurvivalWaveCount);
+        Assert.Equal(4f, world.LevelSetting.mEnemyLevel);
+        infinity.WaveEnd();
+        Assert.Equal(7, world.GetFirstRewards()[0].Mithril);
+        Assert.True(sub.levelEntry.activeSelf);
+    }
+}

@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class CoreTests
+{
+    static string NewDataDir()
+    {
+        Engine.Reset();
+        string dir = Path.Combine(Path.GetTempPath(), "CoreTests", Guid.NewGuid().ToString("N"));
+        Application.persistentDataPath = dir;
+        GameApp.GetInstance().Init();
+        SaveManager.sInit();
+        return dir;
+    }
+
+    static void RunSeconds(float seconds)
+    {
+        for (float end = Time.time + seconds; Time.time < end; )
+        {
+            Engine.Step();
+        }
+    }
+
+    static SerializedAssistant NewAssistant(ECreatureType type, int level, byte stars, string name)
+    {
+        SerializedAssistant assistant = new SerializedAssistant();
+        assistant.mType = (byte)type;
+        assistant.mName = name;
+        assistant.mLevel = level;
+        assistant.mStarsLevel = stars;
+        assistant.mEquipments.mWeapon.level = 4;
+        return assistant;
+    }
+
+    [Fact]
+    public void SavedProfileLoadsBackIntoAFreshSaveManager()
+    {
+        NewDataDir();
+        Assert.False(SaveManager.GetInstance().LoadGame());
+
+        GameWorld world = GameWorld.GetInstance();
+        Economic economic = world.WorldEconomic;
+        economic.SetCash(1234);
+        economic.SetMithril(500);
+        economic.Decrease(0, 120, 0, false);
+        economic.SetMedicineNum(MedicinalType.BOTTLE_HP, 3);
+        GameLevel.GetInstance().LevelSet[5] = true;
+        GoodBuy.DepotEquipList.Clear();
+        GoodBuy.DepotEquipList.Add(new EquipSaveData { mType = EqType.SWORD_LV2, level = 3, stars = 1 });
+        SerializedPlayer player = world.GetSerializedPlayer();
+        player.mBuffTime[1] = 90f;
+        player.mEquipments.mWeapon.stars = 2;
+        List<SerializedAssistant> fighting = world.GetAssistantFightingList();
+        fighting.Clear();
+        fighting.Add(NewAssistant(ECreatureType.SOLDIER_ZOMBIE, 3, 2, "a"));
+        world.GetAssistantRepo().Clear();
+        world.GetAssistantRepo().Add(NewAssistant(ECreatureType.ARCHER_ZOMBIE, 5, 0, "b"));
+        GameApp.GetInstance().GetUserState().SetRoleName("Zed");
+        SaveManager.GetInstance().SaveGame();
+
+        economic.SetCash(0);
+        economic.SetMedicineNum(MedicinalType.BOTTLE_HP, 0);
+        GameLevel.GetInstance().LevelSet[5] = false;
+        GoodBuy.DepotEquipList.Clear();
+        player.mBuffTime[1] = 0f;
+        fighting.Clear();
+        world.GetAssistantRepo().Clear();
+        GameApp.GetInstance().Init();
+
+        Assert.True(new SaveManager().LoadGame());
+        Assert.Equal(1234, economic.TotalCoin);
+        Assert.Equal(380, economic.TotalMithril);
+        Assert.Equal(3, economic.GetMedicineNum(MedicinalType.BOTTLE_HP));
+        Assert.True(GameLevel.GetInstance().LevelSet[5]);
+        Assert.Equal(EqType.SWORD_LV2, GoodBuy.DepotEquipList[0].mType);
+        Assert.Equal(90f, world.GetSerializedPlayer().mBuffTime[1]);
+        Assert.Equal(2, world.GetSerializedPlayer().mEquipments.mWeapon.stars);
+        SerializedAssistant loaded = world.GetAssistantFightingList()[0];
+        Assert.Equal((byte)ECreatureType.SOLDIER_ZOMBIE, loaded.mType);
+        Assert.Equal(3, loaded.mLevel);
+        Assert.Equal(2, loaded.mStarsLevel);
+        Assert.Equal(4, loaded.mEquipments.mWeapon.level);
+        Assert.Equal("b", world.GetAssistantRepo()[0].mName);
+        Assert.Equal("Zed", GameApp.GetInstance().GetUserState().GetRoleName());
+    }
+
+    [Fact]
+    public void EconomicKeepsEncodedBalancesAndSpendsOnlyWhatIsThere()
+    {
+        Economic economic = new Economic();
+        economic.SetCash(1000);
+        economic.SetMithril(50);
+        economic.SetOre(Global.MAX_ORE + 1);
+
+        Assert.True(economic.Decrease(100, 20, 0, false));
+        Assert.False(economic.Decrease(0, 31, 0, false));
+        Assert.Equal(900, economic.TotalCoin);
+        Assert.Equal(30, economic.TotalMithril);
+        Assert.Equal(Global.MAX_ORE, economic.TotalOre);
+        Assert.NotEqual(AntiCracking.CryptBufferStr(900, "no_acc"), AntiCracking.CryptBufferStr(900, "no_mod"));
+    }
+
+    [Fact]
+    public void TimerIsReadyAfterItsIntervalAndNeverWhilePaused()
+    {
+        Engine.Reset();
+        Timer timer = new Timer(1f);
+        Assert.False(timer.Ready());
+        RunSeconds(1f);
+        Assert.True(timer.Ready());
+
+        timer.Pause();
+        Assert.False(timer.Ready());
+        timer.Resume();
+        Assert.True(timer.Ready2());
+        Assert.False(timer.Ready());
+
+        timer.Pause();
+        timer.Do();
+        RunSeconds(0.5f);
+        Assert.False(timer.Ready());
+        Assert.InRange(timer.GetTimeNeededToNextReady(), 0.4f, 0.6f);
+
+        timer.SetTimer(5f, true);
+        Assert.True(timer.Ready());
+    }
+
+    [Fact]
+    public void GameModeAnswersFromNetworkSubModeAndOnlineMode()
+    {
+        GameMode mode = new GameMode();
+        Assert.True(mode.IsSingle());
+        Assert.False(mode.IsConnNetwork());
+        Assert.False(mode.IsCatchFlagMode());
+
+        mode.SubModePlay = SubMode.Arena_Survival;
+        Assert.True(mode.IsPlayingArenaSubMode());
+
+        mode.TypeOfNetwork = NetworkType.MultiPlayer_Internet;
+        mode.SubModePlay = SubMode.Multiplayer;
+        mode.ModePlay = Mode.FreeForAll;
+        Assert.True(mode.IsMultiPlayer());
+        Assert.True(mode.IsMultiPlayerMode());
+        Assert.True(mode.IsFFAMode());
+        Assert.False(mode.IsCatchFlagMode());
+        Assert.False(mode.IsPlayingArenaSubMode());
+    }
+}

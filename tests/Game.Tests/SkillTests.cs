@@ -1,0 +1,135 @@
+using UnityEngine;
+using Xunit;
+
+public class SkillTests
+{
+    static GameUnit NewUnit(EGameUnitType type, float defense = 0f)
+    {
+        Engine.Reset();
+        CreatureParameter param = new GameObject("CreatureParameter").AddComponent<CreatureParameter>();
+        param.EquipmentSet = new EqProperty[0];
+        param.BuffDrugSet = new BuffDrugProperty[0];
+        param.FightFloating = new FightFloating();
+        param.Init();
+        GameApp.GetInstance().Init();
+        GameUnit unit = new GameUnit();
+        unit.GameUnitType = type;
+        unit.BaseDefensePower = defense;
+        unit.MaxHp = unit.Hp = 1000;
+        unit.mBuffController.SetOwner(unit);
+        unit.InitPSkillManager();
+        return unit;
+    }
+
+    static DamageProperty Hit(float damage, ESkillType type = ESkillType.PlayerNormalAttack)
+    {
+        DamageProperty dp = DamageProperty.ShareProperty();
+        dp.damage = damage;
+        dp.skillType = type;
+        return dp;
+    }
+
+    static void RunSeconds(GameUnit unit, float seconds)
+    {
+        for (float end = Time.time + seconds; Time.time < end; )
+        {
+            Engine.Step();
+            unit.mBuffController.Update();
+            unit.mPassiveSkillManager.Update();
+        }
+    }
+
+    [Fact]
+    public void ShieldCutsDamageAfterDefenceAndCriticalUntilItsTimeRunsOut()
+    {
+        GameUnit unit = NewUnit(EGameUnitType.PLAYER, 20f);
+        float defense = 20f * GameWorld.GetInstance().GetDefenseCoefficient();
+        unit.mBuffController.AddBuff(new BuffInfo { BuffType = EBuffType.Shield, Parameter1 = 2f, Parameter2 = 0.3f }, null);
+        DamageProperty dp = Hit(100f);
+        dp.IsCritical = true;
+        dp.CriticalDamage = 1.5f;
+
+        Assert.Equal((int)((100f - defense) * 1.5f * 0.7f), unit.CalculateDecreaseHP(null, dp));
+        RunSeconds(unit, 2.1f);
+        Assert.Null(unit.mBuffController.GetBuff(EBuffType.Shield));
+        Assert.Equal((int)((100f - defense) * 1.5f), unit.CalculateDecreaseHP(null, dp));
+    }
+
+    [Fact]
+    public void EveryHitDoesAtLeastOneDamage()
+    {
+        GameUnit unit = NewUnit(EGameUnitType.PLAYER, 1000f);
+        Assert.Equal(1, unit.CalculateDecreaseHP(null, Hit(10f)));
+    }
+
+    [Fact]
+    public void HitDebuffSlowsTheUnitForItsTimeScaledByResistence()
+    {
+        GameUnit unit = NewUnit(EGameUnitType.PLAYER);
+        unit.mPassiveSkillManager.AddSkill(new TeamResistenceSkill(null, 0.5f));
+        DamageProperty dp = Hit(10f);
+        dp.debuffs = new BuffInfo[] { new BuffInfo { BuffType = EBuffType.SlowMove, Parameter1 = 4f, Parameter2 = 0.8f, Parameter3 = 0.5f } };
+
+        unit.mBuffController.HandleNormalDebuff(dp, null);
+        Assert.Equal(0.8f, ((SlowMoveDebuff)unit.mBuffController.GetBuff(EBuffType.SlowMove)).SlowRatio);
+        RunSeconds(unit, 1.9f);
+        Assert.NotNull(unit.mBuffController.GetBuff(EBuffType.SlowMove));
+        RunSeconds(unit, 0.2f);
+        Assert.Null(unit.mBuffController.GetBuff(EBuffType.SlowMove));
+    }
+
+    [Fact]
+    public void ImmuneDebuffEquipmentKeepsDebuffsOff()
+    {
+        GameUnit unit = NewUnit(EGameUnitType.PLAYER);
+        EqProperty ring = new EqProperty(EqType.NONE) { eqStructList = new EqClass[] { new EqClass { type = Property.ImmuneDebuff } } };
+        CreatureParameter.GetInstance().EquipmentSet = new EqProperty[] { ring };
+        DamageProperty dp = Hit(10f);
+        dp.debuffs = new BuffInfo[] { new BuffInfo { BuffType = EBuffType.Halt, Parameter1 = 4f } };
+
+        unit.mBuffController.HandleNormalDebuff(dp, null);
+        Assert.Null(unit.mBuffController.GetBuff(EBuffType.Halt));
+    }
+
+    [Fact]
+    public void HardSkinLowersSkillDamageTakenAndIronBonesNormalDamage()
+    {
+        GameUnit unit = NewUnit(EGameUnitType.ASSISTANT);
+        unit.mPassiveSkillManager.AddSkill(new TeamHardSkinSkill(null, 0.4f));
+        unit.mPassiveSkillManager.AddSkill(new TeamIronBonesSkill(null, 0.2f));
+
+        Assert.Equal(60, unit.CalculateDecreaseHP(null, Hit(100f, ESkillType.ShieldBash)));
+        Assert.Equal(80, unit.CalculateDecreaseHP(null, Hit(100f)));
+    }
+
+    [Fact]
+    public void ThornsReturnPartOfTheDamageToTheAttacker()
+    {
+        GameUnit attacker = NewUnit(EGameUnitType.ENEMY);
+        GameUnit unit = new GameUnit();
+        unit.GameUnitType = EGameUnitType.ASSISTANT;
+        unit.MaxHp = unit.Hp = 1000;
+        unit.InitPSkillManager();
+        unit.mPassiveSkillManager.AddSkill(new TeamThornsSkill(null, 0.5f));
+        attacker.isCanBeHit = true;
+
+        unit.CalculateDecreaseHP(attacker, Hit(100f));
+        Assert.Equal(950, attacker.Hp);
+    }
+
+    [Fact]
+    public void StruggleSurvivesADeadlyHitOncePerCooldown()
+    {
+        GameUnit unit = NewUnit(EGameUnitType.ASSISTANT);
+        unit.mPassiveSkillManager.AddSkill(new TeamStruggleSkill(null, 10f, 2f));
+
+        unit.Hp = 0;
+        unit.mPassiveSkillManager.ActiveAfterDead();
+        Assert.Equal(1, unit.Hp);
+        Assert.False(unit.isCanBeHit);
+        RunSeconds(unit, 2.1f);
+        unit.Hp = 0;
+        unit.mPassiveSkillManager.ActiveAfterDead();
+        Assert.Equal(0, unit.Hp);
+    }
+}

@@ -1,0 +1,100 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class StartTests
+{
+    // Runs the start program (host) as its own process, as a player's start is.
+    static string RunHost(string dataDir, int frames, string input = "")
+    {
+        ProcessStartInfo info = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet",
+            "\"" + Path.Combine(AppContext.BaseDirectory, "host.dll") + "\" --frames " + frames + " --data \"" + dataDir + "\"");
+        info.RedirectStandardInput = true;
+        info.RedirectStandardOutput = true;
+        info.RedirectStandardError = true;
+        using (Process process = Process.Start(info))
+        {
+            process.StandardInput.Write(input);
+            process.StandardInput.Close();
+            process.BeginErrorReadLine();
+            string output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
+            return output;
+        }
+    }
+
+    static string TempDir()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "StartTests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        return dir;
+    }
+
+    [Fact]
+    public void FirstStartSavesTheNewProfileAndSecondStartLoadsIt()
+    {
+        string data = TempDir();
+        string first = RunHost(data, 10);
+        Assert.Contains("Language loaded: Chinese", first);
+        Assert.Contains("FirstTimeGameLoad", first);
+        string second = RunHost(data, 10);
+        Assert.Contains("UseGameData", second);
+    }
+
+    [Fact]
+    public void EscapeOpensTheQuitConfirmation()
+    {
+        string output = RunHost(TempDir(), 10, "key Escape\n");
+        Assert.Contains("Message 100: Quit the game?", output);
+    }
+
+    static void NewSceneWithMessageBox()
+    {
+        Engine.Reset();
+        GameObject box = new GameObject("AndroidMessageBox");
+        box.AddComponent<UILabel>();
+        box.AddComponent<UIMsg>();
+        box.AddComponent<UIMsgBox>();
+    }
+
+    [Fact]
+    public void StorePurchaseIsRefusedAndLeavesMithrilUnchanged()
+    {
+        NewSceneWithMessageBox();
+        UnlockLevelIAP check = new GameObject("GameLauncher").AddComponent<UnlockLevelIAP>();
+        Economic economic = new Economic();
+        int mithril = economic.TotalMithril;
+
+        IAP.Purchase("mithril_64");
+        check.StartCheckPurchaseMithirl(new IAPItem { ProductId = "mithril_64", Mithril = 64 }, null);
+        Engine.Step();
+
+        Assert.Equal(mithril, economic.TotalMithril);
+        Assert.Equal(29, UIMsgBox.instance.m_Msg.EventId);
+    }
+
+    [Fact]
+    public void NetworkWaitShowsItsMessageOnlyAfterItsTimeOut()
+    {
+        NewSceneWithMessageBox();
+        UILoadingNet wait = new GameObject("NetUI").AddComponent<UILoadingNet>();
+        wait.Show("late", 0.5f, 12, null);
+        Engine.Step();
+        Assert.False(UIMsgBox.instance.IsMessageShow());
+        for (int i = 0; i < 20; i++)
+        {
+            Engine.Step();
+        }
+        Assert.True(UIMsgBox.instance.IsMessageShow());
+        Assert.Equal(12, UIMsgBox.instance.m_Msg.EventId);
+    }
+
+    [Fact]
+    public void LocalizedStringIsFormattedWithItsValues()
+    {
+        LocalizationManager.GetInstance().currentLanguage = SystemLanguage.English;
+        Assert.Equal("Wave 3 cleared!", LocalizationManager.GetInstance().GetString("ARENA_WAVEFINISH", 3));
+    }
+}
