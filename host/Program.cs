@@ -36,10 +36,12 @@ static class Program
         new GameObject("GameLauncher").AddComponent<GameLauncher>();
         new GameObject("Logo").AddComponent<PlayLogoAnimationScript>();
 
+        // A script on standard input is read whole; typed commands arrive while the frames run.
         ConcurrentQueue<string> commands = new ConcurrentQueue<string>();
         Thread reader = new Thread(() => { string line; while ((line = Console.ReadLine()) != null) commands.Enqueue(line.Trim()); });
         reader.IsBackground = true;
         reader.Start();
+        if (Console.IsInputRedirected) reader.Join(1000);
         for (int frame = 0; frame < frames; frame++)
         {
             string command;

@@ -233,7 +233,6 @@ public class GameWorld
         assistant.mType = (byte)type;
         assistant.mLevel = 1;
         assistant.isReadyToFight = true;
-        assistant.mEquipments.InitWeapon(type, 1);
         assistant.Init();
 
         string[] names = CreatureParam.characterNameTable != null ? CreatureParam.characterNameTable.m_Names : null;
@@ -948,9 +947,9 @@ public class GameWorld
     #region experience
 
     /// <summary>
-    /// A kill by a unit of the local team gives the experience to every playing member of the team
-    /// (the player with its boosts and equipment, the assistants up to the level 25 total), who
-    /// then level up as far as it goes.
+    /// A kill by a unit of the local team gives the experience to the killer and every playing
+    /// member of the team (the player with its boosts and equipment, the assistants up to the
+    /// level 25 total), who then level up as far as it goes.
     /// </summary>
     public void AddExperiene(GameUnit killer, int experience)
     {
@@ -961,7 +960,12 @@ public class GameWorld
             return;
         }
         int maxExperience = CreatureParam.GetExperienceInUpgrade(CreatureParameter.MAX_LEVEL);
-        foreach (GameUnit unit in leader.GetAllUnits())
+        List<GameUnit> team = new List<GameUnit>(leader.GetAllUnits());
+        if (!team.Contains(killer))
+        {
+            team.Add(killer);
+        }
+        foreach (GameUnit unit in team)
         {
             if (!unit.InPlayingState())
             {

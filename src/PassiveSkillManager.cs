@@ -46,13 +46,13 @@ public class PassiveSkillManager
     /// </summary>
     protected float lastStruggleTime = -9999f;
 
-    public float criticalMultiAttack { get; set; }
+    public float criticalMultiAttack { get; set; } = 1.5f;
     public int ImprovedHp { get; set; }
     public int ImprovedAttackPower { get; set; }
     public int ImprovedDefensePower { get; set; }
     public float ImproveCritProbability { get; set; }
 
-    public float DebuffTimeRate { get; set; }
+    public float DebuffTimeRate { get; set; } = 1f;
 
     public PassiveSkillManager(GameUnit _owner)
     {

@@ -198,7 +198,7 @@ public class UILoadingScreen : MonoBehaviour {
     {
 		// Set before switching scenes so the Loading scene's Update finds the target name.
 		sLevelName = name;
-		Debug.Log("Loading level " + name);
+		Debug.Log("Loading scene, then level " + name);
 		
 		Application.LoadLevel("Loading");
 	}

@@ -62,8 +62,11 @@ public class UIMsgBox : MonoBehaviour
         {
             m_CancelButton.SetActive(buttonLayout == (byte)ButtonType.OKANDCANCEL);
         }
+        if (!IsMessageShow())
+        {
+            Debug.Log("Message " + eventId + ": " + text);
+        }
         m_Msg.gameObject.SetActive(true);
-        Debug.Log("Message " + eventId + ": " + text);
     }
 
     public void CloseMessage()

@@ -455,8 +455,7 @@ public class GameServer
 			case 133:
 				if (room != null && room.fighting)
 				{
-					int left = (int)Math.Max(0, (room.matchEnd - DateTime.Now).TotalSeconds);
-					Send(c, EResponseID.SendVSTime, Body(w => w.AddInt(left)));
+					SendTimeLeft(c, room);
 				}
 				break;
 		}
@@ -630,12 +629,19 @@ public class GameServer
 		if (room.fighting)
 		{
 			Send(c, EResponseID.ReadyForBattle, new byte[] { 3 });
+			SendTimeLeft(c, room);
 		}
 		else if (room.fightAt == null && room.members.All(m => m.ready))
 		{
 			SendAll(room, EResponseID.ReadyForBattle, new byte[] { 2 });
 			room.fightAt = DateTime.Now.AddSeconds(START_COUNTDOWN);
 		}
+	}
+
+	static void SendTimeLeft(Client c, Room room)
+	{
+		int left = (int)Math.Max(0, (room.matchEnd - DateTime.Now).TotalSeconds);
+		Send(c, EResponseID.SendVSTime, Body(w => w.AddInt(left)));
 	}
 
 	static int GetMaxHp(Room room, long key)
@@ -831,6 +837,7 @@ public class GameServer
 			room.fighting = true;
 			room.matchEnd = now.AddSeconds(MATCH_SECONDS);
 			SendAll(room, EResponseID.ReadyForBattle, new byte[] { 3 });
+			SendAll(room, EResponseID.SendVSTime, Body(w => w.AddInt(MATCH_SECONDS)));
 			if (room.mode == CATCH_FLAG)
 			{
 				room.flagAt = now;

@@ -9,23 +9,17 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-	public enum SystemLanguage { Chinese = 6, English = 10, French = 14, German = 15, Japanese = 22, Korean = 23, Russian = 30, Spanish = 34, Unknown = 42 }
+	public enum RuntimePlatform { OSXEditor = 0, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
+	public enum SystemLanguage { Chinese = 6, English = 10, Unknown = 42 }
 	public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
 
 	public static class Application
 	{
 		static string sPersistentDataPath;
-		public static RuntimePlatform platform = RuntimePlatform.Android;
-		public static SystemLanguage systemLanguage = SystemLanguage.English;
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static bool isPlaying { get { return true; } }
-		public static bool isEditor { get { return false; } }
-		public static bool runInBackground;
-		public static int targetFrameRate = -1;
 		public static string loadedLevelName { get; internal set; } = "";
 		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
-		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
-		public static string temporaryCachePath { get { return Path.GetTempPath(); } }
 		/// <summary>The folder for saved files; the host and the tests set it (default: a folder under the temp dir).</summary>
 		public static string persistentDataPath
 		{
@@ -50,33 +44,19 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
-		public bool allowSceneActivation = true;
-		public int priority;
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Console.Out.WriteLine("[Log] " + message); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Console.Out.WriteLine("[Warning] " + message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.Error.WriteLine("[Error] " + message); }
-		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogException(Exception e) { Console.Error.WriteLine("[Exception] " + e); }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void Break() { }
-		public static bool isDebugBuild { get { return true; } }
 	}
 
 	public class TextAsset : Object
 	{
 		byte[] mBytes;
-		public TextAsset() { mBytes = new byte[0]; }
 		internal TextAsset(string name, byte[] bytes) { this.name = name; mBytes = bytes; }
 		public string text { get { return new UTF8Encoding(false).GetString(mBytes).TrimStart('\uFEFF'); } }
 		public byte[] bytes { get { return mBytes; } }
@@ -86,8 +66,6 @@ namespace UnityEngine
 	{
 		public Object mainAsset { get; internal set; }
 		public void Unload(bool unloadAllLoadedObjects) { }
-		public Object Load(string name) { return Resources.Load(name); }
-		public Object Load(string name, Type type) { return Resources.Load(name, type); }
 	}
 
 	public static class Resources
@@ -104,7 +82,6 @@ namespace UnityEngine
 		internal static void ClearCache() { sLoaded.Clear(); }
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 		public static Object Load(string path, Type type)
 		{
 			Object o;
@@ -135,58 +112,27 @@ namespace UnityEngine
 			if (o != null) sLoaded[path] = o;
 			return o;
 		}
-		public static Object[] LoadAll(string path) { return new Object[0]; }
-		public static Object[] LoadAll(string path, Type type) { return new Object[0]; }
 		public static void UnloadAsset(Object asset) { }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
 	}
 
-	public class WWWForm
-	{
-		internal readonly List<KeyValuePair<string, string>> mFields = new List<KeyValuePair<string, string>>();
-		public void AddField(string name, string value) { mFields.Add(new KeyValuePair<string, string>(name, value)); }
-		public void AddField(string name, int value) { AddField(name, value.ToString(CultureInfo.InvariantCulture)); }
-	}
-
-	// A real HTTP GET (POST with a form), done when the object is made; file:// URLs read the file.
+	// A real HTTP GET, done when the object is made; file:// URLs read the file.
 	public class WWW : IDisposable
 	{
 		static readonly HttpClient sClient = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		byte[] mBytes = new byte[0];
-		public string url { get; private set; }
+		readonly string mUrl;
 		public string error { get; private set; }
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 		public ThreadPriority threadPriority { get; set; }
-		public Dictionary<string, string> responseHeaders { get; private set; }
 
-		public WWW(string url) : this(url, (WWWForm)null) { }
-		public WWW(string url, WWWForm form)
+		public WWW(string url)
 		{
-			this.url = url;
-			responseHeaders = new Dictionary<string, string>();
+			mUrl = url;
 			try
 			{
 				if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase)) { mBytes = File.ReadAllBytes(new Uri(url).LocalPath); return; }
-				HttpResponseMessage r = form == null ? sClient.GetAsync(url).Result
-					: sClient.PostAsync(url, new FormUrlEncodedContent(form.mFields)).Result;
-				mBytes = r.Content.ReadAsByteArrayAsync().Result;
-				foreach (var h in r.Headers) responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
-				if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
-			}
-			catch (Exception e)
-			{
-				error = (e.InnerException ?? e).Message;
-			}
-		}
-		public WWW(string url, byte[] postData) : this(url, postData, null) { }
-		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
-		{
-			this.url = url;
-			responseHeaders = new Dictionary<string, string>();
-			try
-			{
-				HttpResponseMessage r = sClient.PostAsync(url, new ByteArrayContent(postData ?? new byte[0])).Result;
+				HttpResponseMessage r = sClient.GetAsync(url).Result;
 				mBytes = r.Content.ReadAsByteArrayAsync().Result;
 				if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
 			}
@@ -197,21 +143,18 @@ namespace UnityEngine
 		}
 		public string text { get { return error != null && mBytes.Length == 0 ? "" : new UTF8Encoding(false).GetString(mBytes); } }
 		public byte[] bytes { get { return mBytes; } }
-		public Texture2D texture { get { return new Texture2D(2, 2); } }
 		// A bundle whose main asset is the placeholder that Resources.Load gives for the file's name (see Resources.RegisterPrefab).
 		public AssetBundle assetBundle
 		{
 			get
 			{
 				if (error != null) return null;
-				string name = Path.GetFileNameWithoutExtension(url.Split('?')[0]);
+				string name = Path.GetFileNameWithoutExtension(mUrl.Split('?')[0]);
 				return mBundle ?? (mBundle = new AssetBundle { name = name, mainAsset = Resources.Load(name, typeof(GameObject)) });
 			}
 		}
 		AssetBundle mBundle;
 		public void Dispose() { }
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
 	}
 
 	// Kept in memory and in a file "PlayerPrefs.txt" in Application.persistentDataPath.
@@ -253,7 +196,6 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static void Save()
 		{
 			System.IO.File.WriteAllLines(File, Values.Select(p => (p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t"

@@ -16,14 +16,9 @@ namespace UnityEngine
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float unscaledTime { get; internal set; }
 		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static float timeSinceLevelLoad { get { return time - Engine.sLevelLoadTime; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float fixedDeltaTime = 1f / 30f;
-		public static float fixedTime { get { return time; } }
-		public static float maximumDeltaTime = 1f / 3f;
 		public static float timeScale = 1f;
 		public static int frameCount { get; internal set; }
-		public static int captureFramerate;
 	}
 
 	public class YieldInstruction { }
@@ -32,13 +27,10 @@ namespace UnityEngine
 		internal float mSeconds;
 		public WaitForSeconds(float seconds) { mSeconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour mOwner;
-		internal IEnumerator mRoot;
 		internal readonly Stack<IEnumerator> mStack = new Stack<IEnumerator>();
 		internal object mWait;
 		internal float mWaitUntil;
@@ -52,12 +44,10 @@ namespace UnityEngine
 		public static float FrameSeconds = 1f / 30f;
 		internal static readonly List<GameObject> Scene = new List<GameObject>();
 		static readonly List<Coroutine> sCoroutines = new List<Coroutine>();
-		class Invocation { public MonoBehaviour Owner; public string Method; public float Time; public float Repeat; }
+		class Invocation { public MonoBehaviour Owner; public string Method; public float Time; }
 		static readonly List<Invocation> sInvokes = new List<Invocation>();
 		static readonly List<KeyValuePair<Object, float>> sDestroys = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, MethodInfo[]> sMethods = new Dictionary<string, MethodInfo[]>();
-		static readonly Dictionary<string, Type> sTypes = new Dictionary<string, Type>();
-		internal static float sLevelLoadTime;
 		internal static string sPendingLevel;
 		static bool sInStep;
 
@@ -86,9 +76,8 @@ namespace UnityEngine
 				foreach (Invocation i in sInvokes.ToArray())
 				{
 					if (!sInvokes.Contains(i) || Time.time < i.Time) continue;
-					if (i.Repeat > 0) i.Time += i.Repeat; else sInvokes.Remove(i);
+					sInvokes.Remove(i);
 					if (i.Owner) Call(i.Owner, i.Method, null);
-					else sInvokes.Remove(i);
 				}
 				foreach (Coroutine c in sCoroutines.ToArray())
 				{
@@ -126,7 +115,6 @@ namespace UnityEngine
 			sInvokes.Clear();
 			sDestroys.Clear();
 			sPendingLevel = null;
-			sLevelLoadTime = 0;
 			Time.time = Time.unscaledTime = Time.deltaTime = Time.unscaledDeltaTime = 0;
 			Time.frameCount = 0;
 			Time.timeScale = 1f;
@@ -213,45 +201,20 @@ namespace UnityEngine
 			foreach (Transform t in g.transform.mChildren) Collect(t.gameObject, all);
 		}
 
-		internal static Type FindType(string name)
+		internal static void AddInvoke(MonoBehaviour b, string method, float time)
 		{
-			Type t;
-			if (!sTypes.TryGetValue(name, out t))
-			{
-				foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-				{
-					try { t = a.GetTypes().FirstOrDefault(x => x.Name == name && typeof(Component).IsAssignableFrom(x)); }
-					catch (ReflectionTypeLoadException) { }
-					if (t != null) break;
-				}
-				sTypes[name] = t;
-			}
-			return t;
-		}
-
-		internal static void AddInvoke(MonoBehaviour b, string method, float time, float repeat)
-		{
-			sInvokes.Add(new Invocation { Owner = b, Method = method, Time = Time.time + time, Repeat = repeat });
+			sInvokes.Add(new Invocation { Owner = b, Method = method, Time = Time.time + time });
 		}
 		internal static void CancelInvoke(MonoBehaviour b, string method) { sInvokes.RemoveAll(i => i.Owner == b && (method == null || i.Method == method)); }
-		internal static bool IsInvoking(MonoBehaviour b, string method) { return sInvokes.Any(i => i.Owner == b && (method == null || i.Method == method)); }
 
 		internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine)
 		{
-			Coroutine c = new Coroutine { mOwner = b, mRoot = routine };
+			Coroutine c = new Coroutine { mOwner = b };
 			if (routine == null) { c.mDone = true; return c; }
 			c.mStack.Push(routine);
 			Advance(c);
 			if (!c.mDone) sCoroutines.Add(c);
 			return c;
-		}
-		internal static void StopCoroutines(MonoBehaviour b, object which)
-		{
-			foreach (Coroutine c in sCoroutines)
-			{
-				if (c.mOwner != b) continue;
-				if (which == null || which == (object)c || which == c.mRoot || (which is string && c.mRoot.GetType().Name.Contains("<" + which + ">"))) c.mDone = true;
-			}
 		}
 		static bool Ready(Coroutine c)
 		{
@@ -330,7 +293,6 @@ namespace UnityEngine
 			foreach (GameObject g in Scene.ToArray())
 				if (!g.mDestroyed && g.transform.mParent == null && !g.mDontDestroy) DestroyNow(g);
 			Application.loadedLevelName = name;
-			sLevelLoadTime = Time.time;
 		}
 
 		// Instantiate: copies the object with its children and components; references into the copied hierarchy point at the copies.
@@ -368,7 +330,7 @@ namespace UnityEngine
 					pairs.Add(new KeyValuePair<Component, Component>(c, nc));
 				}
 			}
-			foreach (KeyValuePair<Component, Component> p in pairs) CopyFields(p.Key, p.Value, map);
+			foreach (KeyValuePair<Component, Component> p in pairs) CopyFields(p.Key, p.Value, map, 0);
 			GameObject root = (GameObject)map[src];
 			root.name = src.name + "(Clone)";
 			root.transform.position = position ?? src.transform.position;
@@ -384,19 +346,57 @@ namespace UnityEngine
 		}
 
 		static readonly Type[] sBaseTypes = { typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour), typeof(Transform), typeof(object) };
-		// Copies what the engine would serialize: public or [SerializeField] fields (every field of the engine's own components).
-		static void CopyFields(object src, object dst, Dictionary<Object, Object> map)
+		// The fields the engine serializes: public or [SerializeField], not readonly or [NonSerialized] (every field of the engine's own components).
+		static readonly Dictionary<Type, FieldInfo[]> sFields = new Dictionary<Type, FieldInfo[]>();
+		static FieldInfo[] SerializedFields(Type type)
 		{
-			for (Type t = src.GetType(); !sBaseTypes.Contains(t); t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if (f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0) continue;
-					if (!f.IsPublic && t.Assembly != typeof(Object).Assembly && f.GetCustomAttribute<SerializeField>() == null) continue;
-					object v;
-					if (Remap(f.GetValue(src), f.FieldType, map, out v)) f.SetValue(dst, v);
-				}
+			FieldInfo[] r;
+			if (sFields.TryGetValue(type, out r)) return r;
+			List<FieldInfo> all = new List<FieldInfo>();
+			for (Type t = type; !sBaseTypes.Contains(t); t = t.BaseType)
+				all.AddRange(t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsInitOnly
+					&& (f.Attributes & FieldAttributes.NotSerialized) == 0 && (f.IsPublic || t.Assembly == typeof(Object).Assembly || f.IsDefined(typeof(SerializeField)))));
+			return sFields[type] = all.ToArray();
 		}
-		static bool Remap(object v, Type type, Dictionary<Object, Object> map, out object r)
+		static bool IsSerializableClass(Type t)
+		{
+			return t.IsClass && !t.IsAbstract && !t.IsGenericType && (t.Attributes & TypeAttributes.Serializable) != 0 && !typeof(Object).IsAssignableFrom(t)
+				&& !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly && (t.Namespace == null || !t.Namespace.StartsWith("System"))
+				&& t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+		}
+		static bool IsList(Type t) { return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>); }
+
+		// As the engine's loader leaves them: serialized strings, arrays, lists and [Serializable] objects are never null.
+		internal static void FillSerialized(object o, int depth)
+		{
+			if (depth > 7 || o.GetType().Assembly == typeof(Object).Assembly) return;
+			foreach (FieldInfo f in SerializedFields(o.GetType()))
+			{
+				Type t = f.FieldType;
+				object v = f.GetValue(o);
+				if (v == null)
+				{
+					if (t == typeof(string)) v = "";
+					else if (t.IsArray && t.GetArrayRank() == 1) v = Array.CreateInstance(t.GetElementType(), 0);
+					else if (IsList(t)) v = Activator.CreateInstance(t);
+					else if (IsSerializableClass(t)) v = Activator.CreateInstance(t, true);
+					else continue;
+					f.SetValue(o, v);
+				}
+				if (IsSerializableClass(t)) FillSerialized(v, depth + 1);
+			}
+		}
+
+		// Instantiate copies the serialized fields, deeply; references into the copied hierarchy point at the copies.
+		static void CopyFields(object src, object dst, Dictionary<Object, Object> map, int depth)
+		{
+			foreach (FieldInfo f in SerializedFields(src.GetType()))
+			{
+				object v;
+				if (Copy(f.GetValue(src), f.FieldType, map, depth, out v)) f.SetValue(dst, v);
+			}
+		}
+		static bool Copy(object v, Type type, Dictionary<Object, Object> map, int depth, out object r)
 		{
 			r = v;
 			if (v == null || v is string || type.IsValueType) return true;
@@ -404,23 +404,21 @@ namespace UnityEngine
 			if (v is Array)
 			{
 				Array a = (Array)((Array)v).Clone();
-				for (int i = 0; i < a.Length; i++) { object e; Remap(a.GetValue(i), a.GetType().GetElementType(), map, out e); a.SetValue(e, i); }
+				for (int i = 0; i < a.Length; i++) { object e; if (Copy(a.GetValue(i), a.GetType().GetElementType(), map, depth, out e)) a.SetValue(e, i); }
 				r = a;
 				return true;
 			}
-			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+			if (IsList(type))
 			{
 				IList l = (IList)Activator.CreateInstance(type);
-				foreach (object x in (IList)v) { object e; Remap(x, type.GetGenericArguments()[0], map, out e); l.Add(e); }
+				foreach (object x in (IList)v) { object e; Copy(x, type.GetGenericArguments()[0], map, depth, out e); l.Add(e); }
 				r = l;
 				return true;
 			}
-			if ((v.GetType().Attributes & TypeAttributes.Serializable) != 0 && !(v is Delegate) && !(v is IDictionary))
-			{
-				r = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, null);
-				return true;
-			}
-			return false;
+			if (!IsSerializableClass(v.GetType()) || depth > 7) return false;
+			r = Activator.CreateInstance(v.GetType(), true);
+			CopyFields(v, r, map, depth + 1);
+			return true;
 		}
 	}
 }

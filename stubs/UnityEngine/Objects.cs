@@ -21,7 +21,6 @@ namespace UnityEngine
 		public HideFlags hideFlags;
 
 		public virtual string name { get { return mName; } set { mName = value; } }
-		public int GetInstanceID() { return mId; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override bool Equals(object o) { return this == o as Object; }
 		public override int GetHashCode() { return mId; }
@@ -38,23 +37,22 @@ namespace UnityEngine
 		public static void Destroy(Object o) { Destroy(o, 0f); }
 		public static void Destroy(Object o, float t) { if (!IsNull(o)) Engine.ScheduleDestroy(o, t); }
 		public static void DestroyImmediate(Object o) { if (!IsNull(o)) Engine.DestroyNow(o); }
-		public static void DestroyImmediate(Object o, bool allowAssets) { DestroyImmediate(o); }
 		public static void DontDestroyOnLoad(Object o)
 		{
 			if (IsNull(o)) return;
 			GameObject go = o as GameObject ?? (o is Component ? ((Component)o).gameObject : null);
-			if (go != null) go.transform.root.gameObject.mDontDestroy = true; else o.mDontDestroy = true;
+			if (go == null) { o.mDontDestroy = true; return; }
+			Transform t = go.transform;
+			while (t.mParent != null) t = t.mParent;
+			t.gameObject.mDontDestroy = true;
 		}
 		public static Object Instantiate(Object original) { return Engine.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }
-		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
-		public static Object[] FindObjectsOfType(Type type)
+		public static T[] FindObjectsOfType<T>() where T : Object
 		{
-			if (typeof(GameObject).IsAssignableFrom(type)) return Engine.Scene.Where(g => g.activeInHierarchy).ToArray();
-			return Engine.Scene.Where(g => g.activeInHierarchy).SelectMany(g => g.mComponents).Where(c => type.IsInstanceOfType(c)).ToArray();
+			if (typeof(T) == typeof(GameObject)) return Engine.Scene.Where(g => g.activeInHierarchy).Cast<T>().ToArray();
+			return Engine.Scene.Where(g => g.activeInHierarchy).SelectMany(g => g.mComponents).OfType<T>().ToArray();
 		}
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 	}
 
 	public class GameObject : Object
@@ -68,10 +66,6 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
-		public GameObject(string name, params Type[] components) : this(name, false)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
 		internal GameObject(string name, bool template)
 		{
 			this.name = name;
@@ -95,7 +89,6 @@ namespace UnityEngine
 			}
 		}
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-		public bool isStatic;
 
 		public void SetActive(bool value)
 		{
@@ -107,7 +100,6 @@ namespace UnityEngine
 			for (int i = 0; i < all.Count; i++)
 				if (before[i] != all[i].activeInHierarchy) Engine.ActiveChanged(all[i], !before[i]);
 		}
-		public void SetActiveRecursively(bool value) { foreach (Transform t in mTransform.GetComponentsInChildren<Transform>(true)) t.gameObject.SetActive(value); }
 
 		public Component AddComponent(Type type)
 		{
@@ -115,22 +107,20 @@ namespace UnityEngine
 				foreach (Type t in r.mTypes) if (GetComponent(t) == null) AddComponent(t);
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.mGameObject = this;
+			Engine.FillSerialized(c, 0);
 			mComponents.Add(c);
 			if (activeInHierarchy) Engine.Awake(c, true);
 			return c;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-		public Component AddComponent(string className) { Type t = Engine.FindType(className); return t == null ? null : AddComponent(t); }
 
 		public Component GetComponent(Type type) { return mComponents.FirstOrDefault(c => !c.mDestroyed && type.IsInstanceOfType(c)); }
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public Component GetComponent(string type) { return mComponents.FirstOrDefault(c => !c.mDestroyed && c.GetType().Name == type); }
-		public Component[] GetComponents(Type type) { return mComponents.Where(c => !c.mDestroyed && type.IsInstanceOfType(c)).ToArray(); }
+		internal Component[] GetComponents(Type type) { return mComponents.Where(c => !c.mDestroyed && type.IsInstanceOfType(c)).ToArray(); }
 		public T[] GetComponents<T>() { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
-		public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type, false).FirstOrDefault(); }
-		public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
-		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+		public T GetComponentInChildren<T>() { return (T)(object)GetComponentsInChildren(typeof(T), false).FirstOrDefault(); }
+		internal Component[] GetComponentsInChildren(Type type, bool includeInactive)
 		{
 			List<GameObject> all = new List<GameObject>();
 			Engine.Collect(this, all);
@@ -138,38 +128,17 @@ namespace UnityEngine
 		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = mTransform; t != null; t = t.mParent) { T c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
-			return default(T);
-		}
-
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
 
-		public bool CompareTag(string t) { return tag == t; }
 		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
 		public void SendMessage(string method, object value, SendMessageOptions options)
 		{
 			foreach (Component c in mComponents.ToArray()) if (c is MonoBehaviour && !c.mDestroyed) Engine.Call(c, method, value);
-		}
-		public void SendMessageUpwards(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			for (Transform t = mTransform; t != null; t = t.mParent) t.gameObject.SendMessage(method, value, options);
-		}
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			List<GameObject> all = new List<GameObject>();
-			Engine.Collect(this, all);
-			foreach (GameObject g in all) if (g.activeInHierarchy) g.SendMessage(method, value, options);
 		}
 
 		public static GameObject Find(string name)
@@ -190,10 +159,7 @@ namespace UnityEngine
 		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag) { return Engine.Scene.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.Scene.Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
-		public static GameObject CreatePrimitive(PrimitiveType type) { GameObject g = new GameObject(type.ToString()); g.AddComponent<MeshFilter>(); g.AddComponent<MeshRenderer>(); return g; }
 	}
-
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
 	public class Component : Object
 	{
@@ -203,35 +169,24 @@ namespace UnityEngine
 		public Transform transform { get { return mGameObject == null ? null : mGameObject.transform; } }
 		public override string name { get { return mGameObject == null ? base.name : mGameObject.name; } set { if (mGameObject != null) mGameObject.name = value; } }
 		public string tag { get { return mGameObject.tag; } set { mGameObject.tag = value; } }
-		public bool CompareTag(string t) { return mGameObject.tag == t; }
 
 		public Component GetComponent(Type type) { return mGameObject.GetComponent(type); }
 		public T GetComponent<T>() { return mGameObject.GetComponent<T>(); }
 		public Component GetComponent(string type) { return mGameObject.GetComponent(type); }
-		public Component[] GetComponents(Type type) { return mGameObject.GetComponents(type); }
 		public T[] GetComponents<T>() { return mGameObject.GetComponents<T>(); }
-		public Component GetComponentInChildren(Type type) { return mGameObject.GetComponentInChildren(type); }
 		public T GetComponentInChildren<T>() { return mGameObject.GetComponentInChildren<T>(); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return mGameObject.GetComponentsInChildren(type, includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return mGameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return mGameObject.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return mGameObject.GetComponentInParent<T>(); }
 
 		public Renderer renderer { get { return mGameObject.renderer; } }
 		public Collider collider { get { return mGameObject.collider; } }
 		public Rigidbody rigidbody { get { return mGameObject.rigidbody; } }
 		public Animation animation { get { return mGameObject.animation; } }
 		public Camera camera { get { return mGameObject.camera; } }
-		public AudioSource audio { get { return mGameObject.audio; } }
-		public ParticleSystem particleSystem { get { return mGameObject.particleSystem; } }
-		public Light light { get { return mGameObject.light; } }
 
 		public void SendMessage(string method) { mGameObject.SendMessage(method); }
-		public void SendMessage(string method, object value) { mGameObject.SendMessage(method, value); }
 		public void SendMessage(string method, SendMessageOptions options) { mGameObject.SendMessage(method, options); }
 		public void SendMessage(string method, object value, SendMessageOptions options) { mGameObject.SendMessage(method, value, options); }
-		public void SendMessageUpwards(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { mGameObject.SendMessageUpwards(method, value, options); }
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { mGameObject.BroadcastMessage(method, value, options); }
 	}
 
 	public class Behaviour : Component
@@ -251,26 +206,14 @@ namespace UnityEngine
 				}
 			}
 		}
-		public bool isActiveAndEnabled { get { return mEnabled && mGameObject != null && mGameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout = true;
-		public static void print(object message) { Debug.Log(message); }
-		public void Invoke(string method, float time) { Engine.AddInvoke(this, method, time, -1); }
-		public void InvokeRepeating(string method, float time, float repeatRate) { Engine.AddInvoke(this, method, time, repeatRate); }
+		public void Invoke(string method, float time) { Engine.AddInvoke(this, method, time); }
 		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
 		public void CancelInvoke(string method) { Engine.CancelInvoke(this, method); }
-		public bool IsInvoking() { return Engine.IsInvoking(this, null); }
-		public bool IsInvoking(string method) { return Engine.IsInvoking(this, method); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
-		public Coroutine StartCoroutine(string method, object value) { return StartCoroutine((IEnumerator)Engine.Call(this, method, value)); }
-		public void StopCoroutine(string method) { Engine.StopCoroutines(this, method); }
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, routine); }
-		public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -284,7 +227,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return mLocalPosition; } set { mLocalPosition = value; } }
 		public Quaternion localRotation { get { return mLocalRotation; } set { mLocalRotation = value; } }
 		public Vector3 localScale { get { return mLocalScale; } set { mLocalScale = value; } }
-		public Vector3 localEulerAngles { get { return mLocalRotation.eulerAngles; } set { mLocalRotation = Quaternion.Euler(value); } }
 
 		public Vector3 position
 		{
@@ -296,11 +238,11 @@ namespace UnityEngine
 			get { return mParent == null ? mLocalRotation : mParent.rotation * mLocalRotation; }
 			set { mLocalRotation = mParent == null ? value : Quaternion.Inverse(mParent.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 		public Vector3 lossyScale { get { return mParent == null ? mLocalScale : Vector3.Scale(mParent.lossyScale, mLocalScale); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
-		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
+		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Matrix4x4 localToWorldMatrix
 		{
 			get
@@ -310,48 +252,31 @@ namespace UnityEngine
 			}
 		}
 
-		public Matrix4x4 worldToLocalMatrix
-		{
-			get
-			{
-				Vector3 s = mLocalScale;
-				Matrix4x4 m = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(Div(1, s.x), Div(1, s.y), Div(1, s.z)))
-					* Matrix4x4.TRS(Vector3.zero, Quaternion.Inverse(mLocalRotation), Vector3.one) * Matrix4x4.TRS(-mLocalPosition, Quaternion.identity, Vector3.one);
-				return mParent == null ? m : m * mParent.worldToLocalMatrix;
-			}
-		}
-
 		public Transform parent
 		{
 			get { return mParent; }
-			set { SetParent(value, true); }
-		}
-		public void SetParent(Transform p) { SetParent(p, true); }
-		public void SetParent(Transform p, bool worldPositionStays)
-		{
-			if (p == mParent) return;
-			for (Transform t = p; t != null; t = t.mParent) if (t == this) return;
-			Vector3 pos = position, scale = lossyScale;
-			Quaternion rot = rotation;
-			if (mParent != null) mParent.mChildren.Remove(this);
-			mParent = p;
-			if (p != null) p.mChildren.Add(this);
-			if (worldPositionStays)
+			// The world position, rotation and scale stay.
+			set
 			{
+				Transform p = value;
+				if (p == mParent) return;
+				for (Transform t = p; t != null; t = t.mParent) if (t == this) return;
+				Vector3 pos = position, scale = lossyScale;
+				Quaternion rot = rotation;
+				if (mParent != null) mParent.mChildren.Remove(this);
+				mParent = p;
+				if (p != null) p.mChildren.Add(this);
 				position = pos;
 				rotation = rot;
 				Vector3 ps = p == null ? Vector3.one : p.lossyScale;
 				mLocalScale = new Vector3(ps.x == 0 ? scale.x : scale.x / ps.x, ps.y == 0 ? scale.y : scale.y / ps.y, ps.z == 0 ? scale.z : scale.z / ps.z);
 			}
 		}
-		public Transform root { get { Transform t = this; while (t.mParent != null) t = t.mParent; return t; } }
 		public int childCount { get { return mChildren.Count; } }
 		public int GetChildCount() { return mChildren.Count; }
 		public Transform GetChild(int i) { return mChildren[i]; }
 		public IEnumerator GetEnumerator() { return mChildren.ToArray().GetEnumerator(); }
 		public void DetachChildren() { foreach (Transform c in mChildren.ToArray()) c.parent = null; }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.mParent) if (t == p) return true; return false; }
-		public int GetSiblingIndex() { return mParent == null ? 0 : mParent.mChildren.IndexOf(this); }
 		public Transform Find(string path)
 		{
 			Transform t = this;
@@ -369,7 +294,6 @@ namespace UnityEngine
 			Vector3 r = mLocalPosition + mLocalRotation * Vector3.Scale(mLocalScale, p);
 			return mParent == null ? r : mParent.TransformPoint(r);
 		}
-		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			if (mParent != null) p = mParent.InverseTransformPoint(p);
@@ -378,14 +302,11 @@ namespace UnityEngine
 		}
 		static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 TransformDirection(float x, float y, float z) { return rotation * new Vector3(x, y, z); }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Translate(Vector3 d) { Translate(d, Space.Self); }
 		public void Translate(Vector3 d, Space space) { position += space == Space.Self ? TransformDirection(d) : d; }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-		public void Translate(float x, float y, float z, Space space) { Translate(new Vector3(x, y, z), space); }
-		public void Translate(Vector3 d, Transform relativeTo) { position += relativeTo == null ? d : relativeTo.TransformDirection(d); }
 		public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
 		public void Rotate(Vector3 euler, Space space)
 		{
@@ -401,14 +322,7 @@ namespace UnityEngine
 			if (space == Space.Self) mLocalRotation = mLocalRotation * Quaternion.AngleAxis(angle, axis);
 			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
 		}
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
 		public void LookAt(Vector3 target) { LookAt(target, Vector3.up); }
 		public void LookAt(Vector3 target, Vector3 worldUp)
 		{

@@ -42,6 +42,7 @@ public class BattleTests
         Serialized(config.AddComponent<LevelIfoSetting>(), 0).EnemyTypesSet = new EnemyTypesSet[] { new EnemyTypesSet { MinLevel = 1, MaxLevel = 25 } };
         GameApp.GetInstance().Init();
         ObjectPool.sGetInstance().Init();
+        new GameObject("GameAudio").AddComponent<AudioManager>();
         VFXManager.GetInstance().Init();
         GameWorld.GetInstance().Init();
         return GameWorld.GetInstance();
@@ -135,36 +136,30 @@ public class BattleTests
     public void BossIgnoresHitsUntilHeavyDamageAndPicksASkillWhenTold()
     {
         NewWorld();
-        CreatureParameter.GetInstance().BossKnight.HpEnterStun = 0.2f;
-        GameObject body = Body("Knight");
-        foreach (string part in new string[] { "Bossknightsan", "1", "chr_shadow_2.2", "hand/holder/sword" })
+        CreatureParameter.GetInstance().BossStoneGiant.HpEnterStun = 0.2f;
+        GameWorld.GetInstance().GetParam(ECreatureType.STONE_GIANT).mParams[(int)EParamName.SKILL] = 1f;
+        GameObject body = Body("StoneGiant");
+        foreach (string bone in new string[] { BoneName.StoneGiantFist, BoneName.StoneGiantRecover, BoneName.StoneObject })
         {
-            Transform parent = body.transform;
-            foreach (string name in part.Split('/'))
-            {
-                GameObject child = new GameObject(name);
-                child.transform.parent = parent;
-                parent = child.transform;
-            }
+            GameObject weapon = new GameObject(bone);
+            weapon.AddComponent<SphereCollider>();
+            weapon.AddComponent<Renderer>();
+            weapon.transform.parent = body.transform;
         }
-        body.transform.Find("1").gameObject.AddComponent<SkinnedMeshRenderer>();
-        GameObject sword = body.transform.Find("hand/holder/sword").gameObject;
-        sword.AddComponent<SphereCollider>();
-        sword.layer = PhysicsLayer.NO_COLLIDE;
-        GameWorld.GetInstance().GetParam(ECreatureType.KNIGHT).mParams[(int)EParamName.SKILL] = 1f;
-        Knight knight = GameWorld.GetInstance().CreateCreatureWithGameObject(Vector3.zero, Quaternion.identity, ECreatureType.KNIGHT, body) as Knight;
+        StoneGiant boss = GameWorld.GetInstance().CreateCreatureWithGameObject(Vector3.zero, Quaternion.identity, ECreatureType.STONE_GIANT, body) as StoneGiant;
         DamageProperty dp = DamageProperty.ShareProperty();
         dp.skillType = ESkillType.PlayerNormalAttack;
 
-        knight.HandleMessage(EConditionMessage.EChooseSkill);
-        Assert.True(knight.CurrentSkill != null && knight.CurrentSkill != knight.HelpAttackSkill);
+        Run(1.1f, delegate { });
+        boss.HandleMessage(EConditionMessage.EChooseSkill);
+        Assert.True(boss.CurrentSkill != null && boss.CurrentSkill != boss.HelpAttackSkill);
 
-        knight.Hp -= 10;
-        Assert.False(knight.OnHpChange());
-        Assert.False(knight.CanChangeToHitState(dp));
-        knight.Hp -= 15;
-        Assert.True(knight.OnHpChange());
-        Assert.True(knight.IsInStunState());
+        boss.Hp -= 10;
+        Assert.False(boss.OnHpChange());
+        Assert.False(boss.CanChangeToHitState(dp));
+        boss.Hp -= 15;
+        Assert.True(boss.OnHpChange());
+        Assert.True(boss.IsInStunState());
     }
 
     [Fact]
@@ -212,6 +207,7 @@ public class BattleTests
         ComboManager.sGetInstance().IncreaseValue(soldier, player, dp);
         Assert.True(ComboManager.sGetInstance().isFull);
         Assert.Equal(3, ComboManager.sGetInstance().GetCombo());
+        HUDManager.GetInstance().mInGameHUD = null;
     }
 
     [Fact]
@@ -237,6 +233,7 @@ public class BattleTests
         GameWorld world = NewWorld();
         world.InitLocalPlayer();
         Resources.RegisterPrefab("Loot/money", typeof(LootMoney));
+        Resources.RegisterPrefab("Loot/health_rune", typeof(LootEnegy));
         CreatureParameter.GetInstance().LootRate.Money = 1f;
         CreatureParameter.GetInstance().LootRate.Divid = 3;
         LootManager.GetInstance().Init();
@@ -295,6 +292,8 @@ public class BattleTests
     public void SurvivalWaveSetsTheEnemyLevelAndAFirstClearGivesItsReward()
     {
         GameWorld world = NewWorld();
+        world.SurvivalWaveCount = 0;
+        world.Begin();
         new GameObject("LevelSetting").AddComponent<LevelSetting>();
         world.InitLevelSetting();
         GameObject arena = new GameObject("arena");
@@ -313,5 +312,26 @@ public class BattleTests
         infinity.WaveEnd();
         Assert.Equal(7, world.GetFirstRewards()[0].Mithril);
         Assert.True(sub.levelEntry.activeSelf);
+    }
+
+    [Fact]
+    public void FirstProfileHasTheBaseMoneyAndSellingAnAssistantPaysItsDismissMoney()
+    {
+        GameWorld world = NewWorld();
+        CreatureParameter param = CreatureParameter.GetInstance();
+        param.MoneySet.baseCoinNum = 300;
+        param.MoneySet.baseSlotsNum = 6;
+        param.m_CreatureMoneyList = new CreatureMoney[] { new CreatureMoney() };
+        param.m_CreatureMoneyList[0].m_Rows[(int)CreatureMoney.EColumn.Money_dismission] = 40;
+        world.FirstTimeGameLoad();
+        Assert.Equal(300, world.WorldEconomic.TotalCoin);
+        Assert.Equal(Global.MAX_ASSISTANT_NUM, world.GetAssistantFightingList().Count);
+        Assert.False(world.GetAssistantFighting(0).IsValid());
+
+        SerializedAssistant assistant = world.CreateSerializedAssistant(ECreatureType.ARCHER_ZOMBIE);
+        world.AddAssistantRepo(assistant);
+        world.SoldAssistant(assistant);
+        Assert.Equal(0, world.GetAssistantRepoCount());
+        Assert.Equal(340, world.WorldEconomic.TotalCoin);
     }
 }

@@ -12,6 +12,8 @@ public class SkillTests
         param.FightFloating = new FightFloating();
         param.Init();
         GameApp.GetInstance().Init();
+        ObjectPool.sGetInstance().Init();
+        VFXManager.GetInstance().Init();
         GameUnit unit = new GameUnit();
         unit.GameUnitType = type;
         unit.BaseDefensePower = defense;
@@ -79,6 +81,19 @@ public class SkillTests
     }
 
     [Fact]
+    public void PoisonTicksCasterAttackShareThroughDefenceUntilItEnds()
+    {
+        GameUnit unit = NewUnit(EGameUnitType.PLAYER, 20f);
+        GameUnit caster = new GameUnit();
+        caster.AttackPower = 50f;
+        unit.mBuffController.AddBuff(new BuffInfo { BuffType = EBuffType.Poision, Parameter1 = 2.5f, Parameter2 = 1f, Parameter3 = 0.2f }, caster);
+
+        RunSeconds(unit, 4f);
+        Assert.Equal(980, unit.Hp);
+        Assert.Null(unit.mBuffController.GetBuff(EBuffType.Poision));
+    }
+
+    [Fact]
     public void ImmuneDebuffEquipmentKeepsDebuffsOff()
     {
         GameUnit unit = NewUnit(EGameUnitType.PLAYER);
@@ -103,31 +118,45 @@ public class SkillTests
     }
 
     [Fact]
-    public void ThornsReturnPartOfTheDamageToTheAttacker()
+    public void CreatureCriticalHitDealsOneAndAHalfTimesAndRageAddsToIt()
+    {
+        GameUnit unit = NewUnit(EGameUnitType.ENEMY);
+        unit.AttackPower = 100f;
+        unit.BaseCritProbability = 1f;
+        NormalAttackSkill skill = new NormalAttackSkill { AttackReinforce = 1f };
+        GameUnit target = new GameUnit();
+
+        Assert.Equal(150, target.CalculateDecreaseHP(unit, unit.MakeDamageToEnemy(target, skill)));
+        unit.mPassiveSkillManager.AddSkill(new TeamRageSkill(null, 0.5f));
+        unit.mPassiveSkillManager.Active();
+        Assert.Equal(200, target.CalculateDecreaseHP(unit, unit.MakeDamageToEnemy(target, skill)));
+    }
+
+    [Fact]
+    public void VampirismHealsTheAttackerByPartOfTheDamageDealt()
     {
         GameUnit attacker = NewUnit(EGameUnitType.ENEMY);
-        GameUnit unit = new GameUnit();
-        unit.GameUnitType = EGameUnitType.ASSISTANT;
-        unit.MaxHp = unit.Hp = 1000;
-        unit.InitPSkillManager();
-        unit.mPassiveSkillManager.AddSkill(new TeamThornsSkill(null, 0.5f));
-        attacker.isCanBeHit = true;
+        new GameObject("Audio").AddComponent<AudioManager>();
+        attacker.SetObject(new GameObject("attacker"));
+        attacker.Hp = 500;
+        attacker.mPassiveSkillManager.AddSkill(new TeamVampirismSkill(null, 0.5f));
 
-        unit.CalculateDecreaseHP(attacker, Hit(100f));
-        Assert.Equal(950, attacker.Hp);
+        new GameUnit().CalculateDecreaseHP(attacker, Hit(100f));
+        Assert.Equal(550, attacker.Hp);
     }
 
     [Fact]
     public void StruggleSurvivesADeadlyHitOncePerCooldown()
     {
-        GameUnit unit = NewUnit(EGameUnitType.ASSISTANT);
+        GameUnit unit = NewUnit(EGameUnitType.ENEMY);
         unit.mPassiveSkillManager.AddSkill(new TeamStruggleSkill(null, 10f, 2f));
 
         unit.Hp = 0;
         unit.mPassiveSkillManager.ActiveAfterDead();
         Assert.Equal(1, unit.Hp);
-        Assert.False(unit.isCanBeHit);
+        Assert.True(unit.IsInvincible);
         RunSeconds(unit, 2.1f);
+        Assert.False(unit.IsInvincible);
         unit.Hp = 0;
         unit.mPassiveSkillManager.ActiveAfterDead();
         Assert.Equal(0, unit.Hp);

@@ -37,17 +37,20 @@ public class StartTests
     {
         string data = TempDir();
         string first = RunHost(data, 10);
-        Assert.Contains("Language loaded: Chinese", first);
-        Assert.Contains("FirstTimeGameLoad", first);
+        Assert.Contains("No save: first-time profile", first);
+        Assert.True(File.Exists(Path.Combine(data, SaveManager.FILE_NAME)));
         string second = RunHost(data, 10);
-        Assert.Contains("UseGameData", second);
+        Assert.Contains("Save loaded", second);
+        Directory.Delete(data, true);
     }
 
     [Fact]
     public void EscapeOpensTheQuitConfirmation()
     {
-        string output = RunHost(TempDir(), 10, "key Escape\n");
+        string data = TempDir();
+        string output = RunHost(data, 10, "key Escape\n");
         Assert.Contains("Message 100: Quit the game?", output);
+        Directory.Delete(data, true);
     }
 
     static void NewSceneWithMessageBox()
