@@ -19,7 +19,7 @@ public class AssistantLeaveState : CreatureState
         // The slowdown stays on BaseMoveSpeed after this state.
         creature.BaseMoveSpeed *= 0.75f;
         creature.mLeaveBattleTime = Time.time + 3.0f;
-        TutorialManager.GetInstance().ShowIfNeedIn(ETutorialIndex.EGetZombie, 0.3f);
+        TutorialManager.GetInstance().ShowIfNeedIn(ETutorialIndex_v37.EGetZombie, 0.3f);
     }
 
     public override void Update(Creature creature)

@@ -51,9 +51,9 @@ public class TutorialEnemySpawner : MonoBehaviour {
 		if(waitTimer.Ready()){
 			
 			waitTimer.Pause();
-			ETutorialIndex cuo = TutorialManager.me.GetCurrentIndex();
+			ETutorialIndex_v37 cuo = TutorialManager.me.GetCurrentIndex();
 			TutorialManager.me.ShowIfNeed( cuo + 1, 0f );
-			if(cuo == ETutorialIndex.EEnergyBar2){
+			if(cuo == ETutorialIndex_v37.EEnergyBar2){
 				this.gameObject.SetActive(false);
 			}
 		}

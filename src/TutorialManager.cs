@@ -12,19 +12,19 @@ public class TutorialManager
         return me;
     }
 
-    private ETutorialIndex mCurrentIndex = ETutorialIndex.EChooseLevel;
-    private ETutorialIndex mNextIndex;
+    private ETutorialIndex_v37 mCurrentIndex = ETutorialIndex_v37.EChooseLevel;
+    private ETutorialIndex_v37 mNextIndex;
     private float mShowTime;
     private bool mIsWaiting;
 
-    public ETutorialIndex GetCurrentIndex()
+    public ETutorialIndex_v37 GetCurrentIndex()
     {
         return mCurrentIndex;
     }
 
-    public void ShowIfNeed(ETutorialIndex index, float delay)
+    public void ShowIfNeed(ETutorialIndex_v37 index, float delay)
     {
-        if (index > mCurrentIndex && index < ETutorialIndex.ECOUNT)
+        if (index > mCurrentIndex && index < ETutorialIndex_v37.ECOUNT)
         {
             mNextIndex = index;
             mShowTime = Time.time + delay;
@@ -35,7 +35,7 @@ public class TutorialManager
     /// <summary>
     /// Only while the tutorial level runs.
     /// </summary>
-    public void ShowIfNeedIn(ETutorialIndex index, float delay)
+    public void ShowIfNeedIn(ETutorialIndex_v37 index, float delay)
     {
         if (TutorialEnemySpawner.IsTutorialEnemy())
         {

@@ -89,7 +89,7 @@ namespace UnityEngine
 			o = null;
 			if (type.IsAssignableFrom(typeof(TextAsset)))
 			{
-				foreach (string ext in new[] { ".txt", ".xml", ".bytes", ".json", ".csv" })
+				foreach (string ext in new[] { ".txt", ".xml", ".bytes" })
 				{
 					string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ext);
 					if (File.Exists(file)) { o = new TextAsset(Path.GetFileName(path), File.ReadAllBytes(file)); break; }

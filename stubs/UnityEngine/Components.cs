@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (cameras, rendering, animation, particles, physics): plain records of state,
-// nothing is drawn or simulated; CharacterController.Move moves the transform; raycasts hit nothing. Not the engine.
+// nothing is drawn or simulated; CharacterController.Move moves the transform; raycasts hit nothing; triggers fire on bounds overlap. Not the engine.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,10 +20,10 @@ namespace UnityEngine
 		public RequireComponent(Type t, Type t2) { mTypes = new[] { t, t2 }; }
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-	[Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
-	[Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
+	public enum ForceMode { Force = 0, Impulse = 1 }
+	[Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotation = 112 }
+	public enum CollisionFlags { None = 0 }
 	public enum AudioRolloffMode { Logarithmic, Linear }
 
 	public class Camera : Behaviour
@@ -31,7 +31,8 @@ namespace UnityEngine
 		public float fieldOfView = 60f, farClipPlane = 1000f;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public bool isOrthoGraphic;
-		float orthographicSize = 5f;
+		// Half the view's height in world units when orthographic (1, as a 2D UI camera has).
+		const float OrthographicSize = 1f;
 		public static Camera main
 		{
 			get
@@ -46,7 +47,7 @@ namespace UnityEngine
 		Vector2 HalfSize(float depth)
 		{
 			Rect r = pixelRect;
-			float h = isOrthoGraphic ? orthographicSize : depth * (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+			float h = isOrthoGraphic ? OrthographicSize : depth * (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
 			return new Vector2(r.height == 0 ? h : h * r.width / r.height, h);
 		}
 		public Vector3 WorldToViewportPoint(Vector3 p)
@@ -153,10 +154,8 @@ namespace UnityEngine
 	{
 		float mTime, mSince;
 		bool mEnabled;
-		public string name;
 		public AnimationClip clip;
 		public float speed = 1f, weight;
-		public WrapMode wrapMode;
 		public float length { get { return clip.length; } }
 		public bool enabled
 		{
@@ -169,7 +168,6 @@ namespace UnityEngine
 			get { return mEnabled ? mTime + (Time.time - mSince) * speed : mTime; }
 			set { mTime = value; mSince = Time.time; }
 		}
-		internal bool Running { get { return mEnabled && (wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || wrapMode == WrapMode.ClampForever || time < length); } }
 	}
 
 	public class Animation : Behaviour
@@ -183,13 +181,11 @@ namespace UnityEngine
 			get
 			{
 				AnimationState s;
-				if (!mStates.TryGetValue(name, out s)) mStates[name] = s = new AnimationState { name = name, clip = new AnimationClip { name = name }, wrapMode = wrapMode };
+				if (!mStates.TryGetValue(name, out s)) mStates[name] = s = new AnimationState { clip = new AnimationClip { name = name } };
 				return s;
 			}
 		}
 		public AnimationClip GetClip(string name) { return this[name].clip; }
-		public bool isPlaying { get { return mStates.Values.Any(s => s.Running); } }
-		public bool IsPlaying(string name) { AnimationState s; return mStates.TryGetValue(name, out s) && s.Running; }
 		public bool Play() { return Play(clip.name); }
 		public bool Play(string name)
 		{
@@ -219,7 +215,6 @@ namespace UnityEngine
 	{
 		class State { public float Start; public int Hash; }
 		const float TransitionTime = 0.1f;
-		readonly Dictionary<string, float> mFloats = new Dictionary<string, float>();
 		State mCurrent = new State(), mNext;
 		float mTransitionEnd, mSpeed = 1f, mAnimTime, mAnimTimeAt;
 
@@ -248,17 +243,16 @@ namespace UnityEngine
 			mNext = new State { Start = Now, Hash = value };
 			mTransitionEnd = Now + TransitionTime;
 		}
-		public float GetFloat(string name) { float v; return mFloats.TryGetValue(name, out v) ? v : 0f; }
+		// The controller's curves are not known here.
+		public float GetFloat(string name) { return 0f; }
 	}
 
 	public class ParticleSystem : Component
 	{
 		public float duration = 5f;
 		public bool loop = true, enableEmission = true;
-		public bool isPlaying { get; private set; }
-		// Play and Stop act on the child systems too, as the engine's do by default.
-		public void Play() { foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) p.isPlaying = true; }
-		public void Stop() { foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) p.isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 		public void Clear() { }
 	}
 
@@ -268,10 +262,10 @@ namespace UnityEngine
 		public bool isKinematic, useGravity = true;
 		public RigidbodyConstraints constraints;
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		// Mass 1: an impulse changes the velocity by the force, a force by force times the fixed step.
+		// Mass 1: an impulse changes the velocity by the force, a force by force times the frame's time.
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
-			if (!isKinematic) velocity += mode == ForceMode.Impulse ? force : force * Time.fixedDeltaTime;
+			if (!isKinematic) velocity += mode == ForceMode.Impulse ? force : force * Time.deltaTime;
 		}
 	}
 
@@ -374,19 +368,17 @@ namespace UnityEngine
 	}
 
 	// No Java runs here: calls do nothing and return the type's default; a Java object asked for is an inert one like this.
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
-		public AndroidJavaObject(string className, params object[] args) { }
+		internal AndroidJavaObject() { }
 		static T Nothing<T>()
 		{
-			if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject("");
-			if (typeof(T) == typeof(AndroidJavaClass)) return (T)(object)new AndroidJavaClass("");
+			if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject();
 			return default(T);
 		}
 		public void Call(string method, params object[] args) { }
 		public T Call<T>(string method, params object[] args) { return Nothing<T>(); }
 		public T GetStatic<T>(string field) { return Nothing<T>(); }
-		public void Dispose() { }
 	}
-	public class AndroidJavaClass : AndroidJavaObject { public AndroidJavaClass(string className) : base(className) { } }
+	public class AndroidJavaClass : AndroidJavaObject { public AndroidJavaClass(string className) { } }
 }

@@ -13,12 +13,10 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
-		public static float unscaledTime { get; internal set; }
+		internal static float unscaledTime;
 		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static float fixedDeltaTime = 1f / 30f;
 		public static float timeScale = 1f;
-		public static int frameCount { get; internal set; }
+		internal static int frameCount;
 	}
 
 	public class YieldInstruction { }
@@ -57,7 +55,6 @@ namespace UnityEngine
 			sInStep = true;
 			try
 			{
-				Time.unscaledDeltaTime = FrameSeconds;
 				Time.unscaledTime += FrameSeconds;
 				Time.deltaTime = FrameSeconds * Time.timeScale;
 				Time.time += Time.deltaTime;
@@ -115,7 +112,7 @@ namespace UnityEngine
 			sInvokes.Clear();
 			sDestroys.Clear();
 			sPendingLevel = null;
-			Time.time = Time.unscaledTime = Time.deltaTime = Time.unscaledDeltaTime = 0;
+			Time.time = Time.unscaledTime = Time.deltaTime = 0;
 			Time.frameCount = 0;
 			Time.timeScale = 1f;
 			Application.loadedLevelName = "";
