@@ -42,7 +42,7 @@ static class Program
         reader.IsBackground = true;
         reader.Start();
         if (Console.IsInputRedirected) reader.Join(1000);
-        for (int frame = 0; frame < frames; frame++)
+        for (int frame = 0; frame < frames && !Engine.QuitRequested; frame++)
         {
             string command;
             if (commands.TryDequeue(out command)) Apply(command);

@@ -22,7 +22,7 @@ public class Creature : GameUnit
     // Animator slots (ECreatureAnim numbering) of skills that play a slot of their own.
     public static class EAnimationType
     {
-        public const int SHOCKING_HIT_TYPE = (int)ECreatureAnim.POWER;
+        public const int SHOCKING_HIT_TYPE = (int)ECreatureAnim.POWER2;
         public const int WILD_DANCE_2_TYPE = (int)ECreatureAnim.CLAW_DANCE2;
         public const int WILD_DANCE_3_TYPE = (int)ECreatureAnim.CLAW_DANCE3;
     }

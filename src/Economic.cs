@@ -190,13 +190,11 @@ public class Economic
 		foreach (KeyValuePair<int, string> current2 in this.DepotAccessoryDic)
 		{
 			bw.Write(current2.Key);
-			// A key that is neither an accessory nor a hat writes no count, which would shift
-			// every following field on read.
 			if (GameWorld.IsAccessory((EqType)current2.Key))
 			{
 				bw.Write(this.GetAccessoryNum((EqType)current2.Key));
 			}
-			else if (GameWorld.IsHat((EqType)current2.Key))
+			else
 			{
 				bw.Write(this.GetHatNum((EqType)current2.Key));
 			}

@@ -22,10 +22,10 @@ public class GameMode
         return TypeOfNetwork == NetworkType.Single;
     }
 
-    // Packets and the network clock are pumped while a server connection is wanted.
+    // Packets and the network clock are pumped while online with a server connection made.
     public bool IsConnNetwork()
     {
-        return TypeOfNetwork == NetworkType.MultiPlayer_Internet;
+        return TypeOfNetwork == NetworkType.MultiPlayer_Internet && GameApp.GetInstance().GetNetworkManager() != null;
     }
 
     public bool IsMultiPlayer()

@@ -82,6 +82,14 @@ public class GameWorld
         if (CreatureParam != null)
         {
             CreatureParam.Init();
+            // The range checks read squared ranges, which the creature data leaves to be worked out.
+            foreach (CreatureParam param in CreatureParam.mCreatureParams)
+            {
+                for (int i = 0; i < 4; i++)
+                {
+                    param.mParams[(int)EParamName.DETECT_RANGE_SQR + i] = param.mParams[(int)EParamName.DETECT_RANGE + i] * param.mParams[(int)EParamName.DETECT_RANGE + i];
+                }
+            }
         }
         PlayerFightConfig = config.GetComponent<FightConfig>();
         if (PlayerFightConfig != null)
@@ -119,7 +127,7 @@ public class GameWorld
 
     /// <summary>
     /// The profile of a first start: the base coins, mithril and storage slots of
-    /// CreatureParameter.MoneySet, nothing else in stock, a level 1 player with no points, the
+    /// CreatureParameter.MoneySet, nothing else in stock, a level 1 player with Infect only, the
     /// first level open and empty assistant slots.
     /// </summary>
     public void FirstTimeGameLoad()
@@ -137,11 +145,16 @@ public class GameWorld
 
         mSerializedPlayer = new SerializedPlayer();
         mSerializedPlayer.mName = string.Empty;
+        // The skill tree as it starts: Infect taken, with its one point.
+        mSerializedPlayer.TakedSkill = (int)ESkillType.Infect;
+        mSerializedPlayer.mSkillPoints[(int)SkillTree.ECharacterSkillType.Skill_Infect] = 1;
         mAssistantFighting.Clear();
         mAssistantRepo.Clear();
         FillFightingSlots();
         CleanAlreadyUsedNames();
         GameLevel.GetInstance().Init();
+        // The daily reward server is told once that this player is new.
+        GameApp.GetInstance().GetGlobalState().bIsNewReward = true;
     }
 
     private void FillFightingSlots()
@@ -758,7 +771,9 @@ public class GameWorld
             enemy.Level = (int)level;
             enemy.AcurateLevel = level;
             enemy.Init();
-            GameScene.GetInstance().AddEnemy(type.ToString(), enemy);
+            // Named as it is registered: a gear is found again by this name when it is removed.
+            enemy.Name = type.ToString();
+            GameScene.GetInstance().AddEnemy(enemy.Name, enemy);
         }
         return creature;
     }
@@ -797,6 +812,8 @@ public class GameWorld
         mPlayerList.Clear();
         mFightingUnits.Clear();
         mPlayerList.Add(mLocalPlayer);
+        // The companions captured in the last battle were offered on its settlement page.
+        mLocalPlayer.CleanZombieSummonStoneList();
         foreach (SerializedAssistant serialized in mAssistantFighting)
         {
             if (!serialized.IsValid() || !serialized.isReadyToFight)
@@ -811,13 +828,17 @@ public class GameWorld
             }
             assistant.Init();
             assistant.Read(serialized);
-            assistant.LearnTeamSkill();
             mFightingUnits.Add(assistant, serialized);
             mPlayerList.Add(assistant);
         }
-        foreach (Assistant assistant in mFightingUnits.Keys)
+        // The skill tree and the team skills take effect: raised hp, the chain meter at its new rate.
+        mLocalPlayer.ApplyPassiveSkill();
+        mLocalPlayer.ApplySkillImprovement();
+        ChainManager.GetInstance().RefreshChainScaleValue();
+        // The other players of the online room come into the battle at their seats.
+        foreach (RemotePlayer remotePlayer in mRemotePlayers)
         {
-            assistant.StartTeamSkill();
+            remotePlayer.StartBattle();
         }
     }
 
@@ -1007,6 +1028,11 @@ public class GameWorld
     /// </summary>
     public void InitLevelSetting()
     {
+        // The survival arena is a scene of its own (HUDManager's ARENA scene); leaving it sets Story again.
+        if (Application.loadedLevelName.StartsWith("Level_Suvival"))
+        {
+            GameApp.GetInstance().GetGameMode().SubModePlay = SubMode.Arena_Survival;
+        }
         GameObject go = GameObject.Find("LevelSetting");
         LevelSetting = go != null ? go.GetComponent<LevelSetting>() : null;
         if (LevelSetting != null)
@@ -1020,12 +1046,13 @@ public class GameWorld
     }
 
     /// <summary>
-    /// The team is in place (PlayerSpawnScript): records it for the settlement and, with the HP
-    /// boost bought, raises the player's hp.
+    /// The team is in place (PlayerSpawnScript): records it for the settlement, sets the summon
+    /// stone odds afresh and, with the HP boost bought, raises the player's hp.
     /// </summary>
     public void BeginBattle()
     {
         RecordTeam(PlayerRecord);
+        LootManager.GetInstance().RefreshInBeginBattle();
         if (IsHaveBuff(EBuffDrugType.HP))
         {
             mLocalPlayer.MaxHp = (int)(mLocalPlayer.MaxHp * (1f + CreatureParam.BuffIncreaseRatioHP));
@@ -1034,6 +1061,11 @@ public class GameWorld
         if (GameApp.GetInstance().GetGameMode().IsPlayingArenaSubMode())
         {
             SurvivalWaveBeginCount = SurvivalWaveCount + 1;
+        }
+        if (GameApp.GetInstance().GetGameMode().IsMultiPlayer())
+        {
+            // Online the server answers with the countdown and then the start of the fight.
+            GameApp.GetInstance().GetNetworkManager().SendRequest(new ReadyForBattleRequest((byte)(Lobby.GetInstance().IsMidWay ? 1 : 0)));
         }
     }
 
@@ -1127,14 +1159,15 @@ public class GameWorld
     }
 
     /// <summary>
-    /// The level is won: the chests give their rewards, the pickups go into the economy, the
-    /// player and the fighting assistants keep what they gained, and the team is recorded for the
-    /// settlement.
+    /// The level is won: the chests give their rewards, the pickups go into the economy, a level
+    /// without a summon stone brings the sure one nearer, the player and the fighting assistants
+    /// keep what they gained, and the team is recorded for the settlement.
     /// </summary>
     public void EndBattle()
     {
         ApplyChests();
         PayGains();
+        LootManager.GetInstance().CheckSummonStone();
         mLocalPlayer.Write(ref mSerializedPlayer);
         RecordTeam(PlayerEndRecord);
     }
@@ -1170,11 +1203,12 @@ public class GameWorld
 
     /// <summary>
     /// The local player died (single player): the dead popup offers to continue at a cost that
-    /// rises with each death.
+    /// rises with each death. The battle pauses under it, so the dead state reports once.
     /// </summary>
     public void PlayerDead()
     {
         mDeadTimes++;
+        GameLogic.isPause = true;
         HUDManager.GetInstance().ShowRestartButton(mDeadTimes);
     }
 
@@ -1185,6 +1219,7 @@ public class GameWorld
     {
         if (WorldEconomic.Decrease(0, HUDManager.GetInstance().getContinueCost(), 0, true))
         {
+            GameLogic.isPause = false;
             HUDManager.GetInstance().HidePlayerDeadPopupWindow();
             mLocalPlayer.Continue();
         }
@@ -1436,6 +1471,7 @@ public class GameWorld
     public void LeaveCurrentRoom()
     {
         GameApp.GetInstance().GetNetworkManager().SendRequest(new LeaveRoomRequest());
+        Lobby.GetInstance().SetCurrentRoomID(-1);
         RemoveAllRemotePlayers();
     }
 

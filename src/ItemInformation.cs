@@ -13,6 +13,7 @@ public class ItemInformation : MonoBehaviour
         GameLevel level = GameLevel.GetInstance();
         if (level.LevelSet[id])
         {
+            UMeng.PlayLevel(UMeng.PLAY_LEVEL, level.LevelName[id], id);
             GameStateController.sBeginBattleState(level.LevelName[id]);
         }
     }

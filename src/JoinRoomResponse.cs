@@ -22,6 +22,13 @@ public class JoinRoomResponse : Response
 		{
 			Lobby.GetInstance().SetCurrentRoomID(mRoomID);
 			Lobby.GetInstance().IsMasterPlayer = mIsMaster;
+			// The match is played in the joined room's mode (0 catch flag, 1 free for all).
+			Room room = UITeam.m_instance.m_roomList.GetCurRoom();
+			if (room != null)
+			{
+				GameApp.GetInstance().GetGameMode().ModePlay = (Mode)room.getGameMode();
+				Lobby.GetInstance().IsMidWay = room.IsPlaying();
+			}
 			UITeam.m_instance.m_roomList.JoinRoomSuccess();
 		}
 		else

@@ -15,6 +15,8 @@ public class Lobby
 
 	public bool IsGuest { get; set; }
 	public bool NeedRoomData { get; set; }
+	// The joined room was already playing: this client comes into a running match.
+	public bool IsMidWay { get; set; }
 	public bool IsMasterPlayer { get; set; }
 	public int FlagPlayerID { get; set; }
 	public int WhoKilledMe { get; set; }

@@ -63,6 +63,7 @@ public class PageSwitch : MonoBehaviour
         switch (message)
         {
             case PageMessage.PageStart:
+                SetPlay(NetworkType.Single, SubMode.Story);
                 Switch(StartPage);
                 break;
             case PageMessage.GameCenter:
@@ -71,11 +72,14 @@ public class PageSwitch : MonoBehaviour
             case PageMessage.PageMulti_SinglePlayerMode:
                 // The story is told before the single-player page until the first level is won;
                 // the story page itself sends this message when it ends.
+                SetPlay(NetworkType.Single, SubMode.Story);
                 bool story = StoryPage != null && sender != (object)StoryPage.gameObject && !GameLevel.GetInstance().LevelSet[1];
                 Switch(story ? (SwitchMange)StoryPage : SinglePlayerPage);
                 break;
             case PageMessage.PageMulti:
             case PageMessage.PageMulti_MultiPlayerMode:
+                // Online from here: NetworkSwitch and the room list log in only under this type.
+                SetPlay(NetworkType.MultiPlayer_Internet, SubMode.Multiplayer);
                 Switch(MultiPlayerPage);
                 break;
             case PageMessage.PageTeam:
@@ -108,6 +112,13 @@ public class PageSwitch : MonoBehaviour
                 Switch(TransformPage);
                 break;
         }
+    }
+
+    void SetPlay(NetworkType network, SubMode subMode)
+    {
+        GameMode mode = GameApp.GetInstance().GetGameMode();
+        mode.TypeOfNetwork = network;
+        mode.SubModePlay = subMode;
     }
 
     void Switch(SwitchMange page)

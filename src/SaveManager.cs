@@ -5,11 +5,12 @@ using UnityEngine;
 /// <summary>
 /// Writes the player's progress to one file in Application.persistentDataPath and reads it back:
 /// the save version, the settings and flags, the balances and stocks, the levels, the equipment
-/// depot, the player, the fighting assistants and the spare ones, in that order.
+/// depot, the player, the fighting assistants and the spare ones, the achievement scores, in
+/// that order.
 /// </summary>
 public class SaveManager
 {
-    public const int SAVE_VERSION = 31;
+    public const int SAVE_VERSION = 32;
     public const string FILE_NAME = "save.dat";
 
     // The version of the save being read; the chunk readers skip what older saves lack.
@@ -69,6 +70,11 @@ public class SaveManager
             world.GetSerializedPlayer().Read(br);
             ReadAssistants(br, world.GetAssistantFightingList());
             ReadAssistants(br, world.GetAssistantRepo());
+            // Saves before version 32 end before the achievement scores.
+            foreach (EAchievermentType type in System.Enum.GetValues(typeof(EAchievermentType)))
+            {
+                Achievement.AchievermentScoreDic[type] = CurrentVersion >= 32 ? br.ReadInt32() : 0;
+            }
         }
         return true;
     }
@@ -111,6 +117,10 @@ public class SaveManager
             player.Write(bw);
             WriteAssistants(bw, world.GetAssistantFightingList());
             WriteAssistants(bw, world.GetAssistantRepo());
+            foreach (EAchievermentType type in System.Enum.GetValues(typeof(EAchievermentType)))
+            {
+                bw.Write(Achievement.AchievermentScoreDic[type]);
+            }
         }
     }
 

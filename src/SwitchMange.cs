@@ -7,11 +7,12 @@ using UnityEngine;
 public class SwitchMange : MonoBehaviour
 {
     /// <summary>
-    /// Event ids of the page's own UIMsgBox questions.
+    /// Event ids of the page's own UIMsgBox questions; 0 is left to messages shown without an id
+    /// (UITransform's success message), so their OK asks for nothing.
     /// </summary>
     public enum EMessageType
     {
-        ETransform,
+        ETransform = 1,
         ENoPotionTransform,
     }
 

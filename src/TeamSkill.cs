@@ -138,7 +138,7 @@ public abstract class TeamSkill : PassiveSkill
 		for (int i = 0; i < array.Length; i++)
 		{
 			GameUnit gameUnit = array[i];
-			if (!gameUnit.mPassiveSkillManager.IsExist(Skill_name) || !gameUnit.mPassiveSkillManager.HasSameOwner(ESkillType.TeamStrongSkill, gameunit))
+			if (!gameUnit.mPassiveSkillManager.IsExist(Skill_name) || !gameUnit.mPassiveSkillManager.HasSameOwner(Skill_name, gameunit))
 			{
 				TeamSkill teamSkill = null;
 				switch (Skill_name)

@@ -38,7 +38,7 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { Engine.LoadLevel(name); }
 		public static AsyncOperation LoadLevelAsync(string name) { Engine.LoadLevel(name); return new AsyncOperation(); }
 		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
-		public static void Quit() { Debug.Log("Application.Quit"); }
+		public static void Quit() { Debug.Log("Application.Quit"); Engine.QuitRequested = true; }
 	}
 
 	public class AsyncOperation : YieldInstruction

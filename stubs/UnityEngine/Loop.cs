@@ -40,6 +40,8 @@ namespace UnityEngine
 	{
 		// Seconds of unscaled time that one Step() advances.
 		public static float FrameSeconds = 1f / 30f;
+		// Set by Application.Quit; the host stops running frames.
+		public static bool QuitRequested;
 		internal static readonly List<GameObject> Scene = new List<GameObject>();
 		static readonly List<Coroutine> sCoroutines = new List<Coroutine>();
 		class Invocation { public MonoBehaviour Owner; public string Method; public float Time; }
@@ -112,6 +114,7 @@ namespace UnityEngine
 			sInvokes.Clear();
 			sDestroys.Clear();
 			sPendingLevel = null;
+			QuitRequested = false;
 			Time.time = Time.unscaledTime = Time.deltaTime = 0;
 			Time.frameCount = 0;
 			Time.timeScale = 1f;

@@ -59,7 +59,7 @@ public class BattleTests
                 continue;
             if (t.IsArray)
                 f.SetValue(obj, Array.CreateInstance(t.GetElementType(), 0));
-            else if (t.IsClass && t.IsSerializable && t.GetConstructor(Type.EmptyTypes) != null)
+            else if (t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null)
                 f.SetValue(obj, Serialized(Activator.CreateInstance(t), depth + 1));
         }
         return obj;
@@ -184,14 +184,7 @@ public class BattleTests
     public void ComboMeterFillsWithHitsOnEnemies()
     {
         GameWorld world = NewWorld();
-        ComboManage combo = new GameObject("combo").AddComponent<ComboManage>();
-        combo.mTweenScale = combo.gameObject.AddComponent<TweenScale>();
-        combo.bar = combo.gameObject.AddComponent<UIFilledSprite>();
-        combo.Mark = combo.transform;
-        combo.eIcon = new GameObject("empty");
-        combo.fIcon = new GameObject("full");
-        HUDManager.GetInstance().mInGameHUD = new GameObject("HUD").AddComponent<InGameHUD>();
-        HUDManager.GetInstance().mInGameHUD.mComboManage = combo;
+        Hud();
         world.Begin();
         Soldier soldier = Spawn<Soldier>(ECreatureType.SOLDIER_ENEMY, Vector3.zero);
         GameUnit player = new GameUnit();
@@ -207,7 +200,7 @@ public class BattleTests
         ComboManager.sGetInstance().IncreaseValue(soldier, player, dp);
         Assert.True(ComboManager.sGetInstance().isFull);
         Assert.Equal(3, ComboManager.sGetInstance().GetCombo());
-        HUDManager.GetInstance().mInGameHUD = null;
+        HUDManager.GetInstance().End();
     }
 
     [Fact]
@@ -312,6 +305,141 @@ public class BattleTests
         infinity.WaveEnd();
         Assert.Equal(7, world.GetFirstRewards()[0].Mithril);
         Assert.True(sub.levelEntry.activeSelf);
+    }
+
+    // Each object, transform or component a HUD script is given, blank.
+    static void Parts(Component script)
+    {
+        foreach (FieldInfo f in script.GetType().GetFields())
+        {
+            if (f.FieldType == typeof(GameObject))
+                f.SetValue(script, new GameObject(f.Name));
+            else if (f.FieldType == typeof(Transform))
+                f.SetValue(script, new GameObject(f.Name).transform);
+            else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
+                f.SetValue(script, new GameObject(f.Name).AddComponent(f.FieldType));
+        }
+    }
+
+    // The battle HUD as its prefab would be, begun as a battle begins it.
+    static void Hud()
+    {
+        GameObject hud = new GameObject("HUD");
+        hud.SetActive(false);
+        hud.AddComponent<UIRoot>();
+        InGameHUD parts = hud.AddComponent<InGameHUD>();
+        Parts(parts);
+        Parts(parts.mComboManage);
+        parts.BuffIcon.AddComponent<UILabel>();
+        parts.MoveStick.AddComponent<MoveStick>();
+        parts.BombIcon.transform.parent = hud.transform;
+        parts.PlayerSkillButton.AddComponent<UIButtonSkill>().Icon = parts.PlayerSkillButton.AddComponent<UISprite>();
+        parts.AssistantPortrait = new GameObject[] { new GameObject("a1"), new GameObject("a2") };
+        foreach (GameObject portrait in new GameObject[] { parts.PlayerPortrait, parts.AssistantPortrait[0], parts.AssistantPortrait[1] })
+            portrait.AddComponent<UIDangerous>().tweenScale = portrait.AddComponent<TweenScale>();
+        parts.PlayerDeadPopup.FailSprite = new GameObject("fail");
+        hud.SetActive(true);
+        HUDManager.GetInstance().Begin();
+    }
+
+    [Fact]
+    public void MeleeComboStepsOnAPressInItsWindowAndAFullMeterCastsTheChainSkill()
+    {
+        GameWorld world = NewWorld();
+        world.PlayerFightConfig.FightSettings = new FightElement[4];
+        for (int i = 0; i < 4; i++)
+        {
+            world.PlayerFightConfig.FightSettings[i] = new FightElement { m_FightType = (EFightType)i, m_InputCheckRange = new Vector2(0.2f, 0.6f), m_CancelCheckRange = new Vector2(0.5f, 1f) };
+        }
+        Hud();
+        new GameObject("camera").AddComponent<Camera>();
+        world.FirstTimeGameLoad();
+        world.Begin();
+        world.InitLocalPlayer();
+        LocalPlayer player = world.GetLocalPlayer();
+        GameObject body = Body("player");
+        new GameObject("HeadName").transform.parent = body.transform;
+        GameObject claw = new GameObject("claw");
+        claw.AddComponent<SphereCollider>();
+        claw.layer = PhysicsLayer.PLAYER_WEAPON;
+        claw.transform.parent = body.transform;
+        player.SetObject(body);
+        player.Init();
+        InputInfo input = player.InputController.inputInfo;
+        System.Action frame = delegate { player.Update(); input.fire = false; };
+
+        // A press at 0.3 of the first hit is kept and steps on at 0.5; one at 0.8 of the second is late.
+
+        input.fire = true;
+        Run(0.3f, frame);
+        Assert.Same(Player.MELEE_ATTACK_STATE, player.CurrentState);
+        input.fire = true;
+        Run(0.35f, frame);
+        Assert.Same(Player.MELEE_ATTACK_STATE_02, player.CurrentState);
+        Run(0.65f, frame);
+        input.fire = true;
+        Run(0.2f, frame);
+        Assert.Same(Player.PLAYER_IDLE, player.CurrentState);
+
+        // With the meter full a press casts the chain skill and spends the meter.
+        Soldier soldier = Spawn<Soldier>(ECreatureType.SOLDIER_ENEMY, new Vector3(50, 0, 0));
+        DamageProperty dp = DamageProperty.ShareProperty();
+        dp.skillType = ESkillType.PlayerNormalAttack;
+        for (int i = 0; i < 3; i++)
+        {
+            ComboManager.sGetInstance().IncreaseValue(soldier, player, dp);
+        }
+        input.fire = true;
+        player.Update();
+        Assert.Same(Player.PLAYER_INFECT_WITHOUT_CAPTURE, player.CurrentState);
+        Assert.False(ComboManager.sGetInstance().isFull);
+        HUDManager.GetInstance().End();
+    }
+
+    [Fact]
+    public void TheSkillTreeTakesEffectWhenTheTeamIsSetUp()
+    {
+        GameWorld world = NewWorld();
+        world.PlayerFightConfig.PlayerSkillSettings.m_PlayerPassiveSkillSetting.m_ForceSkillSetting.m_EnergyIncreaseLevel1 = 0.5f;
+        CreatureParameter.GetInstance().ChainValueScale = 2f;
+        Hud();
+        world.FirstTimeGameLoad();
+        world.GetSerializedPlayer().mSkillPoints[(int)SkillTree.ECharacterSkillType.Skill_Force] = 1;
+        world.InitLocalPlayer();
+        world.Begin();
+        ChainManager.GetInstance().Restart();
+
+        world.SetupAllCharacters();
+        ChainManager.GetInstance().IncreaseValue();
+        Assert.Equal(3f, ChainManager.GetInstance().ChainTime);
+        HUDManager.GetInstance().End();
+    }
+
+    [Fact]
+    public void ContinueAfterDeathIsPaidInMithrilAndRefusedWithoutEnough()
+    {
+        GameWorld world = NewWorld();
+        CreatureParameter.GetInstance().MoneySet.continueCost = new ContinueCost { firstTime = 10, eachTimeUp = 5, limit = 100 };
+        Hud();
+        world.InitLocalPlayer();
+        LocalPlayer player = world.GetLocalPlayer();
+        player.SetObject(Body("player"));
+        player.MaxHp = 100;
+        world.WorldEconomic.AddMithril(12 - world.WorldEconomic.TotalMithril);
+
+        world.PlayerDead();
+        Assert.True(GameLogic.isPause);
+        world.PlayerContinue();
+        Assert.False(GameLogic.isPause);
+        Assert.Equal(2, world.WorldEconomic.TotalMithril);
+        Assert.Equal(100, player.Hp);
+
+        world.PlayerDead();
+        world.PlayerContinue();
+        Assert.True(GameLogic.isPause);
+        Assert.Equal(2, world.WorldEconomic.TotalMithril);
+        GameLogic.isPause = false;
+        HUDManager.GetInstance().End();
     }
 
     [Fact]

@@ -13,6 +13,7 @@ public class MenuTests
     static PageSwitch NewPageSwitch()
     {
         Engine.Reset();
+        GameApp.GetInstance().Init();
         GameObject go = new GameObject("PageSwitch");
         go.SetActive(false);
         PageSwitch pages = go.AddComponent<PageSwitch>();

@@ -105,4 +105,121 @@ public class NetworkTests
 		Assert.True(network.IsDisconnected);
 		Assert.False(network.IsConnected());
 	}
+	// A menu component as its prefab holds it: each empty public field gets a child object that
+	// carries what the field names (a widget, another component or a plain object).
+	static T Fill<T>(T component) where T : Component
+	{
+		foreach (System.Reflection.FieldInfo field in typeof(T).GetFields())
+		{
+			System.Type type = field.FieldType;
+			if (field.IsStatic || (field.GetValue(component) != null && type != typeof(GameObject[])) || !(type == typeof(GameObject) || type == typeof(GameObject[]) || typeof(Component).IsAssignableFrom(type)))
+			{
+				continue;
+			}
+			GameObject child = new GameObject(field.Name);
+			child.transform.parent = component.transform;
+			field.SetValue(component, type == typeof(GameObject) ? child : type == typeof(GameObject[]) ? new GameObject[] { child, child } : (object)child.AddComponent(type));
+		}
+		return component;
+	}
+
+	static GameObject Hidden(string name)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		return go;
+	}
+
+	// The client's frames as MainScript runs them (the engine's frame, then the received packets),
+	// with a load-test robot beside it, until done or 20 s have passed.
+	static void Pump(System.Func<bool> done, Robot robot)
+	{
+		System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+		while (!done() && watch.Elapsed.TotalSeconds < 20)
+		{
+			Engine.Step();
+			if (GameApp.GetInstance().GetNetworkManager() != null)
+			{
+				GameApp.GetInstance().GetNetworkManager().ProcessReceivedPackets();
+			}
+			if (robot != null)
+			{
+				robot.Loop();
+			}
+			Thread.Sleep(1);
+		}
+		Assert.True(done());
+	}
+
+	[Fact]
+	public void EnteringMultiplayerLogsInListsTheRobotsRoomAndJoinsIt()
+	{
+		Engine.Reset();
+		GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
+		config.AddComponent<CreatureParameter>();
+		config.AddComponent<FightConfig>();
+		GameApp.GetInstance().Init();
+		GameWorld.GetInstance().Init();
+		GameWorld.GetInstance().FirstTimeGameLoad();
+		GameWorld.GetInstance().InitLocalPlayer();
+		GameStateController.sInit(null);
+		GameApp.GetInstance().UUID = "device-1";
+		GameApp.GetInstance().GetUserState().SetRoleName("Ann");
+		SceneConfig.GetSceneConfig().SetDownloadStatus((int)SeparateLevel.lv1, SceneConfig.DATA_NORMAL);
+		GameApp.GetInstance().GetGlobalState().UnlockLevel = true; // multiplayer bought, by the test's own call
+		new GameObject("LoadingNet").AddComponent<UILoadingNet>();
+		GameServer server = GameServer.Start(0);
+		ServerSettings.Get("GameServerPort");
+		((System.Collections.Generic.Dictionary<string, string>)typeof(ServerSettings).GetField("sValues", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null))["GameServerPort"] = server.Port.ToString();
+		Robot robot = new Robot(0, "127.0.0.1", server.Port);
+		try
+		{
+			// The menu: pages, and the online panel with its room list (rows made from a room
+			// template) and the joined room's player list.
+			GameObject pageRoot = Hidden("PageSwitch");
+			PageSwitch pages = pageRoot.AddComponent<PageSwitch>();
+			pages.TeamPage = Hidden("Team").AddComponent<TeamSwitchManage>();
+			pages.UpgradePage = Hidden("Upgrade").AddComponent<UpgradeSwitchManage>();
+			pages.MultiPlayerPage = Hidden("Multi").AddComponent<SwitchMange>();
+			pageRoot.SetActive(true);
+			UIRoom template = Fill(Hidden("Room").AddComponent<UIRoom>());
+			for (int i = 0; i < 4; i++)
+			{
+				new GameObject("p" + i).transform.parent = template.m_playerNum.transform;
+			}
+			GameObject rooms = Hidden("RoomList");
+			Fill(rooms.AddComponent<MultiPlayerManage>()).Item = template.gameObject;
+			UIRoomList roomList = Fill(rooms.AddComponent<UIRoomList>());
+			rooms.SetActive(true);
+			GameObject players = Hidden("PlayerList");
+			UIPlayerList playerList = players.AddComponent<UIPlayerList>();
+			playerList.m_playerInfoA = Fill(Hidden("A").AddComponent<UIPlayer>()).gameObject;
+			playerList.m_playerInfoB = Fill(Hidden("B").AddComponent<UIPlayer>()).gameObject;
+			Fill(playerList);
+			UITeam team = new GameObject("Team").AddComponent<UITeam>();
+			team.m_roomList = roomList;
+			team.m_playerList = players;
+			Fill(team);
+			NetworkSwitch networkSwitch = new GameObject("Online").AddComponent<NetworkSwitch>();
+
+			Pump(() => robot.GetState() == robot.masterInRoomState, robot);
+			pages.HandleMessage(PageMessage.PageMulti_MultiPlayerMode, null);
+			networkSwitch.SendMessage("OnClick");
+			Pump(() => roomList.GetCurRoom() != null, null);
+			Assert.Equal("Robot0's room", roomList.GetCurRoom().getRoomName());
+
+			UICamera.Notify(roomList.m_join, "OnClick", null);
+			Pump(() => playerList.m_playerInfoB.activeSelf, null);
+			Assert.Equal(roomList.GetCurRoom().getRoomID(), Lobby.GetInstance().GetCurrentRoomID());
+			Assert.False(Lobby.GetInstance().IsMasterPlayer);
+			Assert.Equal("Robot0's room", playerList.m_roomName.text);
+			Assert.Equal(1, GameWorld.GetInstance().GetRemotePlayerCount());
+		}
+		finally
+		{
+			GameApp.GetInstance().CloseConnectionGameServer();
+			robot.network.Close();
+			server.Stop();
+		}
+	}
 }
