@@ -13,7 +13,7 @@ public class AssistantWhirlWindBladeState2 : CreatureSkillAttackState
     public override void Start(Creature creature)
     {
         base.Start(creature);
-        creature.PlayAnim(ClipIndex.A14_skill5);
+        creature.PlayAnim((int)ECreatureAnim.WHIRLWIND_BLADE2);
 
         var vfx_zomsolider_whirlwind_01 =
             VFXManager.GetInstance().CreateObject("ZB_effect/vfx_zomsolider_whirlwind_01",

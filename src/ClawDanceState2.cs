@@ -13,7 +13,7 @@ public class ClawDanceState2 : CreatureSkillAttackState
     public override void Start(Creature creature)
     {
         base.Start(creature);
-        creature.PlayAnim(ClipIndex.A14_skill5);
+        creature.PlayAnim((int)ECreatureAnim.CLAW_DANCE2);
 
         GameObject vfx = VFXManager.GetInstance().CreateObject("ZB_effect/vfx_zealot_dance01",
                                               creature.GetTransform(),

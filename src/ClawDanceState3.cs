@@ -13,7 +13,7 @@ public class ClawDanceState3 : CreatureSkillAttackState
     {
         base.Start(creature);
 
-        creature.PlayAnim(ClipIndex.A13_skill4);
+        creature.PlayAnim((int)ECreatureAnim.CLAW_DANCE3);
 
         VFXManager.GetInstance().CreateObject("ZB_effect/vfx_zealot_dance02",
                                               creature.GetTransform(),
