@@ -86,9 +86,40 @@ public class SerializedAssistant : SerializedRole
         return (int)values[(int)param];
     }
 
+    // Equipment, then the leader's skill tree rates for assistants: HP (Command) and attack (Morale).
     public override int GetParam(EParamName param, int modify = 0)
     {
-        return GetBasicParam(param, modify) + (int)mEquipments.GetParamFromAllEquipment(param);
+        int value = GetBasicParam(param, modify) + (int)mEquipments.GetParamFromAllEquipment(param);
+        if (param == EParamName.HP)
+        {
+            value += (int)(value * GetHpSkillRate());
+        }
+        else if (param == EParamName.ATTACK)
+        {
+            value += (int)(value * GetAttackSkillRate());
+        }
+        return value;
+    }
+
+    public override float GetHpSkillRate()
+    {
+        SkillTree tree = GetLocalSkillTree();
+        return tree == null ? 0f : tree.GetHpSkillRateForAssistant();
+    }
+
+    public override float GetAttackSkillRate()
+    {
+        SkillTree tree = GetLocalSkillTree();
+        return tree == null ? 0f : tree.GetAttackSkillRateForAssistant();
+    }
+
+    // Only the local team's assistants follow the local player's tree.
+    SkillTree GetLocalSkillTree()
+    {
+        GameWorld world = GameWorld.GetInstance();
+        LocalPlayer player = world.GetLocalPlayer();
+        bool local = world.GetAssistantRepo().Contains(this) || world.GetAssistantFightingList().Contains(this);
+        return player == null || !local ? null : player.GetSkillTree();
     }
 
     public virtual void Write(BinaryWriter bw)

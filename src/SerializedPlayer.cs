@@ -36,9 +36,38 @@ public class SerializedPlayer : SerializedRole
         return 0;
     }
 
+    // Equipment, then the skill tree's HP (Carrion) and attack (SharpTeeth) rates.
     public override int GetParam(EParamName param, int modify = 0)
     {
-        return GetBasicParam(param, mLevel, modify) + (int)mEquipments.GetParamFromAllEquipment(param);
+        int value = GetBasicParam(param, mLevel, modify) + (int)mEquipments.GetParamFromAllEquipment(param);
+        if (param == EParamName.HP)
+        {
+            value += Mathf.CeilToInt(value * GetHpSkillRate());
+        }
+        else if (param == EParamName.ATTACK)
+        {
+            value += Mathf.CeilToInt(value * GetAttackSkillRate());
+        }
+        return value;
+    }
+
+    public override float GetHpSkillRate()
+    {
+        SkillTree tree = GetLocalSkillTree();
+        return tree == null ? 0f : tree.GetHpSkillRateForPlayer();
+    }
+
+    public override float GetAttackSkillRate()
+    {
+        SkillTree tree = GetLocalSkillTree();
+        return tree == null ? 0f : tree.GetAttackSkillRateForPlayer();
+    }
+
+    // Only the local player's tree is known; a remote player's record gets no rate.
+    SkillTree GetLocalSkillTree()
+    {
+        LocalPlayer player = GameWorld.GetInstance().GetLocalPlayer();
+        return player == null || GameWorld.GetInstance().GetSerializedPlayer() != this ? null : player.GetSkillTree();
     }
 
     public virtual void Write(BinaryWriter bw)

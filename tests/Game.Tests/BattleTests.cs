@@ -416,6 +416,21 @@ public class BattleTests
     }
 
     [Fact]
+    public void CarrionPointsRaiseTheLocalPlayersHpButNotARemotePlayers()
+    {
+        GameWorld world = NewWorld();
+        world.PlayerFightConfig.HP = 100;
+        world.FirstTimeGameLoad();
+        world.GetSerializedPlayer().mSkillPoints[(int)SkillTree.ECharacterSkillType.Skill_Carrion] = 1;
+        world.InitLocalPlayer();
+
+        Assert.Equal(110, world.GetSerializedPlayer().GetParam(EParamName.HP));
+        RemoteSerializedPlayer remote = new RemoteSerializedPlayer();
+        remote.mSkillPoints[(int)SkillTree.ECharacterSkillType.Skill_Carrion] = 1;
+        Assert.Equal(100, remote.GetParam(EParamName.HP));
+    }
+
+    [Fact]
     public void ContinueAfterDeathIsPaidInMithrilAndRefusedWithoutEnough()
     {
         GameWorld world = NewWorld();
