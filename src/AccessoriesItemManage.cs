@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Shop row of an accessory, priced in coin and/or mithril from its EqProperty.
 /// </summary>

@@ -24,7 +24,6 @@ public class GameApp
     private GlobalState mGlobalState;
     private UserState mUserState;
     private NetworkManager mNetworkManager;
-    private LootManager mLootManager;
     private GameScene mGameScene;
     private bool mIsConnected;
 
@@ -44,7 +43,7 @@ public class GameApp
 
     public void CreateLootManager()
     {
-        mLootManager = LootManager.GetInstance();
+        LootManager.GetInstance();
     }
 
     public void CreateGameScene()

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Every Parameter2 seconds the caster deals Parameter3 times its attack power as a poison hit
 /// (a bomb's attack power is 1, so its Parameter3 is the damage itself). The owner is tinted

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Another player's SendTransformStateRequest, relayed as it was sent: int player id, int time,
 /// byte mask (1 player, 2 assistant slot 0, 4 slot 1), then one UnitTransformState per set bit.

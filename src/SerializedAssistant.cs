@@ -1,5 +1,4 @@
 using System.IO;
-using UnityEngine;
 
 /// <summary>
 /// A saved zombie assistant. mType 255 (CREATURE_NONE) marks an empty one.

@@ -3,14 +3,7 @@ using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement
-	{
-		Horizontal,
-		Vertical,
-	}
-
-	public Arrangement arrangement = Arrangement.Horizontal;
-	// Cells per row (or column, when vertical); 0 puts every child in one line.
+	// Cells per row; 0 puts every child in one line.
 	public int maxPerLine = 0;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
@@ -41,9 +34,7 @@ public class UIGrid : MonoBehaviour
 			Transform t = myTrans.GetChild(i);
 			if (!t.gameObject.activeSelf) continue;
 			float depth = t.localPosition.z;
-			t.localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3(cellWidth * x, -cellHeight * y, depth)
-				: new Vector3(cellWidth * y, -cellHeight * x, depth);
+			t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, depth);
 			if (++x >= maxPerLine && maxPerLine > 0)
 			{
 				x = 0;

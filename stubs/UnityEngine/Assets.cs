@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using System.Net.Http;
 using System.Text;
 
@@ -11,7 +10,7 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform { OSXEditor = 0, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
 	public enum SystemLanguage { Chinese = 6, English = 10, Unknown = 42 }
-	public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
+	public enum ThreadPriority { Low = 0 }
 
 	public static class Application
 	{
@@ -157,7 +156,7 @@ namespace UnityEngine
 		public void Dispose() { }
 	}
 
-	// Kept in memory and in a file "PlayerPrefs.txt" in Application.persistentDataPath.
+	// Read once from a file "PlayerPrefs.txt" in Application.persistentDataPath and kept in memory.
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, object> sValues;
@@ -183,23 +182,7 @@ namespace UnityEngine
 			}
 		}
 		static T Get<T>(string key, T def) { object v; return Values.TryGetValue(key, out v) && v is T ? (T)v : def; }
-		static void Set(string key, object value) { Values[key] = value; Save(); }
 
 		public static int GetInt(string key) { return Get(key, 0); }
-		public static int GetInt(string key, int def) { return Get(key, def); }
-		public static float GetFloat(string key) { return Get(key, 0f); }
-		public static float GetFloat(string key, float def) { return Get(key, def); }
-		public static string GetString(string key) { return Get(key, ""); }
-		public static string GetString(string key, string def) { return Get(key, def); }
-		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
-		public static void SetString(string key, string value) { Set(key, value ?? ""); }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-		public static void Save()
-		{
-			System.IO.File.WriteAllLines(File, Values.Select(p => (p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t"
-				+ Uri.EscapeDataString(p.Key) + "\t" + Uri.EscapeDataString(Convert.ToString(p.Value, CultureInfo.InvariantCulture))));
-		}
 	}
 }

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (cameras, rendering, animation, particles, physics): plain records of state,
 // nothing is drawn or simulated; CharacterController.Move moves the transform; raycasts hit nothing; triggers fire on bounds overlap. Not the engine.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -17,7 +16,6 @@ namespace UnityEngine
 	{
 		internal readonly Type[] mTypes;
 		public RequireComponent(Type t) { mTypes = new[] { t }; }
-		public RequireComponent(Type t, Type t2) { mTypes = new[] { t, t2 }; }
 	}
 
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }

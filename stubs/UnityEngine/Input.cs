@@ -25,9 +25,6 @@ namespace UnityEngine
 		public static int touchCount { get { return sTouches.Length; } }
 
 		public static void PressKey(KeyCode key) { sDown.Add(key); }
-		public static void PressButton(string button) { sButtonsDown.Add(button); }
-		public static void SetAxis(string axis, float value) { sAxes[axis] = value; }
-		public static void SetTouches(params Touch[] touches) { sTouches = touches ?? new Touch[0]; }
 
 		internal static void EndFrame()
 		{

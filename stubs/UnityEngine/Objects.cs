@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -172,21 +171,15 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) { return mGameObject.GetComponent(type); }
 		public T GetComponent<T>() { return mGameObject.GetComponent<T>(); }
-		public Component GetComponent(string type) { return mGameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return mGameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return mGameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return mGameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return mGameObject.GetComponentsInChildren<T>(includeInactive); }
 
-		public Renderer renderer { get { return mGameObject.renderer; } }
 		public Collider collider { get { return mGameObject.collider; } }
-		public Rigidbody rigidbody { get { return mGameObject.rigidbody; } }
-		public Animation animation { get { return mGameObject.animation; } }
 		public Camera camera { get { return mGameObject.camera; } }
 
 		public void SendMessage(string method) { mGameObject.SendMessage(method); }
-		public void SendMessage(string method, SendMessageOptions options) { mGameObject.SendMessage(method, options); }
-		public void SendMessage(string method, object value, SendMessageOptions options) { mGameObject.SendMessage(method, value, options); }
 	}
 
 	public class Behaviour : Component

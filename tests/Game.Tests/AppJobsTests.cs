@@ -57,28 +57,6 @@ public class AppJobsTests
     }
 
     [Fact]
-    public void SaveKeepsBoughtItemsAndAchievementsWhenTheStockHoldsAWeapon()
-    {
-        GameWorld world = NewProfile();
-        world.WorldEconomic.ChangeAccessoryNum(EqType.RING, 2);
-        // An activation code may grant a weapon type into the item stock.
-        world.WorldEconomic.ChangeAccessoryNum(EqType.SWORD_LV2, 1);
-        world.WorldEconomic.SetOre(7);
-        Achievement.AchievermentScoreDic[EAchievermentType.BLOOD_WATER] = 0;
-        Achievement.GetInstance().AddKilledEnemyNum();
-        SaveManager.GetInstance().SaveGame();
-
-        Achievement.AchievermentScoreDic[EAchievermentType.BLOOD_WATER] = 0;
-        GameApp.GetInstance().Init();
-        world.Init();
-        Assert.True(SaveManager.GetInstance().LoadGame());
-
-        Assert.Equal(2, world.WorldEconomic.GetAccessoryNum(EqType.RING));
-        Assert.Equal(7, world.WorldEconomic.TotalOre);
-        Assert.Equal(1, Achievement.AchievermentScoreDic[EAchievermentType.BLOOD_WATER]);
-    }
-
-    [Fact]
     public void ClaimedDailyRewardIsCreditedAndSaved()
     {
         GameWorld world = NewProfile();

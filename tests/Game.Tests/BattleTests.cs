@@ -181,29 +181,6 @@ public class BattleTests
     }
 
     [Fact]
-    public void ComboMeterFillsWithHitsOnEnemies()
-    {
-        GameWorld world = NewWorld();
-        Hud();
-        world.Begin();
-        Soldier soldier = Spawn<Soldier>(ECreatureType.SOLDIER_ENEMY, Vector3.zero);
-        GameUnit player = new GameUnit();
-        player.GameUnitType = EGameUnitType.PLAYER;
-        DamageProperty dp = DamageProperty.ShareProperty();
-        dp.skillType = ESkillType.PlayerNormalAttack;
-
-        for (int i = 0; i < 2; i++)
-        {
-            ComboManager.sGetInstance().IncreaseValue(soldier, player, dp);
-        }
-        Assert.False(ComboManager.sGetInstance().isFull);
-        ComboManager.sGetInstance().IncreaseValue(soldier, player, dp);
-        Assert.True(ComboManager.sGetInstance().isFull);
-        Assert.Equal(3, ComboManager.sGetInstance().GetCombo());
-        HUDManager.GetInstance().End();
-    }
-
-    [Fact]
     public void KillExperienceRaisesTheTeamsLevelsAndStats()
     {
         GameWorld world = NewWorld();
@@ -343,7 +320,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void MeleeComboStepsOnAPressInItsWindowAndAFullMeterCastsTheChainSkill()
+    public void MeleeComboStepsOnAPressInItsWindowAndHitsFillTheMeterThatCastsTheChainSkill()
     {
         GameWorld world = NewWorld();
         world.PlayerFightConfig.FightSettings = new FightElement[4];
@@ -381,12 +358,13 @@ public class BattleTests
         Run(0.2f, frame);
         Assert.Same(Player.PLAYER_IDLE, player.CurrentState);
 
-        // With the meter full a press casts the chain skill and spends the meter.
+        // Three hits fill the meter; with it full a press casts the chain skill and spends the meter.
         Soldier soldier = Spawn<Soldier>(ECreatureType.SOLDIER_ENEMY, new Vector3(50, 0, 0));
         DamageProperty dp = DamageProperty.ShareProperty();
         dp.skillType = ESkillType.PlayerNormalAttack;
         for (int i = 0; i < 3; i++)
         {
+            Assert.False(ComboManager.sGetInstance().isFull);
             ComboManager.sGetInstance().IncreaseValue(soldier, player, dp);
         }
         input.fire = true;

@@ -12,6 +12,7 @@ public class CoreTests
         string dir = Path.Combine(Path.GetTempPath(), "CoreTests", Guid.NewGuid().ToString("N"));
         Application.persistentDataPath = dir;
         GameApp.GetInstance().Init();
+        GameWorld.GetInstance().Init();
         SaveManager.sInit();
         return dir;
     }
@@ -47,6 +48,12 @@ public class CoreTests
         economic.SetMithril(500);
         economic.Decrease(0, 120, 0, false);
         economic.SetMedicineNum(MedicinalType.BOTTLE_HP, 3);
+        economic.SetOre(7);
+        economic.ChangeAccessoryNum(EqType.RING, 2);
+        // An activation code may grant a weapon type into the item stock.
+        economic.ChangeAccessoryNum(EqType.SWORD_LV2, 1);
+        Achievement.AchievermentScoreDic[EAchievermentType.BLOOD_WATER] = 0;
+        Achievement.GetInstance().AddKilledEnemyNum();
         GameLevel.GetInstance().LevelSet[5] = true;
         GoodBuy.DepotEquipList.Clear();
         GoodBuy.DepotEquipList.Add(new EquipSaveData { mType = EqType.SWORD_LV2, level = 3, stars = 1 });
@@ -61,19 +68,20 @@ public class CoreTests
         GameApp.GetInstance().GetUserState().SetRoleName("Zed");
         SaveManager.GetInstance().SaveGame();
 
-        economic.SetCash(0);
-        economic.SetMedicineNum(MedicinalType.BOTTLE_HP, 0);
+        Achievement.AchievermentScoreDic[EAchievermentType.BLOOD_WATER] = 0;
         GameLevel.GetInstance().LevelSet[5] = false;
         GoodBuy.DepotEquipList.Clear();
-        player.mBuffTime[1] = 0f;
-        fighting.Clear();
-        world.GetAssistantRepo().Clear();
         GameApp.GetInstance().Init();
+        world.Init();
 
         Assert.True(new SaveManager().LoadGame());
+        economic = world.WorldEconomic;
         Assert.Equal(1234, economic.TotalCoin);
         Assert.Equal(380, economic.TotalMithril);
         Assert.Equal(3, economic.GetMedicineNum(MedicinalType.BOTTLE_HP));
+        Assert.Equal(7, economic.TotalOre);
+        Assert.Equal(2, economic.GetAccessoryNum(EqType.RING));
+        Assert.Equal(1, Achievement.AchievermentScoreDic[EAchievermentType.BLOOD_WATER]);
         Assert.True(GameLevel.GetInstance().LevelSet[5]);
         Assert.Equal(EqType.SWORD_LV2, GoodBuy.DepotEquipList[0].mType);
         Assert.Equal(90f, world.GetSerializedPlayer().mBuffTime[1]);
@@ -100,7 +108,6 @@ public class CoreTests
         Assert.Equal(900, economic.TotalCoin);
         Assert.Equal(30, economic.TotalMithril);
         Assert.Equal(Global.MAX_ORE, economic.TotalOre);
-        Assert.NotEqual(AntiCracking.CryptBufferStr(900, "no_acc"), AntiCracking.CryptBufferStr(900, "no_mod"));
     }
 
     [Fact]

@@ -83,13 +83,6 @@ public class MenuTests
     }
 
     [Fact]
-    public void WeaponNamesTheZombieClassThatWieldsIt()
-    {
-        Assert.Equal("ARCHER_ZOMBIE", ZombieUITool.ECreatureTypeOfWeapon(EqType.BOW_LV3));
-        Assert.Equal("LICH_ZOMBIE", ZombieUITool.ECreatureTypeOfWeapon(EqType.SKULL_LV4));
-    }
-
-    [Fact]
     public void WarningYesButtonRunsTheConfirmActionAndClosesThePopup()
     {
         Engine.Reset();

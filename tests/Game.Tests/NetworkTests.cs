@@ -23,10 +23,14 @@ public class NetworkTests
 		return body;
 	}
 
-	static NetworkManager Connect(TcpListener listener)
+	static NetworkManager Connect(TcpListener listener, out TcpClient server)
 	{
 		listener.Start();
-		return new NetworkManager("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+		NetworkManager network = new NetworkManager("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+		System.Threading.Tasks.Task<TcpClient> accept = listener.AcceptTcpClientAsync();
+		Assert.True(accept.Wait(5000));
+		server = accept.Result;
+		return network;
 	}
 
 	[Fact]
@@ -59,13 +63,18 @@ public class NetworkTests
 	public void FramesGoOutAndAKillReachesItsResponseOnProcessReceivedPackets()
 	{
 		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-		NetworkManager network = Connect(listener);
-		using (TcpClient server = listener.AcceptTcpClient())
+		TcpClient server;
+		NetworkManager network = Connect(listener, out server);
+		using (server)
 		{
 			NetworkStream stream = server.GetStream();
+			stream.ReadTimeout = 5000;
 			network.SendRequest(new PlayerHpChangeRequest(80, 120));
 			byte[] frame = new byte[12];
-			for (int n = 0; n < frame.Length; n += stream.Read(frame, n, frame.Length - n)) { }
+			for (int n = 0, r = 1; n < frame.Length && r > 0; n += r)
+			{
+				r = stream.Read(frame, n, frame.Length - n);
+			}
 			BytesBuffer sent = new BytesBuffer(frame);
 			Assert.Equal((short)ENetworkCommand.PC_ChangeHp, sent.ReadShort());
 			Assert.Equal(8, sent.ReadShort());
@@ -95,8 +104,9 @@ public class NetworkTests
 	public void ALostConnectionShowsAsDisconnected()
 	{
 		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-		NetworkManager network = Connect(listener);
-		listener.AcceptTcpClient().Close();
+		TcpClient server;
+		NetworkManager network = Connect(listener, out server);
+		server.Close();
 		listener.Stop();
 		for (int i = 0; i < 200 && !network.IsDisconnected; i++)
 		{
@@ -155,6 +165,7 @@ public class NetworkTests
 	public void EnteringMultiplayerLogsInListsTheRobotsRoomAndJoinsIt()
 	{
 		Engine.Reset();
+		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "NetworkTests", System.Guid.NewGuid().ToString("N"));
 		GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
 		config.AddComponent<CreatureParameter>();
 		config.AddComponent<FightConfig>();
@@ -169,8 +180,10 @@ public class NetworkTests
 		GameApp.GetInstance().GetGlobalState().UnlockLevel = true; // multiplayer bought, by the test's own call
 		new GameObject("LoadingNet").AddComponent<UILoadingNet>();
 		GameServer server = GameServer.Start(0);
+		// The settings' game server port is pointed at the stand-in's free port for this test only.
+		System.Reflection.FieldInfo settings = typeof(ServerSettings).GetField("sValues", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
 		ServerSettings.Get("GameServerPort");
-		((System.Collections.Generic.Dictionary<string, string>)typeof(ServerSettings).GetField("sValues", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null))["GameServerPort"] = server.Port.ToString();
+		((System.Collections.Generic.Dictionary<string, string>)settings.GetValue(null))["GameServerPort"] = server.Port.ToString();
 		Robot robot = new Robot(0, "127.0.0.1", server.Port);
 		try
 		{
@@ -220,6 +233,7 @@ public class NetworkTests
 			GameApp.GetInstance().CloseConnectionGameServer();
 			robot.network.Close();
 			server.Stop();
+			settings.SetValue(null, null);
 		}
 	}
 }

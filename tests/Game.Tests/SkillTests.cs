@@ -42,7 +42,7 @@ public class SkillTests
     }
 
     [Fact]
-    public void ShieldCutsDamageAfterDefenceAndCriticalUntilItsTimeRunsOut()
+    public void DamageTakesDefenceCriticalAndShieldForItsTimeAndIsAtLeastOne()
     {
         GameUnit unit = NewUnit(EGameUnitType.PLAYER, 20f);
         float defense = 20f * GameWorld.GetInstance().GetDefenseCoefficient();
@@ -55,13 +55,8 @@ public class SkillTests
         RunSeconds(unit, 2.1f);
         Assert.Null(unit.mBuffController.GetBuff(EBuffType.Shield));
         Assert.Equal((int)((100f - defense) * 1.5f), unit.CalculateDecreaseHP(null, dp));
-    }
-
-    [Fact]
-    public void EveryHitDoesAtLeastOneDamage()
-    {
-        GameUnit unit = NewUnit(EGameUnitType.PLAYER, 1000f);
-        Assert.Equal(1, unit.CalculateDecreaseHP(null, Hit(10f)));
+        unit.BaseDefensePower = 1000f;
+        Assert.Equal(1, unit.CalculateDecreaseHP(null, dp));
     }
 
     [Fact]

@@ -19,9 +19,12 @@ public class StartTests
             process.StandardInput.Write(input);
             process.StandardInput.Close();
             process.BeginErrorReadLine();
-            string output = process.StandardOutput.ReadToEnd();
-            process.WaitForExit();
-            return output;
+            System.Threading.Tasks.Task<string> output = process.StandardOutput.ReadToEndAsync();
+            if (!process.WaitForExit(60000))
+            {
+                process.Kill(true);
+            }
+            return output.Result;
         }
     }
 
