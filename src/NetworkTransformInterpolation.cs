@@ -11,6 +11,7 @@ public class NetworkTransformInterpolation
 {
 	protected const int MAX_STATES = 20;
 
+	protected GameUnit mUnit;
 	protected Transform mTransform;
 	protected List<NetworkTransform> mStates = new List<NetworkTransform>();
 
@@ -20,6 +21,7 @@ public class NetworkTransformInterpolation
 
 	public NetworkTransformInterpolation(GameUnit unit)
 	{
+		mUnit = unit;
 		SyncQuaternion = Quaternion.identity;
 	}
 
@@ -47,10 +49,12 @@ public class NetworkTransformInterpolation
 	{
 		if (mStates.Count == 0)
 		{
-			if (mTransform != null)
+			// Before its first sample the unit stays where it was put (its spawn point).
+			Transform transform = mTransform != null ? mTransform : mUnit.GetTransform();
+			if (transform != null)
 			{
-				SyncPosition = mTransform.position;
-				SyncQuaternion = mTransform.rotation;
+				SyncPosition = transform.position;
+				SyncQuaternion = transform.rotation;
 			}
 			return;
 		}

@@ -382,7 +382,11 @@ public class GameServer
 			case (short)ENetworkCommand.PC_Rebirth:
 				if (room != null)
 				{
-					room.hp[Key(c.id, 0)] = GetMaxHp(room, Key(c.id, 0));
+					// The player's assistants come back with it at full hp (Player.ReSpawnAtPoint).
+					for (byte assist = 0; assist < 3; assist++)
+					{
+						room.hp[Key(c.id, assist)] = GetMaxHp(room, Key(c.id, assist));
+					}
 					SendAll(room, EResponseID.PlayerRebirth, Body(w => { w.AddInt(c.id); w.AddShort(body[0]); }));
 				}
 				break;
@@ -696,7 +700,11 @@ public class GameServer
 		int num = bb.ReadInt();
 		int owner = bb.ReadInt();
 		short x = bb.ReadShort(), y = bb.ReadShort(), z = bb.ReadShort();
-		c.roundVenus = Math.Max(0, c.roundVenus - num);
+		// The venus are the owner's (a hitter or a bomb thrower sends them for its victim).
+		foreach (Client m in room.members.Where(m => m.id == owner))
+		{
+			m.roundVenus = Math.Max(0, m.roundVenus - num);
+		}
 		SendAll(room, EResponseID.ThrowVenus, Body(w =>
 		{
 			w.AddInt(owner);

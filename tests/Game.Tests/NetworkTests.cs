@@ -101,6 +101,51 @@ public class NetworkTests
 	}
 
 	[Fact]
+	public void TheServersHpInTheRelayedHitOfMyHitIsTheRemoteVictimsHp()
+	{
+		Engine.Reset();
+		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "NetworkTests", System.Guid.NewGuid().ToString("N"));
+		GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
+		config.AddComponent<CreatureParameter>();
+		config.AddComponent<FightConfig>();
+		GameApp.GetInstance().Init();
+		GameWorld.GetInstance().Init();
+		GameWorld.GetInstance().FirstTimeGameLoad();
+		GameWorld.GetInstance().InitLocalPlayer();
+		Lobby.GetInstance().SetChannelID(7);
+		LocalPlayer.GetInstance().SetUserID(7);
+		RemotePlayer victim = new RemotePlayer();
+		victim.SetUserID(9);
+		victim.MaxHp = victim.Hp = 100;
+		GameWorld.GetInstance().AddRemotePlayer(victim);
+		// My 30-damage hit as the server relays it, with the hp it holds for the victim (it was
+		// also hit by others): the server's hp wins over 100 - 30.
+		PlayerHitPlayerMsg hit = new PlayerHitPlayerMsg { hitter = new NetworkID(7, 0), victim = new NetworkID(9, 0), damage = 30, hp = 45 };
+		BytesBuffer body = new BytesBuffer(hit.GetSize());
+		hit.Write(body);
+		BytesBuffer frame = new BytesBuffer(4 + hit.GetSize());
+		frame.AddShort((short)EResponseID.PlayerHitPlayer);
+		frame.AddShort((short)body.GetBytes().Length);
+		frame.AddBytes(body.GetBytes());
+
+		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		TcpClient server;
+		NetworkManager network = Connect(listener, out server);
+		using (server)
+		{
+			server.GetStream().Write(frame.GetBytes(), 0, frame.GetBytes().Length);
+			for (int i = 0; i < 200 && victim.Hp == 100; i++)
+			{
+				Thread.Sleep(10);
+				network.ProcessReceivedPackets();
+			}
+		}
+		network.Close();
+		listener.Stop();
+		Assert.Equal(45, victim.Hp);
+	}
+
+	[Fact]
 	public void ALostConnectionShowsAsDisconnected()
 	{
 		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
