@@ -100,8 +100,8 @@ public class NetworkTests
 		Assert.True(Lobby.GetInstance().IsKilledByMe(42));
 	}
 
-	[Fact]
-	public void TheServersHpInTheRelayedHitOfMyHitIsTheRemoteVictimsHp()
+	// A started game with a first-time profile, as GameLauncher leaves it.
+	static void NewProfile()
 	{
 		Engine.Reset();
 		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "NetworkTests", System.Guid.NewGuid().ToString("N"));
@@ -112,6 +112,12 @@ public class NetworkTests
 		GameWorld.GetInstance().Init();
 		GameWorld.GetInstance().FirstTimeGameLoad();
 		GameWorld.GetInstance().InitLocalPlayer();
+	}
+
+	[Fact]
+	public void TheServersHpInTheRelayedHitOfMyHitIsTheRemoteVictimsHp()
+	{
+		NewProfile();
 		Lobby.GetInstance().SetChannelID(7);
 		LocalPlayer.GetInstance().SetUserID(7);
 		RemotePlayer victim = new RemotePlayer();
@@ -209,15 +215,7 @@ public class NetworkTests
 	[Fact]
 	public void EnteringMultiplayerLogsInListsTheRobotsRoomAndJoinsIt()
 	{
-		Engine.Reset();
-		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "NetworkTests", System.Guid.NewGuid().ToString("N"));
-		GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
-		config.AddComponent<CreatureParameter>();
-		config.AddComponent<FightConfig>();
-		GameApp.GetInstance().Init();
-		GameWorld.GetInstance().Init();
-		GameWorld.GetInstance().FirstTimeGameLoad();
-		GameWorld.GetInstance().InitLocalPlayer();
+		NewProfile();
 		GameStateController.sInit(null);
 		GameApp.GetInstance().UUID = "device-1";
 		GameApp.GetInstance().GetUserState().SetRoleName("Ann");
