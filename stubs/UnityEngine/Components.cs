@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (cameras, rendering, animation, particles, physics): plain records of state,
-// nothing is drawn or simulated; CharacterController.Move moves the transform; raycasts hit nothing; triggers fire on bounds overlap. Not the engine.
+// nothing is drawn or simulated; CharacterController.Move moves the transform; raycasts and triggers test colliders' bounds. Not the engine.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -325,8 +325,11 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		public Collider collider { get { return null; } }
-		public Vector3 point { get { return Vector3.zero; } }
+		Collider mCollider;
+		Vector3 mPoint;
+		public RaycastHit(Collider collider, Vector3 point) { mCollider = collider; mPoint = point; }
+		public Collider collider { get { return mCollider; } }
+		public Vector3 point { get { return mPoint; } }
 	}
 
 	public static class Physics
@@ -360,9 +363,43 @@ namespace UnityEngine
 			if (p.Key && p.Value) p.Value.gameObject.SendMessage(message, p.Key, SendMessageOptions.DontRequireReceiver);
 		}
 		internal static void Reset() { sTouching.Clear(); }
-		// Nothing is hit.
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) { return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int layerMask) { hit = new RaycastHit(); return false; }
+		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask)
+		{
+			RaycastHit hit;
+			return Raycast(origin, direction, out hit, distance, layerMask);
+		}
+		// The ray is tested against the bounds of the active colliders on the mask's layers; the nearest within distance is hit.
+		// As in the engine, a collider that holds the ray's origin is not hit.
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int layerMask)
+		{
+			hit = new RaycastHit();
+			Vector3 d = direction.normalized;
+			float nearest = float.MaxValue;
+			foreach (Collider c in Engine.Scene.Where(g => g.activeInHierarchy && (layerMask & (1 << g.layer)) != 0).SelectMany(g => g.GetComponents<Collider>()))
+			{
+				if (!c.enabled) continue;
+				Bounds b = c.bounds;
+				if (b.Contains(origin)) continue;
+				float near = 0f, far = distance;
+				for (int i = 0; i < 3 && near <= far; i++)
+				{
+					if (Math.Abs(d[i]) < 1e-6f)
+					{
+						if (origin[i] < b.min[i] || origin[i] > b.max[i]) near = far + 1;
+						continue;
+					}
+					float t1 = (b.min[i] - origin[i]) / d[i], t2 = (b.max[i] - origin[i]) / d[i];
+					near = Math.Max(near, Math.Min(t1, t2));
+					far = Math.Min(far, Math.Max(t1, t2));
+				}
+				if (near <= far && near < nearest)
+				{
+					nearest = near;
+					hit = new RaycastHit(c, origin + d * near);
+				}
+			}
+			return hit.collider != null;
+		}
 	}
 
 	// No Java runs here: calls do nothing and return the type's default; a Java object asked for is an inert one like this.

@@ -315,6 +315,7 @@ namespace UnityEngine
 		void SetMinMax(Vector3 mn, Vector3 mx) { mExtents = (mx - mn) * 0.5f; mCenter = mn + mExtents; }
 		public void Encapsulate(Vector3 p) { SetMinMax(Vector3.Min(min, p), Vector3.Max(max, p)); }
 		public void Encapsulate(Bounds b) { Encapsulate(b.min); Encapsulate(b.max); }
+		public bool Contains(Vector3 p) { Vector3 a = min, b = max; return a.x <= p.x && p.x <= b.x && a.y <= p.y && p.y <= b.y && a.z <= p.z && p.z <= b.z; }
 		public bool Intersects(Bounds o)
 		{
 			Vector3 a = min, b = max, c = o.min, d = o.max;
