@@ -193,6 +193,8 @@ public class GameLauncher : MonoBehaviour
 	    GlobalState gstate = GameApp.GetInstance().GetGlobalState();
 	    gstate.bInit = true;
 		isInit = true;
+		StartCoroutine(SetAds());
+		StartCoroutine(IAPChecker());
 	}
 	
 	public static bool IsPC()

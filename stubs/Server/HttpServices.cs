@@ -6,8 +6,8 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
 
-// Stand-in for the game's HTTP services, on 127.0.0.1 only: daily reward and activation code (8089),
-// downloadable content (8080, files from the Content folder beside this program), ads (8088, none
+// Stand-in for the game's HTTP services, on 127.0.0.1 only: daily reward and activation code (8089, the
+// codes issued in ActiveCodes.txt beside this program), downloadable content (8080, files from the Content folder beside this program), ads (8088, none
 // served) and the receipt check (7671, always refused).
 static class HttpServices
 {
@@ -15,8 +15,9 @@ static class HttpServices
 
     static readonly Dictionary<string, RewardRecord> sRewards = new Dictionary<string, RewardRecord>();
     static readonly string sContentDir = Path.Combine(AppContext.BaseDirectory, "Content");
+    static readonly HashSet<string> sUsedCodes = new HashSet<string>();
 
-    public static void Start()
+    public static HttpListener Start()
     {
         HttpListener listener = new HttpListener();
         foreach (int port in new[] { 8089, 8080, 8088, 7671 })
@@ -35,6 +36,7 @@ static class HttpServices
                 context.Response.Close();
             }
         });
+        return listener;
     }
 
     static void Answer(HttpListenerContext context)
@@ -92,10 +94,22 @@ static class HttpServices
         }
     }
 
-    // No codes are issued here: a well-formed code is answered "code does not exist".
+    // ok:<kind>:<count>;... the first time a device sends a code issued in ActiveCodes.txt ("code = reward"
+    // lines), none:4 (already used) after that, none:3 (no such code) for any other code.
     static string ActiveCode(string uuid, string code)
     {
         if (string.IsNullOrEmpty(uuid)) return "none:1";
+        foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "ActiveCodes.txt")))
+        {
+            string[] parts = line.Split('=', 2);
+            if (parts.Length == 2 && !line.StartsWith("//") && parts[0].Trim() == code)
+            {
+                lock (sUsedCodes)
+                {
+                    return sUsedCodes.Add(uuid + " " + code) ? "ok:" + parts[1].Trim() : "none:4";
+                }
+            }
+        }
         return "none:3";
     }
 

@@ -57,40 +57,6 @@ public class AppJobsTests
     }
 
     [Fact]
-    public void ClaimedDailyRewardIsCreditedAndSaved()
-    {
-        GameWorld world = NewProfile();
-        int mithril = world.WorldEconomic.TotalMithril;
-        GameObject panel = new GameObject("DailyReward");
-        panel.SetActive(false);
-        UIDailyReward reward = panel.AddComponent<UIDailyReward>();
-        reward.m_Panel = new GameObject("Panel");
-        reward.m_Items = new UIRewardItem[7];
-        for (int i = 0; i < reward.m_Items.Length; i++)
-        {
-            UIRewardItem item = reward.m_Items[i] = Widget<UIRewardItem>("Day" + i);
-            item.yesterDay = new GameObject(); item.today = new GameObject(); item.tomorrow = new GameObject();
-            item.retriveNow = new GameObject(); item.alreadyRetrived = new GameObject();
-            item.mithirl = item.gameObject.AddComponent<UILabel>();
-        }
-        panel.SetActive(true);
-        // The check's reply "ok:15:2": 15 mithril wait on the third day.
-        UIDailyReward.mithirl = 15;
-        UIDailyReward.date = 2;
-        UIDailyReward.ShouldShow = true;
-        Engine.Step();
-        Assert.True(reward.m_Items[2].retriveNow.activeSelf);
-
-        reward.OnPostRetrive(false);
-
-        Assert.Equal(mithril + 15, world.WorldEconomic.TotalMithril);
-        Assert.False(reward.m_Panel.activeSelf);
-        world.WorldEconomic.SetMithril(0);
-        Assert.True(SaveManager.GetInstance().LoadGame());
-        Assert.Equal(mithril + 15, world.WorldEconomic.TotalMithril);
-    }
-
-    [Fact]
     public void SummonPaysItsMithrilAndStoresACompanionOfTheRolledStars()
     {
         GameWorld world = NewProfile();

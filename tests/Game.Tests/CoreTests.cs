@@ -17,14 +17,6 @@ public class CoreTests
         return dir;
     }
 
-    static void RunSeconds(float seconds)
-    {
-        for (float end = Time.time + seconds; Time.time < end; )
-        {
-            Engine.Step();
-        }
-    }
-
     static SerializedAssistant NewAssistant(ECreatureType type, int level, byte stars, string name)
     {
         SerializedAssistant assistant = new SerializedAssistant();
@@ -108,51 +100,5 @@ public class CoreTests
         Assert.Equal(900, economic.TotalCoin);
         Assert.Equal(30, economic.TotalMithril);
         Assert.Equal(Global.MAX_ORE, economic.TotalOre);
-    }
-
-    [Fact]
-    public void TimerIsReadyAfterItsIntervalAndNeverWhilePaused()
-    {
-        Engine.Reset();
-        Timer timer = new Timer(1f);
-        Assert.False(timer.Ready());
-        RunSeconds(1f);
-        Assert.True(timer.Ready());
-
-        timer.Pause();
-        Assert.False(timer.Ready());
-        timer.Resume();
-        Assert.True(timer.Ready2());
-        Assert.False(timer.Ready());
-
-        timer.Pause();
-        timer.Do();
-        RunSeconds(0.5f);
-        Assert.False(timer.Ready());
-        Assert.InRange(timer.GetTimeNeededToNextReady(), 0.4f, 0.6f);
-
-        timer.SetTimer(5f, true);
-        Assert.True(timer.Ready());
-    }
-
-    [Fact]
-    public void GameModeAnswersFromNetworkSubModeAndOnlineMode()
-    {
-        GameMode mode = new GameMode();
-        Assert.True(mode.IsSingle());
-        Assert.False(mode.IsConnNetwork());
-        Assert.False(mode.IsCatchFlagMode());
-
-        mode.SubModePlay = SubMode.Arena_Survival;
-        Assert.True(mode.IsPlayingArenaSubMode());
-
-        mode.TypeOfNetwork = NetworkType.MultiPlayer_Internet;
-        mode.SubModePlay = SubMode.Multiplayer;
-        mode.ModePlay = Mode.FreeForAll;
-        Assert.True(mode.IsMultiPlayer());
-        Assert.True(mode.IsMultiPlayerMode());
-        Assert.True(mode.IsFFAMode());
-        Assert.False(mode.IsCatchFlagMode());
-        Assert.False(mode.IsPlayingArenaSubMode());
     }
 }

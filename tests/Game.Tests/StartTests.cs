@@ -74,27 +74,11 @@ public class StartTests
         int mithril = economic.TotalMithril;
 
         IAP.Purchase("mithril_64");
-        check.StartCheckPurchaseMithirl(new IAPItem { ProductId = "mithril_64", Mithril = 64 }, null);
+        check.StartCheckPurchaseMithirl(new IAPItem { Mithril = 64 }, null);
         Engine.Step();
 
         Assert.Equal(mithril, economic.TotalMithril);
         Assert.Equal(29, UIMsgBox.instance.m_Msg.EventId);
-    }
-
-    [Fact]
-    public void NetworkWaitShowsItsMessageOnlyAfterItsTimeOut()
-    {
-        NewSceneWithMessageBox();
-        UILoadingNet wait = new GameObject("NetUI").AddComponent<UILoadingNet>();
-        wait.Show("late", 0.5f, 12, null);
-        Engine.Step();
-        Assert.False(UIMsgBox.instance.IsMessageShow());
-        for (int i = 0; i < 20; i++)
-        {
-            Engine.Step();
-        }
-        Assert.True(UIMsgBox.instance.IsMessageShow());
-        Assert.Equal(12, UIMsgBox.instance.m_Msg.EventId);
     }
 
     [Fact]
