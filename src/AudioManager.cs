@@ -3,19 +3,13 @@ using UnityEngine;
 
 /// <summary>
 /// Music and sound requests of the game. The engine stand-in has no audio output, so nothing is
-/// heard, but the state is kept: the current music, the looping sounds per object, mute and pause.
+/// heard; what the game asks back is kept: the looping sounds per object and the sound mute.
 /// </summary>
 public class AudioManager : MonoBehaviour
 {
     private static AudioManager sInstance;
 
-    public ESoundName CurrentMusic;
-    public bool MusicLoop;
-    public bool IsMusicPlaying;
-    public bool IsMusicMute;
     public bool IsSoundMute;
-    public bool IsPaused;
-    public ESoundName LastSound;
 
     // Looping sounds by the object they are attached to (null for none).
     protected List<KeyValuePair<ESoundName, GameObject>> mLoops = new List<KeyValuePair<ESoundName, GameObject>>();
@@ -32,9 +26,6 @@ public class AudioManager : MonoBehaviour
 
     public void PlayMusic(ESoundName name, bool loop)
     {
-        CurrentMusic = name;
-        MusicLoop = loop;
-        IsMusicPlaying = true;
     }
 
     public void PlayBattleMusic()
@@ -80,7 +71,6 @@ public class AudioManager : MonoBehaviour
         {
             return;
         }
-        LastSound = name;
         if (loop)
         {
             mLoops.Add(new KeyValuePair<ESoundName, GameObject>(name, owner));
@@ -99,7 +89,6 @@ public class AudioManager : MonoBehaviour
 
     public void SetMusicMute(bool mute)
     {
-        IsMusicMute = mute;
     }
 
     public void SetSoundMute(bool mute)
@@ -113,6 +102,5 @@ public class AudioManager : MonoBehaviour
 
     public void OnPause(bool pause)
     {
-        IsPaused = pause;
     }
 }

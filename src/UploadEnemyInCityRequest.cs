@@ -45,13 +45,6 @@ public class UploadEnemyInCityRequest : Request
 	/// </summary>
 	public override byte[] GetBody()
 	{
-		mBufferLength = 1;
-		foreach (SceneStatus sceneStatus in mSceneStatusList)
-		{
-			mBufferLength += 2;
-			foreach (PointStatus pointStatus in sceneStatus.mPointStatusList)
-				mBufferLength += 2 + pointStatus.mEnemyStatusList.Count * 16;
-		}
 		BytesBuffer bb = new BytesBuffer(mBufferLength);
 
 		bb.AddByte((byte)mSceneStatusList.Count);

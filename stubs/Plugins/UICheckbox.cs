@@ -1,30 +1,17 @@
-// Stand-in for NGUI 2.x's UICheckbox (written from its callers): a click toggles it (a checkbox under a
-// radioButtonRoot is only checked, and unchecks the others there); each change shows or hides checkSprite
-// and sends functionName(isChecked) to eventReceiver with current set to this checkbox. A state set
-// before Start is applied at Start.
+// Stand-in for NGUI 2.x's UICheckbox (written from its callers): a click toggles it; each change sends
+// functionName(isChecked) to eventReceiver with current set to this checkbox.
 using UnityEngine;
 
 public class UICheckbox : MonoBehaviour
 {
 	public static UICheckbox current;
 
-	public UISprite checkSprite;
-	public bool startsChecked = true;
-	public Transform radioButtonRoot;
 	public GameObject eventReceiver;
 	public string functionName = "OnActivate";
 
 	bool mChecked = true;
-	bool mStarted = false;
 
-	public bool isChecked { get { return mChecked; } set { if (radioButtonRoot == null || value) Set(value); } }
-
-	void Start()
-	{
-		mStarted = true;
-		mChecked = !startsChecked;
-		Set(startsChecked);
-	}
+	public bool isChecked { get { return mChecked; } set { Set(value); } }
 
 	void OnClick()
 	{
@@ -33,21 +20,8 @@ public class UICheckbox : MonoBehaviour
 
 	void Set(bool state)
 	{
-		if (!mStarted)
-		{
-			mChecked = startsChecked = state;
-			return;
-		}
 		if (mChecked == state) return;
-		if (state && radioButtonRoot != null)
-		{
-			foreach (UICheckbox cb in radioButtonRoot.GetComponentsInChildren<UICheckbox>())
-			{
-				if (cb != this) cb.Set(false);
-			}
-		}
 		mChecked = state;
-		if (checkSprite != null) checkSprite.alpha = state ? 1f : 0f;
 		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
 		{
 			current = this;

@@ -7,10 +7,6 @@ using UnityEngine;
 public class UIDraggablePanel : IgnoreTimeScale
 {
 	public Vector3 scale = Vector3.one;
-	// UI units moved per unit of scroll wheel delta.
-	public float scrollWheelFactor = 100f;
-	public UIScrollBar horizontalScrollBar;
-	public UIScrollBar verticalScrollBar;
 
 	UIPanel mPanel;
 	bool mPressed = false;
@@ -39,7 +35,8 @@ public class UIDraggablePanel : IgnoreTimeScale
 
 	public void Scroll(float delta)
 	{
-		MoveRelative(new Vector3(scale.x, -scale.y, 0f) * (delta * scrollWheelFactor));
+		// 100 UI units per unit of scroll wheel delta.
+		MoveRelative(new Vector3(scale.x, -scale.y, 0f) * (delta * 100f));
 		RestrictWithinBounds(false);
 	}
 
@@ -63,19 +60,9 @@ public class UIDraggablePanel : IgnoreTimeScale
 		MoveRelative(new Vector3(offset.x * scale.x, offset.y * scale.y, 0f));
 	}
 
+	// No scroll bars are shown here.
 	public void UpdateScrollbars(bool recalculateBounds)
 	{
-		Bounds b = NGUIMath.CalculateRelativeWidgetBounds(transform, transform);
-		Vector4 cr = panel.clipRange;
-		if (horizontalScrollBar != null) SetBar(horizontalScrollBar, b.min.x, b.max.x, cr.x - cr.z * 0.5f, cr.z);
-		if (verticalScrollBar != null) SetBar(verticalScrollBar, -b.max.y, -b.min.y, -(cr.y + cr.w * 0.5f), cr.w);
-	}
-
-	static void SetBar(UIScrollBar bar, float min, float max, float viewMin, float viewSize)
-	{
-		float hidden = (max - min) - viewSize;
-		bar.barSize = max > min ? Mathf.Clamp01(viewSize / (max - min)) : 1f;
-		bar.scrollValue = hidden > 0f ? Mathf.Clamp01((viewMin - min) / hidden) : 0f;
 	}
 
 	void MoveRelative(Vector3 relative)
@@ -83,7 +70,6 @@ public class UIDraggablePanel : IgnoreTimeScale
 		transform.localPosition += relative;
 		Vector4 cr = panel.clipRange;
 		panel.clipRange = new Vector4(cr.x - relative.x, cr.y - relative.y, cr.z, cr.w);
-		UpdateScrollbars(false);
 	}
 
 	void Update()

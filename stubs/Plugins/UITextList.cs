@@ -1,19 +1,16 @@
-// Stand-in for NGUI 2.x's UITextList (written from its callers): the last maxEntries lines added, shown
-// in textLabel.
+// Stand-in for NGUI 2.x's UITextList (written from its callers): the lines added, shown in textLabel.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UITextList : MonoBehaviour
 {
 	public UILabel textLabel;
-	public int maxEntries = 50;
 
 	List<string> mLines = new List<string>();
 
 	public void Add(string text)
 	{
 		mLines.Add(text);
-		if (mLines.Count > maxEntries) mLines.RemoveAt(0);
 		if (textLabel != null) textLabel.text = string.Join("\n", mLines.ToArray());
 	}
 }
