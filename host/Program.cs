@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using UnityEngine;
@@ -11,11 +12,13 @@ static class Program
     static void Main(string[] args)
     {
         int frames = 300;
+        int robotCount = 0;
         string data = Path.Combine(AppContext.BaseDirectory, "Data");
         for (int i = 0; i + 1 < args.Length; i++)
         {
             if (args[i] == "--frames") frames = int.Parse(args[i + 1]);
             if (args[i] == "--data") data = args[i + 1];
+            if (args[i] == "--robots") robotCount = int.Parse(args[i + 1]);
         }
         Application.persistentDataPath = data;
 
@@ -42,11 +45,20 @@ static class Program
         reader.IsBackground = true;
         reader.Start();
         if (Console.IsInputRedirected) reader.Join(1000);
+        List<Robot> robots = new List<Robot>();
         for (int frame = 0; frame < frames && !Engine.QuitRequested; frame++)
         {
             string command;
             if (commands.TryDequeue(out command)) Apply(command);
             Engine.Step();
+            // Load-test robots: made once the start has run, against the settings' game server;
+            // they run one Loop a frame, with the frames in real time.
+            if (frame == 0)
+            {
+                for (int i = 0; i < robotCount; i++) robots.Add(new Robot(i, ServerSettings.Get("GameServerHost"), int.Parse(ServerSettings.Get("GameServerPort"))));
+            }
+            foreach (Robot robot in robots) robot.Loop();
+            if (robotCount > 0) Thread.Sleep((int)(Engine.FrameSeconds * 1000));
         }
         // The program ends as the app quits: every object hears OnApplicationQuit.
         foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>()) go.SendMessage("OnApplicationQuit", SendMessageOptions.DontRequireReceiver);

@@ -87,7 +87,7 @@ public class GameApp
     }
 
     /// <summary>
-    /// Tries the game's HTTP services host on a background thread.
+    /// Tries the game server (the online menus' server) on a background thread.
     /// </summary>
     public void StartHttpRequestThread()
     {
@@ -108,7 +108,7 @@ public class GameApp
         {
             using (TcpClient client = new TcpClient())
             {
-                return client.ConnectAsync(ServerSettings.Get("DailyRewardHost"), 8089).Wait(1000) && client.Connected;
+                return client.ConnectAsync(ServerSettings.Get("GameServerHost"), int.Parse(ServerSettings.Get("GameServerPort"))).Wait(1000) && client.Connected;
             }
         }
         catch (System.Exception)

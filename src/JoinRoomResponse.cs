@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// Answer to JoinRoomRequest and CreateRoomRequest: byte status (1 joined), short room id, bool
 /// whether this player is the room's master.
@@ -22,9 +24,10 @@ public class JoinRoomResponse : Response
 		{
 			Lobby.GetInstance().SetCurrentRoomID(mRoomID);
 			Lobby.GetInstance().IsMasterPlayer = mIsMaster;
-			// The match is played in the joined room's mode (0 catch flag, 1 free for all).
+			// The match is played in the joined room's mode (0 catch flag, 1 free for all). The
+			// master has just created its room, whose mode the create-room panel set.
 			Room room = UITeam.m_instance.m_roomList.GetCurRoom();
-			if (room != null)
+			if (room != null && !mIsMaster)
 			{
 				GameApp.GetInstance().GetGameMode().ModePlay = (Mode)room.getGameMode();
 				Lobby.GetInstance().IsMidWay = room.IsPlaying();
@@ -43,6 +46,7 @@ public class JoinRoomResponse : Response
 		robot.sendingJoingRequest = false;
 		if (mStatus == 1)
 		{
+			Debug.Log(robot.userName + (mIsMaster ? " created room " : " joined room ") + mRoomID);
 			robot.SetState(mIsMaster ? robot.masterInRoomState : robot.inRoomState);
 		}
 	}

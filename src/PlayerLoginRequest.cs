@@ -13,10 +13,21 @@ public class PlayerLoginRequest : Request
 	public int def;
 	public int mithril;
 	public int diffMithirl;
+	// What the others are shown: the device's role name, player and fighting assistants; a robot
+	// sets its own.
+	public string roleName;
+	public SerializedPlayer player;
+	public SerializedAssistant[] assistants = new SerializedAssistant[Global.MAX_ASSISTANT_NUM];
 
 	public PlayerLoginRequest()
 	{
 		requestID = (short)ENetworkCommand.GC_Login;
+		roleName = GameApp.GetInstance().GetUserState().GetRoleName();
+		player = GameWorld.GetInstance().GetSerializedPlayer();
+		for (int i = 0; i < Global.MAX_ASSISTANT_NUM; i++)
+		{
+			assistants[i] = GameWorld.GetInstance().GetAssistantFighting(i);
+		}
 	}
 
 	public override byte[] GetBody()
@@ -25,16 +36,16 @@ public class PlayerLoginRequest : Request
 		bb.AddString(userName);
 		bb.AddString(passWord);
 		bb.AddString(version);
-		bb.AddString(GameApp.GetInstance().GetUserState().GetRoleName());
+		bb.AddString(roleName);
 		bb.AddInt(hp);
 		bb.AddInt(atk);
 		bb.AddInt(def);
 		bb.AddInt(mithril);
 		bb.AddInt(diffMithirl);
-		RemoteSerializedPlayer.UploadData(bb, GameWorld.GetInstance().GetSerializedPlayer());
-		for (int i = 0; i < Global.MAX_ASSISTANT_NUM; i++)
+		RemoteSerializedPlayer.UploadData(bb, player);
+		foreach (SerializedAssistant assistant in assistants)
 		{
-			RemoteSerializedAssistant.UploadData(bb, GameWorld.GetInstance().GetAssistantFighting(i));
+			RemoteSerializedAssistant.UploadData(bb, assistant);
 		}
 		return bb.GetBytes();
 	}

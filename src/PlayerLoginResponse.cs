@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// Login result: int channel id, which is this player's user id on the server.
 /// </summary>
@@ -25,5 +27,6 @@ public class PlayerLoginResponse : Response
 	public override void ProcessRobotLogic(Robot robot)
 	{
 		robot.channelID = mChannelID;
+		Debug.Log(robot.userName + " logged in as player " + mChannelID);
 	}
 }

@@ -35,11 +35,17 @@ public class Robot
 		this.id = id;
 		userName = "Robot" + id;
 		o = new GameObject(userName);
+		// A robot lives on while the client it runs beside loads its levels.
+		Object.DontDestroyOnLoad(o);
 		network = new NetworkManager(host, port);
 		PlayerLoginRequest request = new PlayerLoginRequest();
 		request.userName = userName;
 		request.passWord = "123";
 		request.version = GlobalState.version;
+		// A robot is shown under its own name, as a new player with no assistants.
+		request.roleName = userName;
+		request.player = new SerializedPlayer();
+		request.assistants = new SerializedAssistant[Global.MAX_ASSISTANT_NUM];
 		network.SendRequest(request);
 		SetState(idleState);
 	}

@@ -102,7 +102,7 @@ public class TimeManager
     {
         if (SyncDue())
         {
-            GameApp.GetInstance().GetNetworkManager().SendRequest(new TimeSyncRequest());
+            GameApp.GetInstance().GetNetworkManager().SendRequest(new TimeSyncRequest(this));
         }
     }
 
@@ -111,7 +111,7 @@ public class TimeManager
     {
         if (SyncDue())
         {
-            network.SendRequest(new TimeSyncRequest());
+            network.SendRequest(new TimeSyncRequest(this));
         }
     }
 

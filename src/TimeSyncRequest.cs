@@ -1,14 +1,15 @@
 /// <summary>
-/// Clock sync: int this client's network time, which the server echoes back in TimeSyncResponse.
+/// Clock sync: int the network time of the clock that sends it (the client's or a robot's),
+/// which the server echoes back in TimeSyncResponse.
 /// </summary>
 public class TimeSyncRequest : Request
 {
 	protected int mSendTime;
 
-	public TimeSyncRequest()
+	public TimeSyncRequest(TimeManager clock)
 	{
 		requestID = (short)ENetworkCommand.GC_TimeSync;
-		mSendTime = TimeManager.GetInstance().NetworkTime;
+		mSendTime = clock.NetworkTime;
 	}
 
 	public override byte[] GetBody()

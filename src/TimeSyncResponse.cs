@@ -17,4 +17,10 @@ public class TimeSyncResponse : Response
 		TimeManager.GetInstance().Ping = TimeManager.GetInstance().NetworkTime - mSendTime;
 		TimeManager.GetInstance().ResyncClock();
 	}
+
+	public override void ProcessRobotLogic(Robot robot)
+	{
+		robot.timeMgr.Ping = robot.timeMgr.NetworkTime - mSendTime;
+		robot.timeMgr.ResyncClock();
+	}
 }

@@ -28,7 +28,6 @@ public class UITeam : MonoBehaviour
     public void EnterLobby()
     {
         SetMenuClose(true);
-        NGUITools.SetActive(m_createRoom, false);
         NGUITools.SetActive(m_password, false);
         NGUITools.SetActive(m_leaderboard, false);
     }
@@ -43,10 +42,12 @@ public class UITeam : MonoBehaviour
     }
 
     /// <summary>
-    /// True shows the room list, false the player list of the joined room.
+    /// True shows the room list, false the player list of the joined room; either closes the
+    /// create-room panel.
     /// </summary>
     public void SetMenuClose(bool showRoomList)
     {
+        NGUITools.SetActive(m_createRoom, false);
         NGUITools.SetActive(m_roomList.gameObject, showRoomList);
         NGUITools.SetActive(m_playerList, !showRoomList);
     }

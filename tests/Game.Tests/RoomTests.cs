@@ -1,0 +1,247 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// Online rooms from the lobby: a player's own room, the robots' start, the kill texts.
+public class RoomTests : System.IDisposable
+{
+	static readonly System.Reflection.FieldInfo sSettings = typeof(ServerSettings).GetField("sValues", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+	GameServer mServer;
+	List<Robot> mRobots = new List<Robot>();
+	UIRoomList mRoomList;
+	UIPlayerList mPlayerList;
+	UICreateRoom mPanel;
+
+	// A started game with a first-time profile named Ann, as GameLauncher leaves it, and the game
+	// server stand-in on a free port as the settings' game server, for this test only.
+	void StartGame()
+	{
+		Engine.Reset();
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "RoomTests", System.Guid.NewGuid().ToString("N"));
+		GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
+		config.AddComponent<CreatureParameter>();
+		config.AddComponent<FightConfig>();
+		new GameObject("GameAudio").AddComponent<AudioManager>();
+		GameApp.GetInstance().Init();
+		GameWorld.GetInstance().Init();
+		GameWorld.GetInstance().FirstTimeGameLoad();
+		GameWorld.GetInstance().InitLocalPlayer();
+		GameApp.GetInstance().UUID = "device-1";
+		GameApp.GetInstance().GetUserState().SetRoleName("Ann");
+		mServer = GameServer.Start(0);
+		ServerSettings.Get("GameServerPort");
+		((Dictionary<string, string>)sSettings.GetValue(null))["GameServerPort"] = mServer.Port.ToString();
+	}
+
+	public void Dispose()
+	{
+		GameApp.GetInstance().CloseConnectionGameServer();
+		foreach (Robot robot in mRobots)
+		{
+			robot.network.Close();
+		}
+		mServer.Stop();
+		sSettings.SetValue(null, null);
+	}
+
+	// A menu component as its prefab holds it: each empty public field gets a child object that
+	// carries what the field names (a widget, another component or a plain object).
+	static T Fill<T>(T component) where T : Component
+	{
+		foreach (System.Reflection.FieldInfo field in typeof(T).GetFields())
+		{
+			System.Type type = field.FieldType;
+			if (field.IsStatic || (field.GetValue(component) != null && type != typeof(GameObject[])) || !(type == typeof(GameObject) || type == typeof(GameObject[]) || typeof(Component).IsAssignableFrom(type)))
+			{
+				continue;
+			}
+			GameObject child = new GameObject(field.Name);
+			child.transform.parent = component.transform;
+			field.SetValue(component, type == typeof(GameObject) ? child : type == typeof(GameObject[]) ? new GameObject[] { child, child } : (object)child.AddComponent(type));
+		}
+		return component;
+	}
+
+	static GameObject Hidden(string name)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		return go;
+	}
+
+	// The frames as MainScript runs them (the engine's frame, then the received packets), with
+	// the robots beside them, until done or 20 s have passed.
+	void Pump(System.Func<bool> done)
+	{
+		System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+		while (!done() && watch.Elapsed.TotalSeconds < 20)
+		{
+			Engine.Step();
+			if (GameApp.GetInstance().GetNetworkManager() != null)
+			{
+				GameApp.GetInstance().GetNetworkManager().ProcessReceivedPackets();
+			}
+			foreach (Robot robot in mRobots)
+			{
+				robot.Loop();
+			}
+			Thread.Sleep(1);
+		}
+		Assert.True(done());
+	}
+
+	// The online menu (its room list, player list and create-room panel) entered from the
+	// multiplayer page: the player logs in and the room list comes.
+	void EnterLobby()
+	{
+		GameStateController.sInit(null);
+		SceneConfig.GetSceneConfig().SetDownloadStatus((int)SeparateLevel.lv1, SceneConfig.DATA_NORMAL);
+		GameApp.GetInstance().GetGlobalState().UnlockLevel = true; // multiplayer bought, by the test's own call
+		new GameObject("LoadingNet").AddComponent<UILoadingNet>();
+		GameObject pageRoot = Hidden("PageSwitch");
+		PageSwitch pages = pageRoot.AddComponent<PageSwitch>();
+		pages.TeamPage = Hidden("Team").AddComponent<TeamSwitchManage>();
+		pages.UpgradePage = Hidden("Upgrade").AddComponent<UpgradeSwitchManage>();
+		pages.MultiPlayerPage = Hidden("Multi").AddComponent<SwitchMange>();
+		pageRoot.SetActive(true);
+		UIRoom template = Fill(Hidden("Room").AddComponent<UIRoom>());
+		for (int i = 0; i < 4; i++)
+		{
+			new GameObject("p" + i).transform.parent = template.m_playerNum.transform;
+		}
+		GameObject rooms = Hidden("RoomList");
+		Fill(rooms.AddComponent<MultiPlayerManage>()).Item = template.gameObject;
+		mRoomList = Fill(rooms.AddComponent<UIRoomList>());
+		rooms.SetActive(true);
+		GameObject players = Hidden("PlayerList");
+		mPlayerList = players.AddComponent<UIPlayerList>();
+		mPlayerList.m_playerInfoA = Fill(Hidden("A").AddComponent<UIPlayer>()).gameObject;
+		mPlayerList.m_playerInfoB = Fill(Hidden("B").AddComponent<UIPlayer>()).gameObject;
+		Fill(mPlayerList);
+		mPanel = Fill(Hidden("CreateRoom").AddComponent<UICreateRoom>());
+		UITeam team = new GameObject("Team").AddComponent<UITeam>();
+		team.m_roomList = mRoomList;
+		team.m_playerList = players;
+		team.m_createRoom = mPanel.gameObject;
+		Fill(team);
+		NetworkSwitch networkSwitch = new GameObject("Online").AddComponent<NetworkSwitch>();
+		Lobby.GetInstance().SetChannelID(-1);
+		pages.HandleMessage(PageMessage.PageMulti_MultiPlayerMode, null);
+		networkSwitch.SendMessage("OnClick");
+		Pump(() => Lobby.GetInstance().GetChannelID() > 0);
+	}
+
+	// The create-room panel opened from the room list, the mode checked (free for all or not),
+	// then its create button.
+	void CreateRoom(bool freeForAll)
+	{
+		UICamera.Notify(mRoomList.m_createRoomBtn, "OnClick", null);
+		Engine.Step();
+		if (mPanel.m_freeForAll.isChecked != freeForAll)
+		{
+			mPanel.m_freeForAll.SendMessage("OnClick");
+		}
+		UICamera.Notify(mPanel.m_create, "OnClick", null);
+		Pump(() => mPlayerList.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void APlayerCreatesARoomARobotJoinsItAndTheMatchStarts()
+	{
+		StartGame();
+		EnterLobby();
+		CreateRoom(false);
+		Assert.False(mPanel.gameObject.activeSelf);
+		Assert.True(Lobby.GetInstance().IsMasterPlayer);
+
+		Robot robot = new Robot(1, "127.0.0.1", mServer.Port);
+		mRobots.Add(robot);
+		Pump(() => mPlayerList.m_startGame.activeSelf);
+		Assert.Equal(robot.inRoomState, robot.GetState());
+		Assert.Equal("Robot1", GameWorld.GetInstance().GetRemotePlayerByUserID(robot.channelID).GetDisplayName());
+
+		UICamera.Notify(mPlayerList.m_startGame, "OnClick", null);
+		Pump(() => Application.loadedLevelName == "Loading" && robot.GetState() == robot.playingState);
+		Pump(() => robot.timeMgr.NetworkTimeSynchronized);
+	}
+
+	[Fact]
+	public void TheCreatorPlaysTheModeAndShowsTheTitleOfTheRoomItCreated()
+	{
+		StartGame();
+		// A robot's catch-flag room stands first in the list, so the list selects it.
+		Robot robot = new Robot(0, "127.0.0.1", mServer.Port);
+		mRobots.Add(robot);
+		Pump(() => robot.GetState() == robot.masterInRoomState);
+		EnterLobby();
+		Pump(() => mRoomList.GetCurRoom() != null);
+		Assert.Equal("Robot0's room", Lobby.GetInstance().GetUserName());
+
+		CreateRoom(true);
+
+		Assert.Equal(Mode.FreeForAll, GameApp.GetInstance().GetGameMode().ModePlay);
+		Assert.Equal("Ann's room", mPlayerList.m_roomName.text);
+	}
+
+	[Fact]
+	public void TheKillTextsNameTheKillerAndTheSecondsAndTheKilled()
+	{
+		StartGame();
+		RemotePlayer bob = new RemotePlayer();
+		bob.SetUserID(9);
+		bob.SetDisplayName("Bob");
+		GameWorld.GetInstance().AddRemotePlayer(bob);
+		// The battle HUD's panel, as InGameHUD sets it: the rebirth count-down (hidden until
+		// shown) and the kill list.
+		UIMultiplayerPanel panel = new GameObject("MultiplayerPanel").AddComponent<UIMultiplayerPanel>();
+		panel.rebirthCountDow = Fill(Hidden("RebirthCountDown").AddComponent<UIRebirthCountDown>());
+		panel.rebirthCountDow.m_textLabel.AddComponent<UILabel>();
+		panel.m_KillList = Fill(new GameObject("KillList").AddComponent<UIKillList>());
+		UIMultiplayerPanel.sInstance = panel;
+
+		// Bob killed me: the rebirth count-down.
+		Lobby.GetInstance().WhoKilledMe = 9;
+		HUDManager.GetInstance().SetRebirthCountDown(5f);
+		Engine.Step();
+		Assert.Equal("You were killed by Bob. Back in 5 s.", panel.rebirthCountDow.m_textLabel.GetComponent<UILabel>().text);
+
+		// I killed Bob: his death, as the server reports it, goes to the kill list.
+		Lobby.GetInstance().AddPotentialKilledOne(9, true);
+		PlayerOnDeadResponse dead = new PlayerOnDeadResponse();
+		BytesBuffer body = new BytesBuffer(6);
+		body.AddInt(9);
+		body.AddByte(0);
+		body.AddBool(false);
+		dead.ReadData(body.GetBytes());
+		dead.ProcessLogic();
+		Engine.Step();
+		Assert.Equal("You killed Bob!", panel.m_KillList.label.text);
+	}
+
+	[Fact]
+	public void RobotsStartedFromTheHostLogInAndCreateOrJoinRooms()
+	{
+		StartGame();
+		string data = Path.Combine(Path.GetTempPath(), "RoomTests", System.Guid.NewGuid().ToString("N"));
+		StringWriter log = new StringWriter();
+		TextWriter stdout = System.Console.Out;
+		System.Console.SetOut(log);
+		try
+		{
+			// dotnet run --project host -- --robots 2, for 20 s of frames.
+			System.Reflection.Assembly.Load("host").GetType("Program").GetMethod("Main", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+				.Invoke(null, new object[] { new string[] { "--robots", "2", "--frames", "600", "--data", data } });
+		}
+		finally
+		{
+			System.Console.SetOut(stdout);
+		}
+		string output = log.ToString();
+		Assert.Contains("Robot0 logged in as player", output);
+		Assert.Contains("Robot1 logged in as player", output);
+		Assert.Contains("Robot0 created room", output);
+		Assert.Contains("Robot1 joined room", output);
+	}
+}
