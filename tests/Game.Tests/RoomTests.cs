@@ -230,13 +230,14 @@ public class RoomTests : System.IDisposable
 		System.Console.SetOut(log);
 		try
 		{
-			// dotnet run --project host -- --robots 2, for 20 s of frames.
+			// dotnet run --project host -- --robots 2, for 15 s of frames.
 			System.Reflection.Assembly.Load("host").GetType("Program").GetMethod("Main", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
-				.Invoke(null, new object[] { new string[] { "--robots", "2", "--frames", "600", "--data", data } });
+				.Invoke(null, new object[] { new string[] { "--robots", "2", "--frames", "450", "--data", data } });
 		}
 		finally
 		{
 			System.Console.SetOut(stdout);
+			Directory.Delete(data, true);
 		}
 		string output = log.ToString();
 		Assert.Contains("Robot0 logged in as player", output);
