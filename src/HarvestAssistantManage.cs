@@ -28,6 +28,19 @@ public class HarvestAssistantManage : MonoBehaviour
 	{
 	}
 	/// <summary>
+	/// Leaving the settle page keeps the companions moved to storage cells and sells, once, those
+	/// left in the harvest grid: their price is paid and the progress saved.
+	/// </summary>
+	void OnDisable ()
+	{
+		SaveSettleAssistant ();
+		Economic.GetInstance ().AddCash (SellSettleAssistant ());
+		for (int i = 0; i < HarvestGrid.transform.childCount; ++i) {
+			HarvestGrid.transform.GetChild (i).GetComponent<StroageItemManage> ().Init (null);
+		}
+		SaveManager.GetInstance ().SaveGame ();
+	}
+	/// <summary>
 	/// Inits the player own stoage item on storage grid
 	/// </summary>
 	public void InitStorage()

@@ -100,6 +100,7 @@ public class PageSwitch : MonoBehaviour
                 Switch(SkillPage);
                 break;
             case PageMessage.PageShop:
+                InitShopRows();
                 Switch(ShopPage);
                 break;
             case PageMessage.PageSettle:
@@ -111,6 +112,36 @@ public class PageSwitch : MonoBehaviour
             case PageMessage.PageTransform:
                 Switch(TransformPage);
                 break;
+        }
+    }
+
+    /// <summary>
+    /// The shop page's rows, in the scene's order, take the goods of CreatureParameter's tables:
+    /// medicines, hats, buff drugs and the accessories of the equipment table.
+    /// </summary>
+    void InitShopRows()
+    {
+        CreatureParameter goods = CreatureParameter.GetInstance();
+        MedicinalItemManage[] medicines = ShopPage.GetComponentsInChildren<MedicinalItemManage>(true);
+        for (int i = 0; i < medicines.Length; i++)
+        {
+            medicines[i].Init(goods.MedicinalSet[i]);
+        }
+        HatItemManage[] hats = ShopPage.GetComponentsInChildren<HatItemManage>(true);
+        for (int i = 0; i < hats.Length; i++)
+        {
+            hats[i].Init(goods.HatSet[i]);
+        }
+        BuffDrugItemManage[] buffs = ShopPage.GetComponentsInChildren<BuffDrugItemManage>(true);
+        for (int i = 0; i < buffs.Length; i++)
+        {
+            buffs[i].Init(goods.BuffDrugSet[i]);
+        }
+        AccessoriesItemManage[] accessories = ShopPage.GetComponentsInChildren<AccessoriesItemManage>(true);
+        EqProperty[] accessorySet = System.Array.FindAll(goods.EquipmentSet, item => GameWorld.IsAccessory(item.type));
+        for (int i = 0; i < accessories.Length; i++)
+        {
+            accessories[i].Init(accessorySet[i]);
         }
     }
 

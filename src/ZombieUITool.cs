@@ -21,10 +21,10 @@ public class ZombieUITool
     }
 
     /// <summary>
-    /// Accessories carry no class restriction: every companion and the player may wear any.
+    /// Accessories and hats carry no class restriction: every companion and the player may wear any.
     /// </summary>
     public static bool IsAccessMatch(EqType accessory, ECreatureType type)
     {
-        return GameWorld.IsAccessory(accessory);
+        return GameWorld.IsAccessory(accessory) || GameWorld.IsHat(accessory);
     }
 }

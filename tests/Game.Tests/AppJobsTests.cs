@@ -25,38 +25,6 @@ public class AppJobsTests
     }
 
     [Fact]
-    public void ShopBuyWithCoinsSpendsThemAndAddsTheItem()
-    {
-        Economic economic = NewProfile().WorldEconomic;
-        economic.SetCash(100);
-        AccessMedDetailManage detail = Widget<AccessMedDetailManage>("Detail");
-        detail.ShowChild = new GameObject("Child");
-        detail.Icon = Widget<UISprite>("Icon");
-        detail.HatPosition = new GameObject("Hat").transform;
-        detail.Name = Widget<UILabel>("Name");
-        detail.Detail = Widget<UILabel>("Text");
-        GameObject row = new GameObject("Row");
-        row.SetActive(false);
-        MedicinalItemManage item = row.AddComponent<MedicinalItemManage>();
-        item.HightLightBack = item.Icon = item.moneyBack = item.CurrencySymbol = Widget<UISprite>("Sprite");
-        item.mNum = item.mPrice = Widget<UILabel>("Label");
-        item.Init(new MedicinalProperty { type = MedicinalType.BOTTLE_HP, coin = 60 });
-        row.SetActive(true);
-        GameObject buy = new GameObject("Buy");
-        buy.AddComponent<GoodBuy>();
-        Engine.Step();
-
-        row.SendMessage("OnClick");
-        buy.SendMessage("OnClick");
-        // The second buy finds too few coins left.
-        buy.SendMessage("OnClick");
-
-        Assert.Equal(40, economic.TotalCoin);
-        Assert.Equal(1, economic.GetMedicineNum(MedicinalType.BOTTLE_HP));
-        Assert.Equal("1", item.mNum.text);
-    }
-
-    [Fact]
     public void ClaimedDailyRewardIsCreditedAndSaved()
     {
         GameWorld world = NewProfile();

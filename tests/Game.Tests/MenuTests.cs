@@ -1,85 +1,227 @@
+using System;
+using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class MenuTests
 {
-    static T Page<T>(string name) where T : SwitchMange
+    static GameObject Hidden(string name, Component parent = null)
     {
         GameObject go = new GameObject(name);
         go.SetActive(false);
-        return go.AddComponent<T>();
+        if (parent != null)
+        {
+            go.transform.parent = parent.transform;
+        }
+        return go;
     }
 
-    static PageSwitch NewPageSwitch()
+    // Fills the component's empty fields as the scene's inspector would: a child object for each
+    // object or widget (three for an array), and while depth is left the project's own parts, filled in turn.
+    static T Fill<T>(T component, int depth = 1) where T : Component
+    {
+        foreach (FieldInfo field in component.GetType().GetFields())
+        {
+            Type type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
+            bool part = type.Assembly == typeof(GameWorld).Assembly;
+            if (field.IsStatic || field.IsNotSerialized || field.GetValue(component) != null || (part && depth == 0) || !(type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+            {
+                continue;
+            }
+            Array parts = Array.CreateInstance(type, field.FieldType.IsArray ? 3 : 1);
+            for (int i = 0; i < parts.Length; i++)
+            {
+                GameObject child = new GameObject(field.Name);
+                child.transform.parent = component.transform;
+                Component filled = type == typeof(GameObject) ? null : type == typeof(Transform) ? child.transform : child.AddComponent(type);
+                if (part)
+                {
+                    Fill(filled, depth - 1);
+                }
+                parts.SetValue(filled != null ? filled : (object)child, i);
+            }
+            field.SetValue(component, field.FieldType.IsArray ? parts : parts.GetValue(0));
+        }
+        return component;
+    }
+
+    // A first-start profile (its save in a temporary folder) and the menu scene's page switch with
+    // the pages that every page shares; a test adds the pages its job shows, then calls Open.
+    static PageSwitch NewMenuScene()
     {
         Engine.Reset();
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "MenuTests", Guid.NewGuid().ToString("N"));
+        new GameObject(GameWorld.CONFIG_OBJECT).AddComponent<CreatureParameter>();
+        new GameObject("GameAudio").AddComponent<AudioManager>();
+        SaveManager.sInit();
         GameApp.GetInstance().Init();
-        GameObject go = new GameObject("PageSwitch");
-        go.SetActive(false);
-        PageSwitch pages = go.AddComponent<PageSwitch>();
-        pages.TeamPage = Page<TeamSwitchManage>("Team");
-        pages.UpgradePage = Page<UpgradeSwitchManage>("Upgrade");
-        pages.ShopPage = Page<SwitchMange>("Shop");
-        pages.SettlePage = Page<SwitchMange>("Settle");
-        pages.SinglePlayerPage = Page<SwitchMange>("Single");
-        go.SetActive(true);
+        GameWorld.GetInstance().Init();
+        GameWorld.GetInstance().FirstTimeGameLoad();
+        CreatureParameter.GetInstance().mCreatureParams = new CreatureParam[(int)ECreatureType.LICH_ZOMBIE + 1];
+        for (int i = 0; i < CreatureParameter.GetInstance().mCreatureParams.Length; i++)
+        {
+            CreatureParameter.GetInstance().mCreatureParams[i] = new CreatureParam { mParams = new float[(int)EParamName.PARAM_NUM] };
+        }
+        // A fighting companion adds 5 HP to the player.
+        CreatureParameter.GetInstance().m_ImprovementList = new LoyaltyImprovement[(int)LoyaltyImprovement.ERow.Improve_Num];
+        for (int i = 0; i < CreatureParameter.GetInstance().m_ImprovementList.Length; i++)
+        {
+            CreatureParameter.GetInstance().m_ImprovementList[i] = new LoyaltyImprovement();
+            CreatureParameter.GetInstance().m_ImprovementList[i].m_Improvements[(int)LoyaltyImprovement.EColumn.Hp_Improve_At_1] = 5;
+        }
+        PageSwitch pages = Hidden("PageSwitch").AddComponent<PageSwitch>();
+        pages.TeamPage = Hidden("Team").AddComponent<TeamSwitchManage>();
+        pages.UpgradePage = Hidden("Upgrade").AddComponent<UpgradeSwitchManage>();
+        pages.BackGround = Hidden("BackGround").AddComponent<SwitchMange>();
+        pages.AssistantQueue = Hidden("AssistantQueue").AddComponent<AssistantQueueSwitchManage>();
+        pages.BuffButton = Hidden("BuffButton");
+        pages.TeamCompare = Fill(Hidden("TeamCompare").AddComponent<TeamCompare>());
+        pages.TeamCompare.SellButton.AddComponent<UILabel>();
         return pages;
     }
 
-    [Fact]
-    public void SwitchingPagesShowsTheNewPageAndHidesTheOldOne()
+    // The menu scene starts, on the page that the state before it left (GameStateController).
+    static void Open(PageSwitch pages, PageMessage firstPage)
     {
-        PageSwitch pages = NewPageSwitch();
-        pages.HandleMessage(PageMessage.PageShop, null);
-        Assert.True(pages.ShopPage.gameObject.activeSelf);
-
-        pages.HandleMessage(PageMessage.PageSettle, null);
-        Assert.False(pages.ShopPage.gameObject.activeSelf);
-        Assert.True(pages.SettlePage.gameObject.activeSelf);
+        GameStateController.sInit(null);
+        GameStateController.sGetInstance().NextSwitchPage = firstPage;
+        pages.gameObject.SetActive(true);
+        pages.TeamCompare.gameObject.SetActive(true);
+        Engine.Step();
+        // The controller is one per process: the next test's menu starts where a new one would.
+        GameStateController.sGetInstance().NextSwitchPage = PageMessage.PageStart;
     }
 
     [Fact]
     public void NewPlayerSeesTheStoryBeforeTheLevelsAndTheStoryLeadsToThem()
     {
-        PageSwitch pages = NewPageSwitch();
-        pages.StoryPage = Page<StorySwitchManager>("Story");
+        PageSwitch pages = NewMenuScene();
+        pages.SinglePlayerPage = Hidden("Single").AddComponent<SwitchMange>();
+        pages.StoryPage = Hidden("Story").AddComponent<StorySwitchManager>();
         pages.StoryPage.mLabel = pages.StoryPage.gameObject.AddComponent<UILabel>();
         StorySegment segment = new StorySegment();
         segment.mSprite = new GameObject("Picture").AddComponent<UISprite>();
         segment.mLocIds = new string[] { "STORY_1" };
         pages.StoryPage.mSegments = new StorySegment[] { segment };
-        GameLevel.GetInstance().LevelSet[1] = false;
 
-        pages.HandleMessage(PageMessage.PageMulti_SinglePlayerMode, null);
+        // A single-player battle quit to the menu (HUDManager.JumpToMultiScene) before any level is won.
+        Open(pages, PageMessage.PageMulti_SinglePlayerMode);
         Assert.True(pages.StoryPage.gameObject.activeSelf);
 
-        pages.HandleMessage(PageMessage.PageMulti_SinglePlayerMode, pages.StoryPage.gameObject);
+        // The next button on the story's last line.
+        pages.StoryPage.OnNext();
         Assert.False(pages.StoryPage.gameObject.activeSelf);
         Assert.True(pages.SinglePlayerPage.gameObject.activeSelf);
     }
 
     [Fact]
-    public void GridOrdersCardsBySortIdThenIndex()
+    public void LeavingTheOnlineLobbyShowsTheStartPageAndPlaysOffline()
     {
-        Engine.Reset();
-        GameObject grid = new GameObject("Grid");
-        grid.SetActive(false);
-        GridManage manage = grid.AddComponent<GridManage>();
-        GameObject[] cards = new GameObject[3];
-        AssistantSortID[] ids = { AssistantSortID.EmptySlot, AssistantSortID.SpareAssistant, AssistantSortID.SpareAssistant };
-        int[] index = { 0, 5, 2 };
-        for (int i = 0; i < cards.Length; i++)
+        PageSwitch pages = NewMenuScene();
+        pages.StartPage = Hidden("Start").AddComponent<StartSwitchManage>();
+        pages.MultiPlayerPage = Hidden("Multi").AddComponent<SwitchMange>();
+        UITeam lobby = new GameObject("Lobby").AddComponent<UITeam>();
+        // An online battle left its room (HUDManager.JumpToMultiScene).
+        Open(pages, PageMessage.PageMulti_MultiPlayerMode);
+        Assert.Equal(NetworkType.MultiPlayer_Internet, GameApp.GetInstance().GetGameMode().TypeOfNetwork);
+
+        lobby.ExitLobby();
+
+        Assert.False(pages.MultiPlayerPage.gameObject.activeSelf);
+        Assert.True(pages.StartPage.gameObject.activeSelf);
+        Assert.Equal(NetworkType.Single, GameApp.GetInstance().GetGameMode().TypeOfNetwork);
+    }
+
+    [Fact]
+    public void ShopRowsShowTheTablesGoodsAndBuyingSpendsCoinsUntilTooFewAreLeft()
+    {
+        PageSwitch pages = NewMenuScene();
+        Economic economic = GameWorld.GetInstance().WorldEconomic;
+        economic.SetCash(100);
+        CreatureParameter goods = CreatureParameter.GetInstance();
+        goods.MedicinalSet = new MedicinalProperty[] { new MedicinalProperty { type = MedicinalType.BOTTLE_HP, coin = 60 } };
+        goods.EquipmentSet = new EqProperty[] { new EqProperty(EqType.BIG_SWORD_LV1), new EqProperty(EqType.BRONZE_LV1) { mithril = 7 } };
+        pages.ShopPage = Hidden("Shop").AddComponent<SwitchMange>();
+        MedicinalItemManage medicine = Fill(Hidden("Medicine", pages.ShopPage).AddComponent<MedicinalItemManage>());
+        AccessoriesItemManage accessory = Fill(Hidden("Accessory", pages.ShopPage).AddComponent<AccessoriesItemManage>());
+        medicine.gameObject.SetActive(true);
+        accessory.gameObject.SetActive(true);
+        Fill(new GameObject("Detail").AddComponent<AccessMedDetailManage>());
+        GameObject buy = new GameObject("Buy");
+        buy.AddComponent<GoodBuy>();
+
+        // The shop button of the failed battle's suggestions (UISuggest) opens the menu on the shop.
+        Open(pages, PageMessage.PageShop);
+        Assert.Equal("7", accessory.mPrice.text);
+        Assert.Equal("icon_mithril", accessory.CurrencySymbol.spriteName);
+
+        medicine.SendMessage("OnClick");
+        buy.SendMessage("OnClick");
+        // The second buy finds too few coins left.
+        buy.SendMessage("OnClick");
+
+        Assert.Equal(40, economic.TotalCoin);
+        Assert.Equal(1, economic.GetMedicineNum(MedicinalType.BOTTLE_HP));
+        Assert.Equal("1", medicine.mNum.text);
+    }
+
+    [Fact]
+    public void JoinButtonPutsTheHighlightedStoredCompanionInAFightingSlotAndStoresTheOneItReplaces()
+    {
+        PageSwitch pages = NewMenuScene();
+        GameWorld world = GameWorld.GetInstance();
+        SerializedAssistant[] stored = new SerializedAssistant[3];
+        for (int i = 0; i < stored.Length; i++)
         {
-            cards[i] = new GameObject("Card" + i);
-            cards[i].transform.parent = grid.transform;
-            UIAssistantSortID.SetSortID(cards[i], ids[i], index[i]);
+            stored[i] = world.CreateSerializedAssistant(ECreatureType.SOLDIER_ZOMBIE);
+            stored[i].mName = "Z" + i;
+            world.AddAssistantRepo(stored[i]);
         }
+        // The team page: the fighting slots, the companion queue's grid of stored companions
+        // (cards made from a template) and the total label.
+        GridManage grid = Hidden("Grid", pages.AssistantQueue).AddComponent<GridManage>();
+        grid.ItemPrefab = Fill(Hidden("Card").AddComponent<RoleItemManage>(), 0).gameObject;
+        grid.gameObject.SetActive(true);
+        pages.TeamUpgradeShare.mGridManage = grid;
+        pages.TeamUpgradeShare.AssistantShow = new GameObject("AssistantShow");
+        pages.TeamUpgradeShare.AssistantQueueItem = new GameObject("AssistantQueueItem");
+        pages.TeamUpgradeShare.SlotLabel = new GameObject("SlotLabel");
+        TeamTitleRoleManage[] slots = new TeamTitleRoleManage[2];
+        for (int i = 0; i < slots.Length; i++)
+        {
+            slots[i] = Fill(Hidden("Slot" + i, pages.TeamPage).AddComponent<TeamTitleRoleManage>(), 0);
+            slots[i].mSlot = (EFightSlot)i;
+            slots[i].gameObject.SetActive(true);
+        }
+        GameObject total = Hidden("Total", pages.TeamPage);
+        foreach (string label in new string[] { "TotalHpLabel", "TotalAtkLabel", "TotalDefenseLabel" })
+        {
+            Hidden(label, total.transform).AddComponent<UILabel>().gameObject.SetActive(true);
+        }
+        total.AddComponent<UITotalFightInfoLabel>();
+        total.SetActive(true);
+        GameObject join = new GameObject("Join");
+        join.AddComponent<UISoldierJoinButton>();
+        Open(pages, PageMessage.PageTeam);
 
-        manage.reposition();
+        // The first card starts highlighted; the other two are chosen by their cards.
+        join.SendMessage("OnClick");
+        Array.Find(grid.GetComponentsInChildren<RoleBase>(), card => card.mRole == stored[1]).SendMessage("OnClick");
+        join.SendMessage("OnClick");
+        Array.Find(grid.GetComponentsInChildren<RoleBase>(), card => card.mRole == stored[2]).SendMessage("OnClick");
+        join.SendMessage("OnClick");
 
-        Assert.Equal(0f, cards[2].transform.localPosition.x);
-        Assert.Equal(manage.cellWidth, cards[1].transform.localPosition.x);
-        Assert.Equal(2 * manage.cellWidth, cards[0].transform.localPosition.x);
+        Assert.Same(stored[2], world.GetAssistantFighting(0));
+        Assert.Same(stored[1], world.GetAssistantFighting(1));
+        Assert.Equal(new SerializedAssistant[] { stored[0] }, world.GetAssistantRepo());
+        Assert.Equal("Z2", slots[0].mName.text);
+        Assert.Equal("Hp+10", total.transform.Find("TotalHpLabel").GetComponent<UILabel>().text);
+        Assert.Single(grid.GetComponentsInChildren<RoleItemManage>());
+        world.GetAssistantRepo().Clear();
+        Assert.True(SaveManager.GetInstance().LoadGame());
+        Assert.Equal("Z2", world.GetAssistantFighting(0).mName);
+        Assert.Equal("Z0", world.GetAssistantRepo()[0].mName);
     }
 
     [Fact]
