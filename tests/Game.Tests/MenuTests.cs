@@ -52,7 +52,10 @@ public class MenuTests
     {
         Engine.Reset();
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "MenuTests", Guid.NewGuid().ToString("N"));
-        new GameObject(GameWorld.CONFIG_OBJECT).AddComponent<CreatureParameter>();
+        GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
+        config.AddComponent<CreatureParameter>();
+        config.AddComponent<FightConfig>();
+        config.AddComponent<OnlineParameters>();
         new GameObject("GameAudio").AddComponent<AudioManager>();
         SaveManager.sInit();
         GameApp.GetInstance().Init();
@@ -222,6 +225,52 @@ public class MenuTests
         Assert.True(SaveManager.GetInstance().LoadGame());
         Assert.Equal("Z2", world.GetAssistantFighting(0).mName);
         Assert.Equal("Z0", world.GetAssistantRepo()[0].mName);
+    }
+
+    [Fact]
+    public void LeavingTheSettlePageKeepsTheCompanionsMovedToStorageAndSellsTheRest()
+    {
+        PageSwitch pages = NewMenuScene();
+        GameWorld world = GameWorld.GetInstance();
+        world.WorldEconomic.SlotsLimitNum = 2;
+        int coins = world.WorldEconomic.TotalCoin;
+        CreatureMoney money = new CreatureMoney();
+        money.m_Rows[(int)CreatureMoney.EColumn.Money_dismission] = 30;
+        CreatureParameter.GetInstance().m_CreatureMoneyList = new CreatureMoney[] { money };
+        // Two companions captured in the battle.
+        world.InitLocalPlayer();
+        foreach (ECreatureType type in new ECreatureType[] { ECreatureType.ARCHER_ZOMBIE, ECreatureType.SLAYER_ZOMBIE })
+        {
+            LocalPlayer.GetInstance().GetZombieSummonStoneList().Add(new ZombieSummonStone { mZombiesType = type });
+        }
+        pages.SinglePlayerPage = Hidden("Single").AddComponent<SwitchMange>();
+        pages.SettlePage = Hidden("Settle").AddComponent<SwitchMange>();
+        HarvestAssistantManage settle = Fill(Hidden("Harvest", pages.SettlePage).AddComponent<HarvestAssistantManage>(), 0);
+        settle.gameObject.SetActive(true);
+        settle.HarvestPrefab = Fill(Hidden("HarvestCell").AddComponent<StroageItemManage>()).gameObject;
+        StroageItemManage storagePrefab = Fill(Hidden("StorageCell").AddComponent<StroageItemManage>());
+        storagePrefab.ItemManageType = SettleItemManage.Stroage;
+        settle.StoragePrefab = storagePrefab.gameObject;
+
+        // The win's results lead to the settle page (ResultManage), which lays out its grids.
+        Open(pages, PageMessage.PageSettle);
+        Engine.Step();
+        StroageItemManage archer = settle.HarvestGrid.transform.GetChild(0).GetComponent<StroageItemManage>();
+        // The player drags the archer into a free storage cell.
+        settle.StorageGrid.transform.GetChild(0).GetComponent<StroageItemManage>().Init(archer.Avatar);
+        archer.Init(null);
+        pages.HandleMessage(PageMessage.PageMulti_SinglePlayerMode, null);
+        // Back on the page and away again: nothing is sold twice.
+        pages.HandleMessage(PageMessage.PageSettle, null);
+        pages.HandleMessage(PageMessage.PageMulti_SinglePlayerMode, null);
+
+        Assert.Equal((byte)ECreatureType.ARCHER_ZOMBIE, world.GetAssistantRepo()[0].mType);
+        Assert.Single(world.GetAssistantRepo());
+        Assert.Equal(coins + 30, world.WorldEconomic.TotalCoin);
+        world.WorldEconomic.SetCash(0);
+        Assert.True(SaveManager.GetInstance().LoadGame());
+        Assert.Equal(coins + 30, world.WorldEconomic.TotalCoin);
+        Assert.Single(world.GetAssistantRepo());
     }
 
     [Fact]
