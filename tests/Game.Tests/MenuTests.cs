@@ -25,7 +25,7 @@ public class MenuTests
         {
             Type type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
             bool part = type.Assembly == typeof(GameWorld).Assembly;
-            if (field.IsStatic || field.IsNotSerialized || field.GetValue(component) != null || (part && depth == 0) || !(type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+            if (field.IsStatic || field.IsDefined(typeof(NonSerializedAttribute)) || field.GetValue(component) != null || (part && depth == 0) || !(type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
             {
                 continue;
             }
@@ -81,16 +81,27 @@ public class MenuTests
         pages.BuffButton = Hidden("BuffButton");
         pages.TeamCompare = Fill(Hidden("TeamCompare").AddComponent<TeamCompare>());
         pages.TeamCompare.SellButton.AddComponent<UILabel>();
+        // The companion queue that the team and equipment pages share: a grid of cards made
+        // from a template.
+        GridManage grid = Hidden("Grid", pages.AssistantQueue).AddComponent<GridManage>();
+        grid.ItemPrefab = Fill(Hidden("Card").AddComponent<RoleItemManage>(), 0).gameObject;
+        grid.gameObject.SetActive(true);
+        pages.TeamUpgradeShare.mGridManage = grid;
+        pages.TeamUpgradeShare.AssistantShow = new GameObject("AssistantShow");
+        pages.TeamUpgradeShare.AssistantQueueItem = new GameObject("AssistantQueueItem");
+        pages.TeamUpgradeShare.SlotLabel = new GameObject("SlotLabel");
         return pages;
     }
 
-    // The menu scene starts, on the page that the state before it left (GameStateController).
+    // The menu scene starts on the page that the state before it left (GameStateController).
     static void Open(PageSwitch pages, PageMessage firstPage)
     {
         GameStateController.sInit(null);
         GameStateController.sGetInstance().NextSwitchPage = firstPage;
         pages.gameObject.SetActive(true);
         pages.TeamCompare.gameObject.SetActive(true);
+        // The first frame shows the page, the second starts what it holds.
+        Engine.Step();
         Engine.Step();
         // The controller is one per process: the next test's menu starts where a new one would.
         GameStateController.sGetInstance().NextSwitchPage = PageMessage.PageStart;
@@ -181,15 +192,8 @@ public class MenuTests
             stored[i].mName = "Z" + i;
             world.AddAssistantRepo(stored[i]);
         }
-        // The team page: the fighting slots, the companion queue's grid of stored companions
-        // (cards made from a template) and the total label.
-        GridManage grid = Hidden("Grid", pages.AssistantQueue).AddComponent<GridManage>();
-        grid.ItemPrefab = Fill(Hidden("Card").AddComponent<RoleItemManage>(), 0).gameObject;
-        grid.gameObject.SetActive(true);
-        pages.TeamUpgradeShare.mGridManage = grid;
-        pages.TeamUpgradeShare.AssistantShow = new GameObject("AssistantShow");
-        pages.TeamUpgradeShare.AssistantQueueItem = new GameObject("AssistantQueueItem");
-        pages.TeamUpgradeShare.SlotLabel = new GameObject("SlotLabel");
+        // The team page: the fighting slots over the companion grid, and the total label.
+        GridManage grid = pages.TeamUpgradeShare.mGridManage;
         TeamTitleRoleManage[] slots = new TeamTitleRoleManage[2];
         for (int i = 0; i < slots.Length; i++)
         {
@@ -254,7 +258,6 @@ public class MenuTests
 
         // The win's results lead to the settle page (ResultManage), which lays out its grids.
         Open(pages, PageMessage.PageSettle);
-        Engine.Step();
         StroageItemManage archer = settle.HarvestGrid.transform.GetChild(0).GetComponent<StroageItemManage>();
         // The player drags the archer into a free storage cell.
         settle.StorageGrid.transform.GetChild(0).GetComponent<StroageItemManage>().Init(archer.Avatar);
@@ -271,6 +274,99 @@ public class MenuTests
         Assert.True(SaveManager.GetInstance().LoadGame());
         Assert.Equal(coins + 30, world.WorldEconomic.TotalCoin);
         Assert.Single(world.GetAssistantRepo());
+    }
+
+    // The equipment page of a stored companion wearing a hat, the player owning one of another
+    // type: its slots, the list whose rows are made from a template when a tab is opened, the
+    // detail panel and the drag cursor, all at one place on the screen. The page's companion
+    // grid highlights the companion.
+    static UIUpgrade EquipmentPage(EqType worn, EqType owned)
+    {
+        PageSwitch pages = NewMenuScene();
+        GameWorld world = GameWorld.GetInstance();
+        SerializedAssistant companion = world.CreateSerializedAssistant(ECreatureType.SOLDIER_ZOMBIE);
+        companion.mEquipments.mAccessory[2] = worn;
+        world.AddAssistantRepo(companion);
+        world.WorldEconomic.SetAccessoryNum(owned, 1);
+        SlotEquipment detail = Fill(Hidden("SlotEquipment", pages.UpgradePage).AddComponent<SlotEquipment>());
+        detail.mEquipPropertyShow.SellButton.AddComponent<UILabel>();
+        detail.gameObject.SetActive(true);
+        UIUpgrade upgrade = Hidden("UIUpgrade", pages.UpgradePage).AddComponent<UIUpgrade>();
+        upgrade.decorateLeftSlot = Slot(EqSlotType.EqSlotAccessoriesLeft, detail);
+        upgrade.HatSlot = Slot(EqSlotType.EqSlotHat, detail);
+        Fill(upgrade);
+        foreach (UICheckbox tab in new UICheckbox[] { upgrade.WeaponCheckBox, upgrade.DecorateCheckBox, upgrade.HatCheckBox })
+        {
+            tab.isChecked = false;
+            tab.eventReceiver = upgrade.gameObject;
+        }
+        upgrade.gameObject.SetActive(true);
+        GameObject panel = Hidden("Panel", pages.UpgradePage);
+        panel.SetActive(true);
+        EquipmentListManage list = Hidden("List", panel.transform).AddComponent<EquipmentListManage>();
+        list.mUIGrid = list.gameObject.AddComponent<UIGrid>();
+        list.mUIPanel = panel.AddComponent<UIPanel>();
+        list.SellBuuton = new GameObject("Sell");
+        list.UpgradeButton = new GameObject("Upgrade");
+        list.mSlotEquipment = detail;
+        list.Item = Hidden("Row");
+        EquipmentGoodsItem row = Fill(list.Item.AddComponent<EquipmentGoodsItem>(), 0);
+        row.SlotEquipment = detail;
+        ZombieDragDropItem drag = list.Item.AddComponent<ZombieDragDropItem>();
+        drag.draggablePanel = panel.AddComponent<UIDraggablePanel>();
+        Fill(drag, 0).GoodsItemManage = row;
+        list.gameObject.SetActive(true);
+        Fill(Hidden("Cursor", pages.UpgradePage).AddComponent<EquipmentCursor>()).gameObject.SetActive(true);
+        Open(pages, PageMessage.PageEquip);
+        return upgrade;
+    }
+
+    static ZombieDragDropSurface Slot(EqSlotType type, SlotEquipment detail)
+    {
+        ZombieDragDropSurface slot = Fill(Hidden(type.ToString(), detail.transform.parent).AddComponent<ZombieDragDropSurface>(), 0);
+        slot.mEqSlotType = type;
+        slot.SlotEquipment = detail;
+        slot.gameObject.AddComponent<BoxCollider>();
+        slot.gameObject.SetActive(true);
+        return slot;
+    }
+
+    [Fact]
+    public void ReleasingTheHatSlotOverAnotherHatsRowSwapsTheHats()
+    {
+        UIUpgrade page = EquipmentPage(EqType.horn, EqType.knight);
+        page.HatCheckBox.SendMessage("OnClick");
+        GameObject knight = EquipmentListManage.GetInstance().transform.GetChild(0).gameObject;
+
+        // The finger takes the horn off the hat slot and lets it go over the knight's row.
+        UICamera.Notify(page.HatSlot.gameObject, "OnPress", true);
+        UICamera.hoveredObject = knight;
+        UICamera.Notify(page.HatSlot.gameObject, "OnPress", false);
+
+        Assert.Equal(EqType.knight, RoleBase.HighRole.mEquipments.mAccessory[2]);
+        Assert.Equal(1, Economic.GetInstance().GetAccessoryNum(EqType.horn));
+        Assert.Equal(0, Economic.GetInstance().GetAccessoryNum(EqType.knight));
+    }
+
+    [Fact]
+    public void ARowDroppedOnAnEmptySlotIsWornThere()
+    {
+        UIUpgrade page = EquipmentPage(EqType.NONE, EqType.BRONZE_LV1);
+        page.DecorateCheckBox.SendMessage("OnClick");
+        GameObject bronze = EquipmentListManage.GetInstance().transform.GetChild(0).gameObject;
+
+        // The finger presses the row, drags it sideways and lets it go over the empty left slot,
+        // which NGUI's camera finds under it.
+        Input.mousePosition = new Vector3(100, 100, 0);
+        UICamera.Notify(bronze, "OnPress", true);
+        Input.mousePosition = new Vector3(200, 100, 0);
+        UICamera.Notify(bronze, "OnDrag", new Vector2(100, 0));
+        UICamera.lastHit = new RaycastHit(page.decorateLeftSlot.collider, Vector3.zero);
+        UICamera.Notify(bronze, "OnPress", false);
+
+        Assert.Equal(EqType.BRONZE_LV1, RoleBase.HighRole.mEquipments.mAccessory[0]);
+        Assert.Equal(0, Economic.GetInstance().GetAccessoryNum(EqType.BRONZE_LV1));
+        Assert.False(bronze.activeSelf);
     }
 
     [Fact]
