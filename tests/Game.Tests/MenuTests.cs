@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -18,14 +19,17 @@ public class MenuTests
     }
 
     // Fills the component's empty fields as the scene's inspector would: a child object for each
-    // object or widget (three for an array), and while depth is left the project's own parts, filled in turn.
+    // object or widget (three for an array), and while depth is left the project's own parts,
+    // filled in turn.
     static T Fill<T>(T component, int depth = 1) where T : Component
     {
         foreach (FieldInfo field in component.GetType().GetFields())
         {
             Type type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
             bool part = type.Assembly == typeof(GameWorld).Assembly;
-            if (field.IsStatic || field.IsDefined(typeof(NonSerializedAttribute)) || field.GetValue(component) != null || (part && depth == 0) || !(type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+            object value = field.GetValue(component);
+            bool empty = value == null || (value is Array && ((Array)value).Length == 0);
+            if (field.IsStatic || !empty || field.IsDefined(typeof(NonSerializedAttribute)) || (part && depth == 0) || !(type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
             {
                 continue;
             }
@@ -53,7 +57,7 @@ public class MenuTests
         Engine.Reset();
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "MenuTests", Guid.NewGuid().ToString("N"));
         GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
-        config.AddComponent<CreatureParameter>();
+        CreatureParameter creatures = config.AddComponent<CreatureParameter>();
         config.AddComponent<FightConfig>();
         config.AddComponent<OnlineParameters>();
         new GameObject("GameAudio").AddComponent<AudioManager>();
@@ -61,17 +65,17 @@ public class MenuTests
         GameApp.GetInstance().Init();
         GameWorld.GetInstance().Init();
         GameWorld.GetInstance().FirstTimeGameLoad();
-        CreatureParameter.GetInstance().mCreatureParams = new CreatureParam[(int)ECreatureType.LICH_ZOMBIE + 1];
-        for (int i = 0; i < CreatureParameter.GetInstance().mCreatureParams.Length; i++)
+        creatures.mCreatureParams = new CreatureParam[(int)ECreatureType.LICH_ZOMBIE + 1];
+        creatures.m_ImprovementList = new LoyaltyImprovement[(int)LoyaltyImprovement.ERow.Improve_Num];
+        for (int i = 0; i < creatures.mCreatureParams.Length; i++)
         {
-            CreatureParameter.GetInstance().mCreatureParams[i] = new CreatureParam { mParams = new float[(int)EParamName.PARAM_NUM] };
+            creatures.mCreatureParams[i] = new CreatureParam { mParams = new float[(int)EParamName.PARAM_NUM] };
         }
         // A fighting companion adds 5 HP to the player.
-        CreatureParameter.GetInstance().m_ImprovementList = new LoyaltyImprovement[(int)LoyaltyImprovement.ERow.Improve_Num];
-        for (int i = 0; i < CreatureParameter.GetInstance().m_ImprovementList.Length; i++)
+        for (int i = 0; i < creatures.m_ImprovementList.Length; i++)
         {
-            CreatureParameter.GetInstance().m_ImprovementList[i] = new LoyaltyImprovement();
-            CreatureParameter.GetInstance().m_ImprovementList[i].m_Improvements[(int)LoyaltyImprovement.EColumn.Hp_Improve_At_1] = 5;
+            creatures.m_ImprovementList[i] = new LoyaltyImprovement();
+            creatures.m_ImprovementList[i].m_Improvements[(int)LoyaltyImprovement.EColumn.Hp_Improve_At_1] = 5;
         }
         PageSwitch pages = Hidden("PageSwitch").AddComponent<PageSwitch>();
         pages.TeamPage = Hidden("Team").AddComponent<TeamSwitchManage>();
@@ -148,7 +152,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void ShopRowsShowTheTablesGoodsAndBuyingSpendsCoinsUntilTooFewAreLeft()
+    public void ShopReachedFromATransformWithoutPotionSellsTheTablesGoodsWhileCoinsLast()
     {
         PageSwitch pages = NewMenuScene();
         Economic economic = GameWorld.GetInstance().WorldEconomic;
@@ -156,6 +160,17 @@ public class MenuTests
         CreatureParameter goods = CreatureParameter.GetInstance();
         goods.MedicinalSet = new MedicinalProperty[] { new MedicinalProperty { type = MedicinalType.BOTTLE_HP, coin = 60 } };
         goods.EquipmentSet = new EqProperty[] { new EqProperty(EqType.BIG_SWORD_LV1), new EqProperty(EqType.BRONZE_LV1) { mithril = 7 } };
+        GameWorld.GetInstance().AddAssistantRepo(GameWorld.GetInstance().CreateSerializedAssistant(ECreatureType.SOLDIER_ZOMBIE));
+        pages.TransformPage = Fill(Hidden("Transform").AddComponent<UITransform>());
+        foreach (GameObject skill in pages.TransformPage.leftRoleSkills.Concat(pages.TransformPage.rightRoleSkills))
+        {
+            skill.AddComponent<UISkillIcon>();
+        }
+        GameObject box = new GameObject("MessageBox");
+        UIMsg message = Fill(box.AddComponent<UIMsg>());
+        box.AddComponent<UIMsgBox>();
+        UIMsgButton ok = new GameObject("OK").AddComponent<UIMsgButton>();
+        ok.m_UIMsg = message;
         pages.ShopPage = Hidden("Shop").AddComponent<SwitchMange>();
         MedicinalItemManage medicine = Fill(Hidden("Medicine", pages.ShopPage).AddComponent<MedicinalItemManage>());
         AccessoriesItemManage accessory = Fill(Hidden("Accessory", pages.ShopPage).AddComponent<AccessoriesItemManage>());
@@ -165,8 +180,13 @@ public class MenuTests
         GameObject buy = new GameObject("Buy");
         buy.AddComponent<GoodBuy>();
 
-        // The shop button of the failed battle's suggestions (UISuggest) opens the menu on the shop.
-        Open(pages, PageMessage.PageShop);
+        // The soldier, highlighted on the team page, is to be transformed without a potion: the
+        // message's OK leads to the shop.
+        Open(pages, PageMessage.PageTeam);
+        pages.HandleMessage(PageMessage.PageTransform, null);
+        pages.TransformPage.transformButton.SendMessage("OnClick");
+        ok.SendMessage("OnClick");
+        Assert.True(pages.ShopPage.gameObject.activeSelf);
         Assert.Equal("7", accessory.mPrice.text);
         Assert.Equal("icon_mithril", accessory.CurrencySymbol.spriteName);
 
