@@ -1060,7 +1060,9 @@ public class GameWorld
         }
         if (GameApp.GetInstance().GetGameMode().IsPlayingArenaSubMode())
         {
-            SurvivalWaveBeginCount = SurvivalWaveCount + 1;
+            // The run begins at the wave after the last cleared one, which the count stands at.
+            SurvivalWaveCount++;
+            SurvivalWaveBeginCount = SurvivalWaveCount;
         }
         if (GameApp.GetInstance().GetGameMode().IsMultiPlayer())
         {

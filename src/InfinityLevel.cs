@@ -45,13 +45,12 @@ public class InfinityLevel : MonoBehaviour
     }
 
     /// <summary>
-    /// Starts the next wave: counts it, takes its data and sets the enemy level, which rises by
-    /// LoopWaveLevelIncrease for every wave from LoopStartWave on.
+    /// Starts the next wave (SurvivalWaveCount, one past the last cleared): takes its data and sets
+    /// the enemy level, which rises by LoopWaveLevelIncrease for every wave from LoopStartWave on.
     /// </summary>
     public void BeginWave()
     {
         GameWorld world = GameWorld.GetInstance();
-        world.SurvivalWaveCount++;
         int wave = world.SurvivalWaveCount;
         CurrentSurvivalData = m_SurvivalParameter.GetSurivalDataByWave(wave);
 
@@ -72,7 +71,7 @@ public class InfinityLevel : MonoBehaviour
 
     /// <summary>
     /// Fills the wave event waveID with the enemies of the current wave, each at a random spawn
-    /// point of the current sub-scene.
+    /// point of the current sub-scene, or at the next one that holds no other type.
     /// </summary>
     public void ModifyWaveInfo(string waveID)
     {
@@ -87,15 +86,22 @@ public class InfinityLevel : MonoBehaviour
         {
             for (int i = 0; i < data.num; i++)
             {
-                EnemySpawnPoint point = points[Random.Range(0, points.Length)].GetComponent<EnemySpawnPoint>();
-                wave.AddEnemyInSuvival(SurvivalData.ConvertToCreatureType(data.type), point);
+                int start = Random.Range(0, points.Length);
+                for (int p = 0; p < points.Length; p++)
+                {
+                    EnemySpawnPoint point = points[(start + p) % points.Length].GetComponent<EnemySpawnPoint>();
+                    if (wave.AddEnemyInSuvival(SurvivalData.ConvertToCreatureType(data.type), point))
+                    {
+                        break;
+                    }
+                }
             }
         }
     }
 
     /// <summary>
-    /// The wave is cleared: a first clear of a milestone wave adds its reward, and the portal to
-    /// the next sub-scene opens while the event graph waits.
+    /// The wave is cleared and counted: a first clear of a milestone wave adds its reward, and the
+    /// portal to the next sub-scene opens while the event graph waits.
     /// </summary>
     public void WaveEnd()
     {
@@ -107,6 +113,7 @@ public class InfinityLevel : MonoBehaviour
             HUDManager.GetInstance().PopupRewardWave(reward.WaveNumber);
         }
         mBestWave = Mathf.Max(mBestWave, wave);
+        GameWorld.GetInstance().SurvivalWaveCount = wave + 1;
 
         if (UISurvivalHUD.sInstance != null)
         {

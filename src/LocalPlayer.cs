@@ -72,6 +72,9 @@ public class LocalPlayer : Player
     public override void Init()
     {
         base.Init();
+        // The level, skill tree and battle values come from the saved player, as a remote player's do.
+        Read(GameWorld.GetInstance().GetSerializedPlayer());
+        RefreshAbilities(GameWorld.GetInstance().GetSerializedPlayer());
         
         // 在全免费生存中更频繁的发送位置信息
         if (GameApp.GetInstance().GetGameMode().IsFFAMode())

@@ -163,38 +163,56 @@ public class BattleTests
     }
 
     [Fact]
-    public void AssistantFollowsItsLeaderWhenLeftBehind()
+    public void AssistantFollowsItsLeaderWhenLeftBehindAndTeleportsToItWhenFarOverGround()
     {
         GameWorld world = NewWorld();
         world.InitLocalPlayer();
+        BoxCollider ground = new GameObject("ground").AddComponent<BoxCollider>();
+        ground.center = new Vector3(0, -1.5f, 0);
+        ground.size = new Vector3(400, 1, 400);
         Player leader = Leader(Vector3.zero);
         Assistant zombie = Zombie(leader, Vector3.zero);
         world.AddPlayer(zombie);
-        Run(0.5f, delegate { zombie.Update(); zombie.LateUpdate(); });
+        System.Action frame = delegate { zombie.Update(); zombie.LateUpdate(); };
+        Run(0.5f, frame);
 
         leader.SetPosition(new Vector3(20, 0, 0));
-        Run(0.5f, delegate { zombie.Update(); zombie.LateUpdate(); });
+        Run(0.5f, frame);
         Assert.True(zombie.mState == Assistant.ASSISTANT_FOLLOW_STATE);
         float before = zombie.GetLeaderDistanceSqr();
-        Run(1f, delegate { zombie.Update(); zombie.LateUpdate(); });
+        Run(1f, frame);
         Assert.True(zombie.GetLeaderDistanceSqr() < before);
+
+        leader.SetPosition(new Vector3(120, 0, 0));
+        Engine.Step();
+        frame();
+        Assert.True(zombie.GetLeaderDistanceSqr() < 25);
     }
 
     [Fact]
-    public void KillExperienceRaisesTheTeamsLevelsAndStats()
+    public void AKillsExperienceRaisesTheTeamsLevelsAndStatsUpToTheCap()
     {
         GameWorld world = NewWorld();
+        Hud();
         world.InitLocalPlayer();
+        Resources.RegisterPrefab("Loot/money", typeof(LootMoney));
+        LootManager.GetInstance().Init();
         Assistant zombie = Spawn<Assistant>(ECreatureType.SOLDIER_ZOMBIE, Vector3.zero);
         zombie.SetLeader(world.GetLocalPlayer());
         zombie.SimpleInitFromEnemy();
+        Experience first = CreatureParameter.GetInstance().m_Experiences[0];
+        DamageProperty dp = DamageProperty.ShareProperty();
+        dp.damage = 1000;
 
-        world.AddExperiene(zombie, 250);
+        first.m_ExperienceColumn[0] = 250;
+        Spawn<Soldier>(ECreatureType.SOLDIER_ENEMY, new Vector3(2, 0, 0)).OnHit(zombie, dp);
         Assert.Equal(3, zombie.Level);
         Assert.Equal(120, zombie.MaxHp);
-        world.AddExperiene(zombie, 100000);
+        first.m_ExperienceColumn[0] = 100000;
+        Spawn<Soldier>(ECreatureType.SOLDIER_ENEMY, new Vector3(2, 0, 0)).OnHit(zombie, dp);
         Assert.Equal(CreatureParameter.MAX_LEVEL, zombie.Level);
         Assert.Equal(CreatureParameter.GetInstance().GetExperienceInUpgrade(CreatureParameter.MAX_LEVEL), (int)zombie.Experience);
+        HUDManager.GetInstance().End();
     }
 
     [Fact]
@@ -258,30 +276,120 @@ public class BattleTests
         Assert.True(point.isOver);
     }
 
-    [Fact]
-    public void SurvivalWaveSetsTheEnemyLevelAndAFirstClearGivesItsReward()
+    // The survival arena as its scene holds it: every wave of the enemies given, a sub-scene with
+    // its spawn points, portal and start, and the event graph in which the block "begin" starts
+    // the wave "wave", whose end leads back to the block. The battle begins (the last run was paid and ended).
+    static InfinityLevel Arena(int points, params EnemyData[] enemies)
     {
-        GameWorld world = NewWorld();
-        world.SurvivalWaveCount = 0;
-        world.Begin();
+        GameWorld world = GameWorld.GetInstance();
+        GameApp.GetInstance().GetGameMode().SubModePlay = SubMode.Arena_Survival;
+        world.InitLocalPlayer();
+        world.GetLocalPlayer().SetObject(Body("player"));
         new GameObject("LevelSetting").AddComponent<LevelSetting>();
         world.InitLevelSetting();
-        GameObject arena = new GameObject("arena");
-        SurvivalParameter survival = Serialized(arena.AddComponent<SurvivalParameter>(), 0);
-        survival.SurvivalData = new SurvivalData[] { new SurvivalData { Level = 4, EnemyDataList = new List<EnemyData>() } };
-        survival.m_FirstTimeReward = new FirstTimeReward { InitWaveCount = 1, WaveInterval = 5, InitMithrilCount = 7 };
+        EventParameter events = new GameObject("EventParams").AddComponent<EventParameter>();
+        events.m_BlockParams = new List<BlockParam> { new BlockParam { ID = "begin", MoveTo = new List<string> { "wave" }, m_BlockParam = new List<BlockInfoParam>(), m_OnTrigger = new EnemySpawnTrigger(), m_OffTrigger = new EnemySpawnTrigger() } };
+        events.m_WaveParams = new List<WaveParam> { new WaveParam { ID = "wave", MoveTo = new List<string> { "begin" }, m_WaveParam = new List<WaveInfoParam>(), m_OnTrigger = new EnemySpawnTrigger(), m_OffTrigger = new EnemySpawnTrigger() } };
         SurvivalSubScene sub = new GameObject("sub").AddComponent<SurvivalSubScene>();
         sub.levelEntry = new GameObject("entry");
         sub.levelEntry.SetActive(false);
+        sub.playerSpawnPoint = new GameObject("start");
+        sub.spawnPoints = new GameObject[points];
+        for (int i = 0; i < points; i++)
+        {
+            sub.spawnPoints[i] = new GameObject("point" + i);
+            sub.spawnPoints[i].AddComponent<EnemySpawnPoint>();
+        }
+        GameObject arena = new GameObject("arena");
+        arena.SetActive(false);
+        SurvivalParameter survival = Serialized(arena.AddComponent<SurvivalParameter>(), 0);
+        survival.SurvivalData = new SurvivalData[5];
+        for (int i = 0; i < survival.SurvivalData.Length; i++)
+        {
+            survival.SurvivalData[i] = new SurvivalData { Level = 4, EnemyDataList = new List<EnemyData>(enemies), EliteLoot = new float[0] };
+        }
         InfinityLevel infinity = arena.AddComponent<InfinityLevel>();
         infinity.m_SubScenes = new SurvivalSubScene[] { sub };
+        arena.SetActive(true);
+        world.SurvivalWaveCount = 0;
+        world.BeginBattle();
+        EnemySpawnManager.GetInstance().End();
+        EnemySpawnManager.GetInstance().Init();
+        return infinity;
+    }
 
-        infinity.BeginWave();
-        Assert.Equal(1, world.SurvivalWaveCount);
-        Assert.Equal(4f, world.LevelSetting.mEnemyLevel);
-        infinity.WaveEnd();
-        Assert.Equal(7, world.GetFirstRewards()[0].Mithril);
-        Assert.True(sub.levelEntry.activeSelf);
+    [Fact]
+    public void ASurvivalRunThatClearsThreeWavesAndEndsIsShownAndPaidForThree()
+    {
+        GameWorld world = NewWorld();
+        Hud();
+        Resources.RegisterPrefab("Enemy/Priest", typeof(Animator), typeof(CharacterController));
+        Resources.RegisterPrefab("UI/SurvivalResult", typeof(UISurvivalResult));
+        UISurvivalResult page = (Resources.Load("UI/SurvivalResult") as GameObject).GetComponent<UISurvivalResult>();
+        Parts(page);
+        foreach (GameObject card in new GameObject[] { page.waveReward, page.waveBonus, page.waveBonus2 })
+        {
+            Parts(card.AddComponent<UISurvivalReward>());
+        }
+        GameApp.GetInstance().GetGlobalState().SurivivalWaveCount = 0;
+        InfinityLevel arena = Arena(1, new EnemyData(SurvialEnemyType.Priest, 1));
+        arena.m_SurvivalParameter.m_WaveCountReward = new WaveCountReward { InitWaveCount = 1, WaveInterval = 1, InitMirthrilCount = 10 };
+        arena.m_SurvivalParameter.m_FirstTimeReward = new FirstTimeReward { InitWaveCount = 3, WaveInterval = 5, InitMithrilCount = 7 };
+        GameObject fadeObject = new GameObject("fade");
+        fadeObject.AddComponent<TweenAlpha>();
+        NextLevelFade fade = fadeObject.AddComponent<NextLevelFade>();
+        int mithril = world.WorldEconomic.TotalMithril;
+
+        // Each wave's enemy comes at the wave's level; killed, it ends the wave and the portal
+        // opens; passing it leads to the next wave.
+        for (int wave = 1; wave <= 3; wave++)
+        {
+            Run(1.5f, EnemySpawnManager.GetInstance().Update);
+            Assert.Equal(4f, world.LevelSetting.mEnemyLevel);
+            foreach (Enemy enemy in new List<Enemy>(GameScene.GetInstance().GetEnemies().Values))
+            {
+                enemy.Deactivate();
+            }
+            GameScene.GetInstance().LateUpdate();
+            Run(0.1f, EnemySpawnManager.GetInstance().Update);
+            Assert.True(arena.CurrentSubScene.levelEntry.activeSelf);
+            arena.CurrentSubScene.levelEntry.SetActive(false);
+            if (wave < 3)
+            {
+                fade.Show();
+                Run(1f, delegate { });
+            }
+        }
+
+        GameObject quit = new GameObject("quit");
+        quit.AddComponent<HUDButton>().HUDButtonType = HUDButtonType.QUIT;
+        quit.SendMessage("OnClick");
+        Engine.Step();
+        Assert.Equal("3", UnityEngine.Object.FindObjectsOfType<UISurvivalResult>()[0].waveCount.text);
+        Assert.Equal(3, GameApp.GetInstance().GetGlobalState().SurivivalWaveCount);
+        Assert.Equal(mithril + 30 + 7, world.WorldEconomic.TotalMithril);
+        GameLogic.isPause = false;
+        HUDManager.GetInstance().End();
+    }
+
+    [Fact]
+    public void ASurvivalWavePlacesAnEnemyWhosePointIsTakenAtAnotherPoint()
+    {
+        NewWorld();
+        Hud();
+        List<EnemyData> enemies = new List<EnemyData>();
+        foreach (SurvialEnemyType type in Enum.GetValues(typeof(SurvialEnemyType)))
+        {
+            enemies.Add(new EnemyData(type, 1));
+        }
+        Arena(enemies.Count, enemies.ToArray());
+        EventParameter.GetInstance().m_WaveParams[0].m_OnTrigger.m_Delay = 100;
+
+        Run(0.1f, EnemySpawnManager.GetInstance().Update);
+        List<WaveInfoParam> placed = EventParameter.GetInstance().m_WaveParams[0].m_WaveParam;
+        Assert.Equal(enemies.Count, placed.Count);
+        Assert.All(placed, p => Assert.Equal(1, p.m_Amount));
+        HUDManager.GetInstance().End();
     }
 
     // Each object, transform or component a HUD script is given, blank.
@@ -319,6 +427,23 @@ public class BattleTests
         HUDManager.GetInstance().Begin();
     }
 
+    // The local player put on the spawn point as PlayerSpawnScript does: its body, with the head
+    // and the weapon bone, taken and initialised; the scene holds a camera.
+    static LocalPlayer Spawned(GameWorld world)
+    {
+        new GameObject("camera").AddComponent<Camera>();
+        LocalPlayer player = world.GetLocalPlayer();
+        GameObject body = Body("player");
+        new GameObject("HeadName").transform.parent = body.transform;
+        GameObject claw = new GameObject("claw");
+        claw.AddComponent<SphereCollider>();
+        claw.layer = PhysicsLayer.PLAYER_WEAPON;
+        claw.transform.parent = body.transform;
+        player.SetObject(body);
+        player.Init();
+        return player;
+    }
+
     [Fact]
     public void MeleeComboStepsOnAPressInItsWindowAndHitsFillTheMeterThatCastsTheChainSkill()
     {
@@ -329,19 +454,10 @@ public class BattleTests
             world.PlayerFightConfig.FightSettings[i] = new FightElement { m_FightType = (EFightType)i, m_InputCheckRange = new Vector2(0.2f, 0.6f), m_CancelCheckRange = new Vector2(0.5f, 1f) };
         }
         Hud();
-        new GameObject("camera").AddComponent<Camera>();
         world.FirstTimeGameLoad();
         world.Begin();
         world.InitLocalPlayer();
-        LocalPlayer player = world.GetLocalPlayer();
-        GameObject body = Body("player");
-        new GameObject("HeadName").transform.parent = body.transform;
-        GameObject claw = new GameObject("claw");
-        claw.AddComponent<SphereCollider>();
-        claw.layer = PhysicsLayer.PLAYER_WEAPON;
-        claw.transform.parent = body.transform;
-        player.SetObject(body);
-        player.Init();
+        LocalPlayer player = Spawned(world);
         InputInfo input = player.InputController.inputInfo;
         System.Action frame = delegate { player.Update(); input.fire = false; };
 
@@ -378,34 +494,23 @@ public class BattleTests
     public void TheSkillTreeTakesEffectWhenTheTeamIsSetUp()
     {
         GameWorld world = NewWorld();
+        world.PlayerFightConfig.HP = 100;
         world.PlayerFightConfig.PlayerSkillSettings.m_PlayerPassiveSkillSetting.m_ForceSkillSetting.m_EnergyIncreaseLevel1 = 0.5f;
         CreatureParameter.GetInstance().ChainValueScale = 2f;
         Hud();
         world.FirstTimeGameLoad();
         world.GetSerializedPlayer().mSkillPoints[(int)SkillTree.ECharacterSkillType.Skill_Force] = 1;
+        world.GetSerializedPlayer().mSkillPoints[(int)SkillTree.ECharacterSkillType.Skill_Carrion] = 1;
         world.InitLocalPlayer();
         world.Begin();
         ChainManager.GetInstance().Restart();
 
+        LocalPlayer player = Spawned(world);
         world.SetupAllCharacters();
+        Assert.Equal(110, player.MaxHp);
         ChainManager.GetInstance().IncreaseValue();
         Assert.Equal(3f, ChainManager.GetInstance().ChainTime);
         HUDManager.GetInstance().End();
-    }
-
-    [Fact]
-    public void CarrionPointsRaiseTheLocalPlayersHpButNotARemotePlayers()
-    {
-        GameWorld world = NewWorld();
-        world.PlayerFightConfig.HP = 100;
-        world.FirstTimeGameLoad();
-        world.GetSerializedPlayer().mSkillPoints[(int)SkillTree.ECharacterSkillType.Skill_Carrion] = 1;
-        world.InitLocalPlayer();
-
-        Assert.Equal(110, world.GetSerializedPlayer().GetParam(EParamName.HP));
-        RemoteSerializedPlayer remote = new RemoteSerializedPlayer();
-        remote.mSkillPoints[(int)SkillTree.ECharacterSkillType.Skill_Carrion] = 1;
-        Assert.Equal(100, remote.GetParam(EParamName.HP));
     }
 
     [Fact]
@@ -413,22 +518,34 @@ public class BattleTests
     {
         GameWorld world = NewWorld();
         CreatureParameter.GetInstance().MoneySet.continueCost = new ContinueCost { firstTime = 10, eachTimeUp = 5, limit = 100 };
+        world.PlayerFightConfig.HP = 100;
         Hud();
+        world.FirstTimeGameLoad();
         world.InitLocalPlayer();
-        LocalPlayer player = world.GetLocalPlayer();
-        player.SetObject(Body("player"));
-        player.MaxHp = 100;
+        LocalPlayer player = Spawned(world);
         world.WorldEconomic.AddMithril(12 - world.WorldEconomic.TotalMithril);
+        GameObject continueButton = new GameObject("continue");
+        continueButton.AddComponent<HUDButton>().HUDButtonType = HUDButtonType.CONTINUE;
+        System.Action die = delegate
+        {
+            player.Hp = 0;
+            player.StartDead();
+            for (float end = Time.time + 2; !GameLogic.isPause && Time.time < end; )
+            {
+                Engine.Step();
+                player.Update();
+            }
+        };
 
-        world.PlayerDead();
+        die();
         Assert.True(GameLogic.isPause);
-        world.PlayerContinue();
+        continueButton.SendMessage("OnClick");
         Assert.False(GameLogic.isPause);
         Assert.Equal(2, world.WorldEconomic.TotalMithril);
         Assert.Equal(100, player.Hp);
 
-        world.PlayerDead();
-        world.PlayerContinue();
+        die();
+        continueButton.SendMessage("OnClick");
         Assert.True(GameLogic.isPause);
         Assert.Equal(2, world.WorldEconomic.TotalMithril);
         GameLogic.isPause = false;
