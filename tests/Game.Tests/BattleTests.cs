@@ -190,12 +190,15 @@ public class BattleTests
     }
 
     [Fact]
-    public void AKillsExperienceRaisesTheTeamsLevelsAndStatsUpToTheCap()
+    public void AKillDropsTheEnemysMoneyAndItsExperienceRaisesTheTeamsLevelsAndStatsUpToTheCap()
     {
         GameWorld world = NewWorld();
         Hud();
         world.InitLocalPlayer();
         Resources.RegisterPrefab("Loot/money", typeof(LootMoney));
+        Resources.RegisterPrefab("Loot/health_rune", typeof(LootEnegy));
+        CreatureParameter.GetInstance().LootRate.Money = 1f;
+        CreatureParameter.GetInstance().LootRate.Divid = 3;
         LootManager.GetInstance().Init();
         Assistant zombie = Spawn<Assistant>(ECreatureType.SOLDIER_ZOMBIE, Vector3.zero);
         zombie.SetLeader(world.GetLocalPlayer());
@@ -206,6 +209,7 @@ public class BattleTests
 
         first.m_ExperienceColumn[0] = 250;
         Spawn<Soldier>(ECreatureType.SOLDIER_ENEMY, new Vector3(2, 0, 0)).OnHit(zombie, dp);
+        Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<LootMoney>().Length);
         Assert.Equal(3, zombie.Level);
         Assert.Equal(120, zombie.MaxHp);
         first.m_ExperienceColumn[0] = 100000;
@@ -216,23 +220,17 @@ public class BattleTests
     }
 
     [Fact]
-    public void KilledEnemyDropsItsMoneyAndAChestsMithrilIsKeptAtTheEnd()
+    public void AChestsMoneyIsDroppedAndItsMithrilIsKeptAtTheEnd()
     {
         GameWorld world = NewWorld();
         world.InitLocalPlayer();
         Resources.RegisterPrefab("Loot/money", typeof(LootMoney));
         Resources.RegisterPrefab("Loot/health_rune", typeof(LootEnegy));
-        CreatureParameter.GetInstance().LootRate.Money = 1f;
-        CreatureParameter.GetInstance().LootRate.Divid = 3;
         LootManager.GetInstance().Init();
-        Soldier soldier = Spawn<Soldier>(ECreatureType.SOLDIER_ENEMY, Vector3.zero);
-
-        LootManager.GetInstance().OnLoot(Vector3.zero, soldier);
-        Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<LootMoney>().Length);
 
         SurvivalData data = new SurvivalData { WeaponLoot = new float[0], GoldNum = 100, MithrilLoot = 1f, MithrilNum = 5 };
         new SurvivalChest(data, new GameObject("chest")).Open();
-        Assert.Equal(7, UnityEngine.Object.FindObjectsOfType<LootMoney>().Length);
+        Assert.Equal(4, UnityEngine.Object.FindObjectsOfType<LootMoney>().Length);
         int mithril = world.WorldEconomic.TotalMithril;
         world.EndBattle();
         Assert.Equal(mithril + 5, world.WorldEconomic.TotalMithril);
@@ -406,6 +404,17 @@ public class BattleTests
         }
     }
 
+    // A page script on its object with its parts, woken once they are in place.
+    static T Built<T>(string name) where T : Component
+    {
+        GameObject go = new GameObject(name);
+        go.SetActive(false);
+        T script = go.AddComponent<T>();
+        Parts(script);
+        go.SetActive(true);
+        return script;
+    }
+
     // The battle HUD as its prefab would be, begun as a battle begins it.
     static void Hud()
     {
@@ -553,7 +562,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void FirstProfileHasTheBaseMoneyAndSellingAnAssistantPaysItsDismissMoney()
+    public void AFirstStartHasTheBaseMoneyAndSellingAnAssistantOnTheEquipmentPagePaysItsDismissMoney()
     {
         GameWorld world = NewWorld();
         CreatureParameter param = CreatureParameter.GetInstance();
@@ -561,14 +570,36 @@ public class BattleTests
         param.MoneySet.baseSlotsNum = 6;
         param.m_CreatureMoneyList = new CreatureMoney[] { new CreatureMoney() };
         param.m_CreatureMoneyList[0].m_Rows[(int)CreatureMoney.EColumn.Money_dismission] = 40;
-        world.FirstTimeGameLoad();
+        Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "BattleTests", Guid.NewGuid().ToString("N"));
+        Resources.RegisterPrefab("UI/Atlas", typeof(UIAtlas));
+        Resources.RegisterPrefab("UI/Atlas_ENRef", typeof(UIAtlas));
+        ((GameObject)Resources.Load("UI/Atlas")).GetComponent<UIAtlas>().replacement = ((GameObject)Resources.Load("UI/Atlas_ENRef")).GetComponent<UIAtlas>();
+        Resources.RegisterPrefab("UI/AchievementPopup", typeof(UIAchievementPopup));
+        Resources.RegisterPrefab("IAP/IAP", typeof(ZombieIAP));
+        Resources.RegisterPrefab("Game/GameMain", typeof(MainScript));
+        Resources.RegisterPrefab("Loading/LoadingNetUI", typeof(UILoadingNet));
+        Resources.RegisterPrefab("UI/MessageBox", typeof(UIMessageBox));
+        Resources.RegisterPrefab("UI/AndroidMessageBox", typeof(UIAndroidQuitMsgBox), typeof(UILabel), typeof(UIMsg), typeof(UIMsgBox));
+        Resources.RegisterPrefab("MinoLor/DownloadContent", typeof(DownloadContent));
+        new GameObject("GameLauncher").AddComponent<GameLauncher>();
         Assert.Equal(300, world.WorldEconomic.TotalCoin);
         Assert.Equal(Global.MAX_ASSISTANT_NUM, world.GetAssistantFightingList().Count);
         Assert.False(world.GetAssistantFighting(0).IsValid());
 
+        // The equipment page with the assistant chosen: its sell button asks, and yes sells.
         SerializedAssistant assistant = world.CreateSerializedAssistant(ECreatureType.ARCHER_ZOMBIE);
         world.AddAssistantRepo(assistant);
-        world.SoldAssistant(assistant);
+        PopWarningManage warning = UIMessageBox.GetInstance().PopWarningManage = Built<PopWarningManage>("PopWarning");
+        UIUpgrade upgrade = Built<UIUpgrade>("Upgrade");
+        EquipmentListManage page = Built<EquipmentListManage>("Equipment");
+        page.mUIUpgrade = upgrade;
+        page.Item = Built<EquipmentGoodsItem>("Item").gameObject;
+        RoleItemManage role = Built<RoleItemManage>("Role");
+        role.mRole = assistant;
+        RoleBase.HighlightRoleItemManage = role;
+        page.SelectedIsWeapon = false;
+        page.DisassembleMessage();
+        warning.YESButton.SendMessage("OnClick");
         Assert.Equal(0, world.GetAssistantRepoCount());
         Assert.Equal(340, world.WorldEconomic.TotalCoin);
     }
