@@ -46,4 +46,9 @@ public class RemoteSerializedAssistant : SerializedAssistant
 	{
 		mOwner = owner;
 	}
+
+	protected override SkillTree GetSkillTree()
+	{
+		return mOwner.GetSkillTree();
+	}
 }

@@ -55,4 +55,9 @@ public class RemoteSerializedPlayer : SerializedPlayer
 	{
 		mOwner = owner;
 	}
+
+	protected override SkillTree GetSkillTree()
+	{
+		return mOwner.GetSkillTree();
+	}
 }

@@ -102,18 +102,18 @@ public class SerializedAssistant : SerializedRole
 
     public override float GetHpSkillRate()
     {
-        SkillTree tree = GetLocalSkillTree();
+        SkillTree tree = GetSkillTree();
         return tree == null ? 0f : tree.GetHpSkillRateForAssistant();
     }
 
     public override float GetAttackSkillRate()
     {
-        SkillTree tree = GetLocalSkillTree();
+        SkillTree tree = GetSkillTree();
         return tree == null ? 0f : tree.GetAttackSkillRateForAssistant();
     }
 
-    // Only the local team's assistants follow the local player's tree.
-    SkillTree GetLocalSkillTree()
+    // The local team's assistants follow the local player's tree (a remote one its owner's).
+    protected virtual SkillTree GetSkillTree()
     {
         GameWorld world = GameWorld.GetInstance();
         LocalPlayer player = world.GetLocalPlayer();

@@ -53,18 +53,18 @@ public class SerializedPlayer : SerializedRole
 
     public override float GetHpSkillRate()
     {
-        SkillTree tree = GetLocalSkillTree();
+        SkillTree tree = GetSkillTree();
         return tree == null ? 0f : tree.GetHpSkillRateForPlayer();
     }
 
     public override float GetAttackSkillRate()
     {
-        SkillTree tree = GetLocalSkillTree();
+        SkillTree tree = GetSkillTree();
         return tree == null ? 0f : tree.GetAttackSkillRateForPlayer();
     }
 
-    // Only the local player's tree is known; a remote player's record gets no rate.
-    SkillTree GetLocalSkillTree()
+    // The local player's tree, for its own record (a remote record takes its owner's).
+    protected virtual SkillTree GetSkillTree()
     {
         LocalPlayer player = GameWorld.GetInstance().GetLocalPlayer();
         return player == null || GameWorld.GetInstance().GetSerializedPlayer() != this ? null : player.GetSkillTree();

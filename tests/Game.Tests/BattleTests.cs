@@ -429,26 +429,46 @@ public class BattleTests
         parts.BombIcon.transform.parent = hud.transform;
         parts.PlayerSkillButton.AddComponent<UIButtonSkill>().Icon = parts.PlayerSkillButton.AddComponent<UISprite>();
         parts.AssistantPortrait = new GameObject[] { new GameObject("a1"), new GameObject("a2") };
+        parts.AssistantSkillButton = new GameObject[] { new GameObject("s1"), new GameObject("s2") };
+        parts.AssistantSkillSprite = new UISprite[2];
+        for (int i = 0; i < 2; i++)
+        {
+            parts.AssistantSkillButton[i].AddComponent<UIButtonSkill>();
+            parts.AssistantSkillSprite[i] = parts.AssistantSkillButton[i].AddComponent<UISprite>();
+        }
         foreach (GameObject portrait in new GameObject[] { parts.PlayerPortrait, parts.AssistantPortrait[0], parts.AssistantPortrait[1] })
+        {
             portrait.AddComponent<UIDangerous>().tweenScale = portrait.AddComponent<TweenScale>();
+            GameObject icon = new GameObject("Icon");
+            icon.AddComponent<UISprite>();
+            icon.transform.parent = portrait.transform;
+        }
         parts.PlayerDeadPopup.FailSprite = new GameObject("fail");
         hud.SetActive(true);
         HUDManager.GetInstance().Begin();
     }
 
-    // The local player put on the spawn point as PlayerSpawnScript does: its body, with the head
-    // and the weapon bone, taken and initialised; the scene holds a camera.
-    static LocalPlayer Spawned(GameWorld world)
+    // A player's body as its prefab would be: the head, its assistants' places and the weapon bone.
+    static GameObject PlayerBody(string name)
     {
-        new GameObject("camera").AddComponent<Camera>();
-        LocalPlayer player = world.GetLocalPlayer();
-        GameObject body = Body("player");
-        new GameObject("HeadName").transform.parent = body.transform;
+        GameObject body = Body(name);
+        foreach (string part in new string[] { "HeadName", "Position1", "Position2" })
+        {
+            new GameObject(part).transform.parent = body.transform;
+        }
         GameObject claw = new GameObject("claw");
         claw.AddComponent<SphereCollider>();
         claw.layer = PhysicsLayer.PLAYER_WEAPON;
         claw.transform.parent = body.transform;
-        player.SetObject(body);
+        return body;
+    }
+
+    // The local player put on the spawn point as PlayerSpawnScript does; the scene holds a camera.
+    static LocalPlayer Spawned(GameWorld world)
+    {
+        new GameObject("camera").AddComponent<Camera>();
+        LocalPlayer player = world.GetLocalPlayer();
+        player.SetObject(PlayerBody("player"));
         player.Init();
         return player;
     }
@@ -507,9 +527,14 @@ public class BattleTests
         world.PlayerFightConfig.PlayerSkillSettings.m_PlayerPassiveSkillSetting.m_ForceSkillSetting.m_EnergyIncreaseLevel1 = 0.5f;
         CreatureParameter.GetInstance().ChainValueScale = 2f;
         Hud();
+        Resources.RegisterPrefab("Assistant/SoldierZombie", typeof(Animator), typeof(CharacterController));
         world.FirstTimeGameLoad();
-        world.GetSerializedPlayer().mSkillPoints[(int)SkillTree.ECharacterSkillType.Skill_Force] = 1;
-        world.GetSerializedPlayer().mSkillPoints[(int)SkillTree.ECharacterSkillType.Skill_Carrion] = 1;
+        foreach (SkillTree.ECharacterSkillType skill in new[] { SkillTree.ECharacterSkillType.Skill_Force, SkillTree.ECharacterSkillType.Skill_Carrion, SkillTree.ECharacterSkillType.Skill_Command })
+        {
+            world.GetSerializedPlayer().mSkillPoints[(int)skill] = 1;
+        }
+        SerializedAssistant mine = world.GetAssistantFightingList()[0] = world.CreateSerializedAssistant(ECreatureType.SOLDIER_ZOMBIE);
+        mine.mColorTeamSkill = (int)ESkillType.TeamSkillNone;
         world.InitLocalPlayer();
         world.Begin();
         ChainManager.GetInstance().Restart();
@@ -517,6 +542,25 @@ public class BattleTests
         LocalPlayer player = Spawned(world);
         world.SetupAllCharacters();
         Assert.Equal(110, player.MaxHp);
+        Assert.Equal(105, world.GetPlayerList()[1].MaxHp);
+        // A remote player whose uploaded record holds Carrion and Command points, put on its body
+        // with its assistant as its battle starts.
+        PlayerInfo info = new PlayerInfo { serializedPlayer = new RemoteSerializedPlayer() };
+        info.serializedPlayer.mSkillPoints[(int)SkillTree.ECharacterSkillType.Skill_Carrion] = 1;
+        info.serializedPlayer.mSkillPoints[(int)SkillTree.ECharacterSkillType.Skill_Command] = 1;
+        for (int i = 0; i < info.assistants.Length; i++)
+        {
+            info.assistants[i] = new RemoteSerializedAssistant();
+        }
+        info.assistants[0].mType = (byte)ECreatureType.SOLDIER_ZOMBIE;
+        info.assistants[0].mColorTeamSkill = 200;
+        RemotePlayer remote = new RemotePlayer();
+        remote.InitWithRemoteData(info);
+        remote.SetObject(PlayerBody("remote"));
+        remote.Init();
+        remote.CreateRemoteFightingAssistant();
+        Assert.Equal(110, remote.MaxHp);
+        Assert.Equal(105, remote.GetAllUnits()[1].MaxHp);
         ChainManager.GetInstance().IncreaseValue();
         Assert.Equal(3f, ChainManager.GetInstance().ChainTime);
         HUDManager.GetInstance().End();
