@@ -183,6 +183,7 @@ public class BattleTests
         Run(1f, frame);
         Assert.True(zombie.GetLeaderDistanceSqr() < before);
 
+        // Left far behind, over the ground, it is put beside its leader at once.
         leader.SetPosition(new Vector3(120, 0, 0));
         Engine.Step();
         frame();
