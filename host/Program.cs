@@ -7,7 +7,7 @@ using UnityEngine;
 
 // The engine's part for the first scene: the scene's objects, the prefabs that the start path
 // instantiates (each a blank object with the project's components it carries), then the frames.
-static class Program
+public static class Program
 {
     static void Main(string[] args)
     {
@@ -22,20 +22,7 @@ static class Program
         }
         Application.persistentDataPath = data;
 
-        Resources.RegisterPrefab("UI/Atlas", typeof(UIAtlas));
-        Resources.RegisterPrefab("UI/Atlas_CNRef", typeof(UIAtlas));
-        Resources.RegisterPrefab("UI/Atlas_ENRef", typeof(UIAtlas));
-        ((GameObject)Resources.Load("UI/Atlas")).GetComponent<UIAtlas>().replacement = ((GameObject)Resources.Load("UI/Atlas_ENRef")).GetComponent<UIAtlas>();
-        Resources.RegisterPrefab("Game/GameConfig", typeof(CreatureParameter), typeof(FightConfig), typeof(OnlineParameters), typeof(CameraDataInfo), typeof(LevelIfoSetting));
-        Resources.RegisterPrefab("UI/AchievementPopup", typeof(UIAchievementPopup));
-        Resources.RegisterPrefab("IAP/IAP", typeof(ZombieIAP));
-        Resources.RegisterPrefab("Game/GameMain", typeof(MainScript));
-        Resources.RegisterPrefab("Loading/LoadingNetUI", typeof(UILoadingNet));
-        Resources.RegisterPrefab("IAP/MithrilRewards", typeof(MithrilRewardsScript));
-        Resources.RegisterPrefab("UI/MessageBox", typeof(UIMessageBox));
-        Resources.RegisterPrefab("UI/AndroidMessageBox", typeof(UIAndroidQuitMsgBox), typeof(UILabel), typeof(UIMsg), typeof(UIMsgBox));
-        Resources.RegisterPrefab("MinoLor/DownloadContent", typeof(DownloadContent));
-
+        RegisterPrefabs();
         new GameObject("GameLauncher").AddComponent<GameLauncher>();
         new GameObject("Logo").AddComponent<PlayLogoAnimationScript>();
 
@@ -65,6 +52,24 @@ static class Program
     }
 
     // `key NAME` holds a key for one frame; `click PATH` sends OnClick to that object as NGUI's camera does.
+    // The prefabs that the start path instantiates, each a blank object with the components it carries.
+    public static void RegisterPrefabs()
+    {
+        Resources.RegisterPrefab("UI/Atlas", typeof(UIAtlas));
+        Resources.RegisterPrefab("UI/Atlas_CNRef", typeof(UIAtlas));
+        Resources.RegisterPrefab("UI/Atlas_ENRef", typeof(UIAtlas));
+        ((GameObject)Resources.Load("UI/Atlas")).GetComponent<UIAtlas>().replacement = ((GameObject)Resources.Load("UI/Atlas_ENRef")).GetComponent<UIAtlas>();
+        Resources.RegisterPrefab("Game/GameConfig", typeof(CreatureParameter), typeof(FightConfig), typeof(OnlineParameters), typeof(CameraDataInfo), typeof(LevelIfoSetting));
+        Resources.RegisterPrefab("UI/AchievementPopup", typeof(UIAchievementPopup));
+        Resources.RegisterPrefab("IAP/IAP", typeof(ZombieIAP));
+        Resources.RegisterPrefab("Game/GameMain", typeof(MainScript));
+        Resources.RegisterPrefab("Loading/LoadingNetUI", typeof(UILoadingNet));
+        Resources.RegisterPrefab("IAP/MithrilRewards", typeof(MithrilRewardsScript));
+        Resources.RegisterPrefab("UI/MessageBox", typeof(UIMessageBox));
+        Resources.RegisterPrefab("UI/AndroidMessageBox", typeof(UIAndroidQuitMsgBox), typeof(UILabel), typeof(UIMsg), typeof(UIMsgBox));
+        Resources.RegisterPrefab("MinoLor/DownloadContent", typeof(DownloadContent));
+    }
+
     static void Apply(string command)
     {
         int space = command.IndexOf(' ');

@@ -616,17 +616,7 @@ public class BattleTests
         param.m_CreatureMoneyList = new CreatureMoney[] { new CreatureMoney() };
         param.m_CreatureMoneyList[0].m_Rows[(int)CreatureMoney.EColumn.Money_dismission] = 40;
         Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "BattleTests", Guid.NewGuid().ToString("N"));
-        Resources.RegisterPrefab("UI/Atlas", typeof(UIAtlas));
-        Resources.RegisterPrefab("UI/Atlas_ENRef", typeof(UIAtlas));
-        ((GameObject)Resources.Load("UI/Atlas")).GetComponent<UIAtlas>().replacement = ((GameObject)Resources.Load("UI/Atlas_ENRef")).GetComponent<UIAtlas>();
-        Resources.RegisterPrefab("UI/AchievementPopup", typeof(UIAchievementPopup));
-        Resources.RegisterPrefab("IAP/IAP", typeof(ZombieIAP));
-        Resources.RegisterPrefab("Game/GameMain", typeof(MainScript));
-        Resources.RegisterPrefab("Loading/LoadingNetUI", typeof(UILoadingNet));
-        Resources.RegisterPrefab("UI/MessageBox", typeof(UIMessageBox));
-        Resources.RegisterPrefab("UI/AndroidMessageBox", typeof(UIAndroidQuitMsgBox), typeof(UILabel), typeof(UIMsg), typeof(UIMsgBox));
-        Resources.RegisterPrefab("MinoLor/DownloadContent", typeof(DownloadContent));
-        new GameObject("GameLauncher").AddComponent<GameLauncher>();
+        FirstScene.StartLauncher();
         Assert.Equal(300, world.WorldEconomic.TotalCoin);
         Assert.Equal(Global.MAX_ASSISTANT_NUM, world.GetAssistantFightingList().Count);
         Assert.False(world.GetAssistantFighting(0).IsValid());

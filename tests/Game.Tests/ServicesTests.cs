@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -14,25 +13,12 @@ public class ServicesTests
         return Path.Combine(Path.GetTempPath(), "ServicesTests", Guid.NewGuid().ToString("N"));
     }
 
-    // A run of the app as the host starts it: the first scene's launcher and the prefabs its start
-    // instantiates. The launcher's and SceneConfig's once-per-process state is cleared, as a new run has it.
+    // A run of the app as the host starts it, on a device (save folder) of its own.
     static void StartApp(string device)
     {
         Engine.Reset();
         Application.persistentDataPath = device;
-        typeof(GameLauncher).GetField("isInit", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-        typeof(SceneConfig).GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        Resources.RegisterPrefab("UI/Atlas", typeof(UIAtlas));
-        Resources.RegisterPrefab("Game/GameConfig", typeof(CreatureParameter), typeof(FightConfig), typeof(OnlineParameters), typeof(CameraDataInfo), typeof(LevelIfoSetting));
-        Resources.RegisterPrefab("UI/AchievementPopup", typeof(UIAchievementPopup));
-        Resources.RegisterPrefab("IAP/IAP", typeof(ZombieIAP));
-        Resources.RegisterPrefab("Game/GameMain", typeof(MainScript));
-        Resources.RegisterPrefab("Loading/LoadingNetUI", typeof(UILoadingNet));
-        Resources.RegisterPrefab("IAP/MithrilRewards", typeof(MithrilRewardsScript));
-        Resources.RegisterPrefab("UI/MessageBox", typeof(UIMessageBox));
-        Resources.RegisterPrefab("UI/AndroidMessageBox", typeof(UILabel), typeof(UIMsg), typeof(UIMsgBox));
-        Resources.RegisterPrefab("MinoLor/DownloadContent", typeof(DownloadContent));
-        new GameObject("GameLauncher").AddComponent<GameLauncher>();
+        FirstScene.StartLauncher();
         Engine.Step();
     }
 
