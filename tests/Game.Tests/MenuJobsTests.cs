@@ -114,7 +114,7 @@ public class MenuJobsTests
         int mithril = world.WorldEconomic.TotalMithril;
 
         Click(online);
-        Assert.Equal("LOC_UNLOCK_MP_TITLE", UIMsgBox.instance.m_Msg.m_Information.text);
+        Assert.Equal(LocalizationManager.GetInstance().GetString("LOC_UNLOCK_MP_TITLE"), UIMsgBox.instance.m_Msg.m_Information.text);
         Assert.False(GameApp.GetInstance().GetGlobalState().UnlockLevel);
         Assert.Null(GameApp.GetInstance().GetNetworkManager());
 
