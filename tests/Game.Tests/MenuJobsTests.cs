@@ -11,26 +11,50 @@ public class MenuJobsTests
     static GameWorld NewProfile()
     {
         Engine.Reset();
+        Application.LoadLevel("MultiScenes");
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "MenuJobsTests", Guid.NewGuid().ToString("N"));
-        GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
-        config.AddComponent<CreatureParameter>();
+        GameObject config = Kept(GameWorld.CONFIG_OBJECT);
+        CreatureParameter param = config.AddComponent<CreatureParameter>();
+        param.m_Experiences = new Experience[CreatureParameter.MAX_LEVEL];
+        for (int i = 0; i < param.m_Experiences.Length; i++)
+        {
+            param.m_Experiences[i] = new Experience();
+            param.m_Experiences[i].m_ExperienceColumn[1] = i * 100;
+        }
         config.AddComponent<FightConfig>();
-        new GameObject("GameAudio").AddComponent<AudioManager>();
+        config.AddComponent<OnlineParameters>();
+        config.AddComponent<LevelIfoSetting>().EnemyTypesSet = new EnemyTypesSet[] { new EnemyTypesSet { MinLevel = 1, MaxLevel = 25 } };
+        Resources.RegisterPrefab("UI/AchievementPopup", typeof(UIAchievementPopup));
+        Resources.RegisterPrefab("IAP/IAP", typeof(ZombieIAP));
+        Kept("GameAudio").AddComponent<AudioManager>();
         SaveManager.sInit();
         GameApp.GetInstance().Init();
         GameWorld.GetInstance().Init();
         GameWorld.GetInstance().FirstTimeGameLoad();
         GameWorld.GetInstance().InitLocalPlayer();
-        GameObject box = new GameObject("AndroidMessageBox");
+        HUDManager.GetInstance().Init();
+        GameScene.GetInstance().Init();
+        GameObject box = Kept("AndroidMessageBox");
         box.AddComponent<UILabel>();
         box.AddComponent<UIMsg>();
         box.AddComponent<UIMsgBox>();
-        GameObject messageBox = Inactive("MessageBox");
+        GameObject messageBox = Kept("MessageBox");
+        messageBox.SetActive(false);
         UIMessageBox manage = messageBox.AddComponent<UIMessageBox>();
-        Parts(manage.PopWarningManage = Inactive("PopWarning").AddComponent<PopWarningManage>()).gameObject.SetActive(true);
+        manage.PopWarningManage = Inactive("PopWarning").AddComponent<PopWarningManage>();
+        manage.PopWarningManage.transform.parent = messageBox.transform;
+        Parts(manage.PopWarningManage).gameObject.SetActive(true);
         Parts(manage);
         messageBox.SetActive(true);
         return GameWorld.GetInstance();
+    }
+
+    // An object of the start scene, kept through the levels.
+    static GameObject Kept(string name)
+    {
+        GameObject go = new GameObject(name);
+        UnityEngine.Object.DontDestroyOnLoad(go);
+        return go;
     }
 
     static GameObject Inactive(string name)
@@ -41,19 +65,23 @@ public class MenuJobsTests
     }
 
     // Each object, transform or component that a page script is given and does not hold yet,
-    // blank, as the page's prefab would hold it.
+    // blank, under the script's object as the page's prefab would hold it.
     static T Parts<T>(T script) where T : Component
     {
         foreach (FieldInfo f in script.GetType().GetFields())
         {
             if (f.GetValue(script) as UnityEngine.Object != null || f.IsStatic)
                 continue;
+            GameObject part = new GameObject(f.Name);
+            part.transform.parent = script.transform;
             if (f.FieldType == typeof(GameObject))
-                f.SetValue(script, new GameObject(f.Name));
+                f.SetValue(script, part);
             else if (f.FieldType == typeof(Transform))
-                f.SetValue(script, new GameObject(f.Name).transform);
+                f.SetValue(script, part.transform);
             else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
-                f.SetValue(script, new GameObject(f.Name).AddComponent(f.FieldType));
+                f.SetValue(script, part.AddComponent(f.FieldType));
+            else
+                UnityEngine.Object.DestroyImmediate(part);
         }
         return script;
     }
@@ -61,6 +89,149 @@ public class MenuJobsTests
     static void Click(GameObject button)
     {
         button.SendMessage("OnClick");
+    }
+
+
+    // A story level as its scene holds it (scene-parts.md), begun by its spawn point: the game
+    // logic, the battle HUD, the camera, the level's settings and events (an empty first wave
+    // that leads to END when win is set).
+    static GameWorld Level(bool win)
+    {
+        GameWorld world = NewProfile();
+        Kept("GameLauncher");
+        // One state machine a process, as one start makes it.
+        typeof(GameStateController).GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        Kept("GameLogic").AddComponent<GameLogic>();
+        Application.LoadLevel("Level1-2");
+        GameObject hud = Inactive("HUD");
+        hud.AddComponent<UIRoot>();
+        InGameHUD parts = hud.AddComponent<InGameHUD>();
+        parts.PlayerWinPopup = Parts(Inactive("WinPopup").AddComponent<PopupWin>());
+        parts.PlayerWinPopup.resultManage = Inactive("Result");
+        Parts(parts.PlayerWinPopup.resultManage.AddComponent<ResultManage>());
+        Parts(parts);
+        Parts(parts.mComboManage);
+        parts.BuffIcon.AddComponent<UILabel>();
+        parts.MoveStick.AddComponent<MoveStick>();
+        // The bomb icon sits under a parent of its own, which the player hides.
+        parts.BombIcon.transform.parent = new GameObject("Bomb").transform;
+        parts.BombIcon.transform.parent.parent = hud.transform;
+        Parts(parts.PlayerSkillButton.AddComponent<UIButtonSkill>());
+        parts.AssistantPortrait = new GameObject[] { new GameObject("a1"), new GameObject("a2") };
+        foreach (GameObject portrait in new GameObject[] { parts.PlayerPortrait, parts.AssistantPortrait[0], parts.AssistantPortrait[1] })
+            portrait.AddComponent<UIDangerous>().tweenScale = portrait.AddComponent<TweenScale>();
+        Parts(parts.RestartPopup).gameObject.SetActive(false);
+        Parts(parts.PlayerDeadPopup);
+        hud.SetActive(true);
+        GameObject camera = new GameObject("Main Camera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        camera.AddComponent<CharacterController>();
+        camera.transform.position = new Vector3(0, 20, -20);
+        camera.transform.LookAt(Vector3.zero);
+        new GameObject("LevelSetting").AddComponent<LevelSetting>();
+        GameObject events = new GameObject("EventParams");
+        events.tag = "EventParams";
+        EventParameter parameter = events.AddComponent<EventParameter>();
+        parameter.m_BlockParams = new System.Collections.Generic.List<BlockParam>();
+        parameter.m_WaveParams = new System.Collections.Generic.List<WaveParam>();
+        if (win)
+        {
+            parameter.m_WaveParams.Add(new WaveParam { ID = "wave1", MoveTo = new System.Collections.Generic.List<string> { "END" },
+                m_WaveParam = new System.Collections.Generic.List<WaveInfoParam>(), m_OnTrigger = new EnemySpawnTrigger(), m_OffTrigger = new EnemySpawnTrigger() });
+        }
+        Resources.RegisterPrefab("Character/Player_new", typeof(Animator), typeof(CharacterController));
+        Transform player = ((GameObject)Resources.Load("Character/Player_new")).transform;
+        new GameObject("HeadName").transform.parent = player;
+        new GameObject("chr_shadow_1.2").transform.parent = player;
+        GameObject claw = new GameObject("claw");
+        claw.AddComponent<SphereCollider>();
+        claw.layer = PhysicsLayer.PLAYER_WEAPON;
+        claw.transform.parent = player;
+        new GameObject("PlayerSpawn").AddComponent<PlayerSpawnScript>();
+        Engine.Step();
+        return world;
+    }
+
+    [Fact]
+    public void PauseMenuContinuesRestartsAndQuitsToTheLevels()
+    {
+        GameWorld world = Level(false);
+        InGameHUD hud = InGameHUD.GetInstance();
+        hud.PauseButton.AddComponent<UIButtonSkill>().ButtonType = ESkillButtonType.PAUSE;
+        UIPauseMenu menu = Parts(Inactive("PauseMenu").AddComponent<UIPauseMenu>());
+        PopWarningManage warning = UIMessageBox.GetInstance().PopWarningManage;
+
+        Click(hud.PauseButton);
+        menu.gameObject.SetActive(true);
+        Assert.Equal(0f, Time.timeScale);
+        Click(menu.continueButton);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(menu.gameObject.activeSelf);
+
+        menu.gameObject.SetActive(true);
+        Click(menu.restartButton);
+        Click(warning.YESButton);
+        Assert.True(GameLogic.isPause);
+        for (int i = 0; i < 60; i++)
+            Engine.Step();
+        Assert.False(GameLogic.isPause);
+
+        menu.gameObject.SetActive(true);
+        Click(menu.quitButton);
+        Click(warning.YESButton);
+        Assert.Equal(PageMessage.PageMulti_SinglePlayerMode, GameStateController.sGetInstance().NextSwitchPage);
+        Engine.Step();
+        Assert.Equal("Loading", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void WonLevelIsSavedAndTheSettlePageShowsThePlayersGains()
+    {
+        GameWorld world = Level(true);
+        // Gains of the level: 250 experience.
+        LocalPlayer.GetInstance().Experience = 250;
+        PopupWin win = InGameHUD.GetInstance().PlayerWinPopup;
+        for (int i = 0; i < 100 && !win.WinSprite.activeSelf; i++)
+            Engine.Step();
+        Assert.True(win.WinSprite.activeSelf);
+        Assert.False(win.resultManage.activeSelf);
+        for (int i = 0; i < 200 && !win.resultManage.activeSelf; i++)
+            Engine.Step();
+        Assert.True(GameLogic.isPause);
+        // The next level is open, and saved so.
+        Assert.True(GameLevel.GetInstance().LevelSet[2]);
+        GameLevel.GetInstance().LevelSet[2] = false;
+        Assert.True(SaveManager.GetInstance().LoadGame());
+        Assert.True(GameLevel.GetInstance().LevelSet[2]);
+
+        Click(win.resultManage.GetComponent<ResultManage>().ContinueButton);
+        Engine.Step();
+        Assert.Equal("Loading", Application.loadedLevelName);
+        Application.LoadLevel("MultiScenes");
+        PageSwitch pages = MultiScenes();
+        SettlementRole role = Parts(pages.SettlePage.gameObject.AddComponent<SettlementRole>());
+        role.Level.gameObject.AddComponent<TweenScale>();
+        pages.gameObject.SetActive(true);
+        Engine.Step();
+        Engine.Step();
+        Assert.True(pages.SettlePage.gameObject.activeSelf);
+        Assert.Equal("1", role.Level.text);
+        for (int i = 0; i < 200; i++)
+            Engine.Step();
+        Assert.Equal("3", role.Level.text);
+        Assert.True(role.LevelAddIndicate.activeSelf);
+    }
+
+    // The menu scene's page switch with blank pages; the test adds what its page shows.
+    static PageSwitch MultiScenes()
+    {
+        GameObject go = Inactive("PageSwitch");
+        PageSwitch pages = go.AddComponent<PageSwitch>();
+        pages.TeamPage = Inactive("Team").AddComponent<TeamSwitchManage>();
+        pages.UpgradePage = Inactive("Upgrade").AddComponent<UpgradeSwitchManage>();
+        pages.SettlePage = Inactive("Settle").AddComponent<SwitchMange>();
+        return pages;
     }
 
     [Fact]
