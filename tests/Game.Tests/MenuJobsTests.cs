@@ -235,6 +235,38 @@ public class MenuJobsTests
     }
 
     [Fact]
+    public void TutorialStepsOnOnceTheSpawnersSoldiersAreBeaten()
+    {
+        TutorialManager.me = new TutorialManager();
+        Level(false);
+        CreatureParameter param = CreatureParameter.GetInstance();
+        param.mCreatureParams = new CreatureParam[(int)ECreatureType.SOLDIER_ENEMY + 1];
+        for (int i = 0; i < param.mCreatureParams.Length; i++)
+        {
+            param.mCreatureParams[i] = new CreatureParam { mParams = new float[(int)EParamName.PARAM_NUM] };
+            param.mCreatureParams[i].mParams[(int)EParamName.HP] = 100;
+        }
+        Resources.RegisterPrefab("Enemy/Soldier", typeof(Animator), typeof(CharacterController));
+        GameObject go = Inactive("TutorialSpawner");
+        TutorialEnemySpawner spawner = go.AddComponent<TutorialEnemySpawner>();
+        spawner.mSpawnPoint = go.AddComponent<EnemySpawnPoint>();
+        go.SetActive(true);
+
+        spawner.SpawnASoldier(1);
+        for (int i = 0; i < 30; i++)
+            Engine.Step();
+        Assert.Single(GameScene.GetInstance().GetEnemies());
+        foreach (Enemy enemy in GameScene.GetInstance().GetEnemies().Values)
+            enemy.Deactivate();
+        for (int i = 0; i < 20; i++)
+            Engine.Step();
+        Assert.Equal(ETutorialIndex_v37.EChooseLevel, TutorialManager.GetInstance().GetCurrentIndex());
+        for (int i = 0; i < 20; i++)
+            Engine.Step();
+        Assert.Equal(ETutorialIndex_v37.EClickStartButton, TutorialManager.GetInstance().GetCurrentIndex());
+    }
+
+    [Fact]
     public void OptionButtonsSetSoundAndAimAndTheIdLabelShowsTheDeviceId()
     {
         GameWorld world = NewProfile();
