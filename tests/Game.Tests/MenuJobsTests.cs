@@ -32,6 +32,8 @@ public class MenuJobsTests
         GameWorld.GetInstance().Init();
         GameWorld.GetInstance().FirstTimeGameLoad();
         GameWorld.GetInstance().InitLocalPlayer();
+        UIAchievementPopup popup = Parts(((GameObject)Resources.Load("UI/AchievementPopup")).GetComponent<UIAchievementPopup>());
+        popup.AchievementLabel.font = popup.AchievementLabel.gameObject.AddComponent<UIFont>();
         HUDManager.GetInstance().Init();
         GameScene.GetInstance().Init();
         GameObject box = Kept("AndroidMessageBox");
@@ -252,10 +254,11 @@ public class MenuJobsTests
         spawner.mSpawnPoint = go.AddComponent<EnemySpawnPoint>();
         go.SetActive(true);
 
+        int before = GameScene.GetInstance().GetEnemies().Count;
         spawner.SpawnASoldier(1);
         for (int i = 0; i < 30; i++)
             Engine.Step();
-        Assert.Single(GameScene.GetInstance().GetEnemies());
+        Assert.Equal(before + 1, GameScene.GetInstance().GetEnemies().Count);
         foreach (Enemy enemy in GameScene.GetInstance().GetEnemies().Values)
             enemy.Deactivate();
         for (int i = 0; i < 20; i++)
