@@ -4,9 +4,9 @@ public class EquipmentUpgrade
 {
     public static void Upgrade(EquipSaveData equip)
     {
-        // Stars rise only while they are 5 or less, so this stops at 6. The cost always comes from
-        // cost[0] of the level 1, 0 star property.
-        if (equip.stars <= 5)
+        // Stars rise up to STARS_MAX (the star tables hold one entry per star). The cost always
+        // comes from cost[0] of the level 1, 0 star property.
+        if (equip.stars < EqStarsProperty.STARS_MAX)
         {
             ++equip.stars;
             //扣掉生成下一个武器所需要的觉醒石。

@@ -15,6 +15,15 @@ public class MenuJobsTests
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "MenuJobsTests", Guid.NewGuid().ToString("N"));
         GameObject config = Kept(GameWorld.CONFIG_OBJECT);
         CreatureParameter param = config.AddComponent<CreatureParameter>();
+        param.mCreatureParams = new CreatureParam[(int)ECreatureType.SURVIVAL_ARCHMAGE + 1];
+        for (int i = 0; i < param.mCreatureParams.Length; i++)
+        {
+            param.mCreatureParams[i] = new CreatureParam { mParams = new float[(int)EParamName.PARAM_NUM] };
+            param.mCreatureParams[i].mParams[(int)EParamName.HP] = 100;
+        }
+        param.m_ImprovementList = new LoyaltyImprovement[(int)LoyaltyImprovement.ERow.Improve_Num];
+        for (int i = 0; i < param.m_ImprovementList.Length; i++)
+            param.m_ImprovementList[i] = new LoyaltyImprovement();
         param.m_Experiences = new Experience[CreatureParameter.MAX_LEVEL];
         for (int i = 0; i < param.m_Experiences.Length; i++)
         {
@@ -36,6 +45,9 @@ public class MenuJobsTests
         popup.AchievementLabel.font = popup.AchievementLabel.gameObject.AddComponent<UIFont>();
         HUDManager.GetInstance().Init();
         GameScene.GetInstance().Init();
+        // One state machine a process, as one start makes it.
+        typeof(GameStateController).GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        Kept("GameLogic").AddComponent<GameLogic>();
         GameObject box = Kept("AndroidMessageBox");
         box.AddComponent<UILabel>();
         box.AddComponent<UIMsg>();
@@ -67,13 +79,19 @@ public class MenuJobsTests
     }
 
     // Each object, transform or component that a page script is given and does not hold yet,
-    // blank, under the script's object as the page's prefab would hold it.
-    static T Parts<T>(T script) where T : Component
+    // blank, under the script's object as the page's prefab would hold it; the project's own
+    // parts get theirs too before they wake.
+    static T Parts<T>(T script, int depth = 0) where T : Component
     {
         foreach (FieldInfo f in script.GetType().GetFields())
         {
-            if (f.GetValue(script) as UnityEngine.Object != null || f.IsStatic)
+            if (f.GetValue(script) != null || f.IsStatic || f.IsDefined(typeof(NonSerializedAttribute), false))
                 continue;
+            if (f.FieldType.IsArray && typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType.GetElementType()))
+            {
+                f.SetValue(script, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                continue;
+            }
             GameObject part = new GameObject(f.Name);
             part.transform.parent = script.transform;
             if (f.FieldType == typeof(GameObject))
@@ -81,11 +99,27 @@ public class MenuJobsTests
             else if (f.FieldType == typeof(Transform))
                 f.SetValue(script, part.transform);
             else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
+            {
+                bool own = f.FieldType.Assembly == typeof(GameWorld).Assembly && depth < 2;
+                part.SetActive(!own);
                 f.SetValue(script, part.AddComponent(f.FieldType));
+                if (own)
+                {
+                    Parts((Component)f.GetValue(script), depth + 1);
+                    part.SetActive(true);
+                }
+            }
             else
                 UnityEngine.Object.DestroyImmediate(part);
         }
         return script;
+    }
+
+    static T Under<T>(Component parent, string name) where T : Component
+    {
+        GameObject go = new GameObject(name);
+        go.transform.parent = parent.transform;
+        return go.AddComponent<T>();
     }
 
     static void Click(GameObject button)
@@ -101,9 +135,6 @@ public class MenuJobsTests
     {
         GameWorld world = NewProfile();
         Kept("GameLauncher");
-        // One state machine a process, as one start makes it.
-        typeof(GameStateController).GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        Kept("GameLogic").AddComponent<GameLogic>();
         Application.LoadLevel("Level1-2");
         GameObject hud = Inactive("HUD");
         hud.AddComponent<UIRoot>();
@@ -241,13 +272,6 @@ public class MenuJobsTests
     {
         TutorialManager.me = new TutorialManager();
         Level(false);
-        CreatureParameter param = CreatureParameter.GetInstance();
-        param.mCreatureParams = new CreatureParam[(int)ECreatureType.SOLDIER_ENEMY + 1];
-        for (int i = 0; i < param.mCreatureParams.Length; i++)
-        {
-            param.mCreatureParams[i] = new CreatureParam { mParams = new float[(int)EParamName.PARAM_NUM] };
-            param.mCreatureParams[i].mParams[(int)EParamName.HP] = 100;
-        }
         Resources.RegisterPrefab("Enemy/Soldier", typeof(Animator), typeof(CharacterController));
         GameObject go = Inactive("TutorialSpawner");
         TutorialEnemySpawner spawner = go.AddComponent<TutorialEnemySpawner>();
@@ -267,6 +291,94 @@ public class MenuJobsTests
         for (int i = 0; i < 20; i++)
             Engine.Step();
         Assert.Equal(ETutorialIndex_v37.EClickStartButton, TutorialManager.GetInstance().GetCurrentIndex());
+    }
+
+    [Fact]
+    public void EquipmentPageEquipsAWeaponUpgradesItsStarsForOreAndSellsOne()
+    {
+        GameWorld world = NewProfile();
+        EqStarsProperty stars = new EqStarsProperty();
+        stars.cost[0] = 10;
+        stars.sell[0] = 7;
+        CreatureParameter.GetInstance().EquipmentSet = new EqProperty[] {
+            new EqProperty(EqType.SWORD_LV1) { starsModify = stars, eqStructList = new EqClass[0] },
+            new EqProperty(EqType.SWORD_LV2) { starsModify = stars, eqStructList = new EqClass[0] } };
+        SerializedAssistant companion = world.CreateSerializedAssistant(ECreatureType.SOLDIER_ZOMBIE);
+        world.GetAssistantFightingList()[0] = companion;
+        EquipSaveData sword = new EquipSaveData(EqType.SWORD_LV2, 1) { stars = 4 };
+        GoodBuy.DepotEquipList.Clear();
+        GoodBuy.DepotEquipList.Add(sword);
+        world.WorldEconomic.SetOre(25);
+
+        PageSwitch pages = MultiScenes();
+        UpgradeSwitchManage page = Parts(pages.UpgradePage);
+        pages.BackGround = Parts(Under<SwitchMange>(pages, "BackGround"));
+        pages.AssistantQueue = Under<AssistantQueueSwitchManage>(pages, "Queue");
+        pages.AssistantQueue.gameObject.SetActive(false);
+        pages.TeamCompare = Parts(Under<TeamCompare>(pages, "Compare"));
+        pages.TeamCompare.SellButton.AddComponent<UILabel>();
+        pages.BuffButton = new GameObject("Buff");
+        PageSwitch.ShareObjects share = pages.TeamUpgradeShare;
+        share.AssistantQueueItem = new GameObject("QueueItem");
+        share.AssistantShow = new GameObject("Show");
+        share.SlotLabel = new GameObject("Slots");
+        share.mGridManage = Parts(Under<GridManage>(pages.AssistantQueue, "Grid"));
+        share.mGridManage.ItemPrefab = Inactive("Card");
+        Parts(share.mGridManage.ItemPrefab.AddComponent<RoleItemManage>());
+        UIUpgrade upgrade = Parts(Under<UIUpgrade>(page, "UIUpgrade"));
+        upgrade.DecorateCheckBox.isChecked = upgrade.HatCheckBox.isChecked = false;
+        upgrade.weaponSlot.mEqSlotType = EqSlotType.EqSlotWeapon;
+        upgrade.weaponSlot.gameObject.AddComponent<BoxCollider>();
+        EquipmentListManage list = upgrade.itemContainer.AddComponent<EquipmentListManage>();
+        // The rows are the list's only children; its other parts sit beside it.
+        list.mUIGrid = list.gameObject.AddComponent<UIGrid>();
+        list.mUIPanel = Under<UIPanel>(upgrade, "Panel");
+        list.mSlotEquipment = Parts(Under<SlotEquipment>(upgrade, "Detail"));
+        EquipPropertyShow detail = list.mSlotEquipment.mEquipPropertyShow;
+        detail.SellButton.AddComponent<UILabel>();
+        detail.Stars = new GameObject[EqStarsProperty.STARS_MAX];
+        for (int i = 0; i < detail.Stars.Length; i++)
+            detail.Stars[i] = new GameObject("Star" + i);
+        list.SellBuuton = Under<Transform>(upgrade, "Sell").gameObject;
+        list.UpgradeButton = Under<Transform>(upgrade, "Upgrade").gameObject;
+        list.mUIUpgrade = upgrade;
+        upgrade.weaponSlot.SlotEquipment = list.mSlotEquipment;
+        list.Item = Inactive("Row");
+        ZombieDragDropItem row = Parts(list.Item.AddComponent<ZombieDragDropItem>());
+        row.GoodsItemManage = list.Item.AddComponent<EquipmentGoodsItem>();
+        row.GoodsItemManage.SlotEquipment = list.mSlotEquipment;
+        Parts(row.GoodsItemManage);
+        row.draggablePanel = null;
+        Parts(Under<EquipmentCursor>(pages, "Cursor"));
+        pages.gameObject.SetActive(true);
+        Engine.Step();
+
+        // The page opens on the depot's weapons with the first companion of the team chosen.
+        pages.HandleMessage(PageMessage.PageEquip, null);
+        Assert.Same(companion, RoleBase.HighlightRoleItemManage.mRole);
+        GameObject item = upgrade.itemContainer.transform.GetChild(0).gameObject;
+        // The sword is dragged from the list onto the companion's weapon slot.
+        UICamera.Notify(item, "OnPress", true);
+        Input.mousePosition = new Vector3(40, 0, 0);
+        UICamera.Notify(item, "OnDrag", new Vector2(40, 0));
+        UICamera.lastHit = new RaycastHit(upgrade.weaponSlot.collider, upgrade.weaponSlot.transform.position);
+        UICamera.Notify(item, "OnPress", false);
+        Assert.Same(sword, companion.mEquipments.mWeapon);
+
+        // Its star is raised for 10 ore, up to five stars.
+        upgrade.weaponSlot.OnClick();
+        page.gameObject.SendMessage("Upgrade");
+        page.gameObject.SendMessage("Upgrade");
+        Assert.Equal(5, sword.stars);
+        Assert.Equal(15, world.WorldEconomic.TotalOre);
+
+        // The companion's former sword, back in the list, is sold for 7 ore.
+        UICamera.Notify(item, "OnPress", true);
+        UICamera.Notify(item, "OnPress", false);
+        list.gameObject.SendMessage("DisassembleMessage");
+        Click(UIMessageBox.GetInstance().PopWarningManage.YESButton);
+        Assert.Equal(22, world.WorldEconomic.TotalOre);
+        Assert.Empty(GoodBuy.DepotEquipList);
     }
 
     [Fact]
