@@ -189,7 +189,7 @@ public class MenuJobsTests
     [Fact]
     public void PauseMenuContinuesRestartsAndQuitsToTheLevels()
     {
-        GameWorld world = Level(false);
+        Level(false);
         InGameHUD hud = InGameHUD.GetInstance();
         hud.PauseButton.AddComponent<UIButtonSkill>().ButtonType = ESkillButtonType.PAUSE;
         UIPauseMenu menu = Parts(Inactive("PauseMenu").AddComponent<UIPauseMenu>());
@@ -264,6 +264,7 @@ public class MenuJobsTests
         pages.TeamPage = Inactive("Team").AddComponent<TeamSwitchManage>();
         pages.UpgradePage = Inactive("Upgrade").AddComponent<UpgradeSwitchManage>();
         pages.SettlePage = Inactive("Settle").AddComponent<SwitchMange>();
+        pages.BackGround = Parts(Under<SwitchMange>(pages, "BackGround"));
         return pages;
     }
 
@@ -312,7 +313,6 @@ public class MenuJobsTests
 
         PageSwitch pages = MultiScenes();
         UpgradeSwitchManage page = Parts(pages.UpgradePage);
-        pages.BackGround = Parts(Under<SwitchMange>(pages, "BackGround"));
         pages.AssistantQueue = Under<AssistantQueueSwitchManage>(pages, "Queue");
         pages.AssistantQueue.gameObject.SetActive(false);
         pages.TeamCompare = Parts(Under<TeamCompare>(pages, "Compare"));
@@ -391,8 +391,6 @@ public class MenuJobsTests
         menu.OptionManage = Parts(page.AddComponent<OptionManage>());
         Parts(menu).AchievermentGrid.AddComponent<UIGrid>();
         Parts(menu.ItemPrefab.AddComponent<AchievermentItemManage>());
-        foreach (OptionButtonChild button in new OptionButtonChild[] { menu.OptionManage.SoundOn, menu.OptionManage.SoundOff, menu.OptionManage.CombomOn, menu.OptionManage.CombomOff })
-            Parts(button);
         page.SetActive(true);
         UILabel id = new GameObject("ID").AddComponent<UILabel>();
         id.gameObject.AddComponent<UIUUID>();
@@ -450,16 +448,16 @@ public class MenuJobsTests
         GameWorld world = NewProfile();
         world.GetSerializedPlayer().mTotalPointNum = 2;
         world.InitLocalPlayer();
-        GameObject page = Inactive("Skill");
-        SkillTreeManage tree = page.AddComponent<SkillTreeManage>();
+        PageSwitch pages = MultiScenes();
+        pages.SkillPage = Parts(Under<SkillSwitchManage>(pages, "Skill"));
         SkillPopup popup = Parts(Inactive("Popup").AddComponent<SkillPopup>());
-        ButtonHighLight upgrade = Parts(popup.upgradeButton.AddComponent<ButtonHighLight>());
-        UISkillButtonScript command = SkillButton(page, SkillTree.ECharacterSkillType.Skill_Command, popup);
-        UISkillButtonScript spray = SkillButton(page, SkillTree.ECharacterSkillType.Skill_Spray, popup);
+        Parts(popup.upgradeButton.AddComponent<ButtonHighLight>());
+        UISkillButtonScript command = SkillButton(pages.SkillPage.skillTreeManage, SkillTree.ECharacterSkillType.Skill_Command, popup);
+        UISkillButtonScript spray = SkillButton(pages.SkillPage.skillTreeManage, SkillTree.ECharacterSkillType.Skill_Spray, popup);
         UILabel total = new GameObject("Total").AddComponent<UILabel>();
         total.gameObject.AddComponent<UITotalSkillPoint>();
-        page.SetActive(true);
-        tree.Refresh();
+        pages.gameObject.SetActive(true);
+        pages.HandleMessage(PageMessage.PageSkill, null);
         Assert.True(spray.LockMask.activeSelf);
 
         Click(command.gameObject);
@@ -471,11 +469,9 @@ public class MenuJobsTests
         Assert.Equal(1, world.GetSerializedPlayer().mTotalPointNum);
     }
 
-    static UISkillButtonScript SkillButton(GameObject page, SkillTree.ECharacterSkillType type, SkillPopup popup)
+    static UISkillButtonScript SkillButton(SkillTreeManage tree, SkillTree.ECharacterSkillType type, SkillPopup popup)
     {
-        GameObject go = new GameObject(type.ToString());
-        go.transform.parent = page.transform;
-        UISkillButtonScript button = go.AddComponent<UISkillButtonScript>();
+        UISkillButtonScript button = Under<UISkillButtonScript>(tree, type.ToString());
         button.m_SkillType = type;
         button.Popup = popup;
         Parts(button);
