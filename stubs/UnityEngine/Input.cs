@@ -25,6 +25,7 @@ namespace UnityEngine
 		public static int touchCount { get { return sTouches.Length; } }
 
 		public static void PressKey(KeyCode key) { sDown.Add(key); }
+		public static void SetTouches(params Touch[] touches) { sTouches = touches; }
 
 		internal static void EndFrame()
 		{

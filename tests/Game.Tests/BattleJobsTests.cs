@@ -1,0 +1,194 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class BattleJobsTests : IDisposable
+{
+    // The game state controller is made once a process, by the first GameLogic (or a test); each
+    // level here starts, and leaves, the process as a fresh start has it.
+    static void FreshStart()
+    {
+        typeof(GameStateController).GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        Engine.Reset();
+    }
+
+    public void Dispose()
+    {
+        FreshStart();
+    }
+
+    // As the engine loads a component: every serialized field of a class type gets an object of
+    // its defaults, every array is empty.
+    static T Serialized<T>(T obj, int depth)
+    {
+        foreach (FieldInfo f in obj.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            Type t = f.FieldType;
+            if (f.GetValue(obj) != null || t == typeof(string) || typeof(UnityEngine.Object).IsAssignableFrom(t) || depth > 4)
+                continue;
+            if (t.IsArray)
+                f.SetValue(obj, Array.CreateInstance(t.GetElementType(), 0));
+            else if (t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null)
+                f.SetValue(obj, Serialized(Activator.CreateInstance(t), depth + 1));
+        }
+        return obj;
+    }
+
+    // Each object, transform or component a HUD script is given, blank.
+    static void Parts(Component script)
+    {
+        foreach (FieldInfo f in script.GetType().GetFields())
+        {
+            if (f.FieldType == typeof(GameObject))
+                f.SetValue(script, new GameObject(f.Name));
+            else if (f.FieldType == typeof(Transform))
+                f.SetValue(script, new GameObject(f.Name).transform);
+            else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
+                f.SetValue(script, new GameObject(f.Name).AddComponent(f.FieldType));
+        }
+    }
+
+    static GameObject Body(string name)
+    {
+        GameObject go = new GameObject(name);
+        go.AddComponent<Animator>();
+        go.AddComponent<CharacterController>();
+        return go;
+    }
+
+    static Enemy Spawn(ECreatureType type, Vector3 position)
+    {
+        return GameWorld.GetInstance().CreateCreatureWithGameObject(position, Quaternion.identity, type, Body(type.ToString())) as Enemy;
+    }
+
+    static void Run(float seconds)
+    {
+        for (float end = Time.time + seconds; Time.time < end; )
+        {
+            Engine.Step();
+        }
+    }
+
+    // A story level as the scene holds it: the configuration, the camera, the HUD, GameLogic in
+    // its battle state and the local player in place; Engine.Step runs the battle.
+    static LocalPlayer Level()
+    {
+        FreshStart();
+        Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "BattleJobsTests");
+        GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
+        CreatureParameter param = Serialized(config.AddComponent<CreatureParameter>(), 0);
+        param.mCreatureParams = new CreatureParam[(int)ECreatureType.SURVIVAL_ARCHMAGE + 1];
+        for (int i = 0; i < param.mCreatureParams.Length; i++)
+        {
+            float[] p = new float[(int)EParamName.PARAM_NUM];
+            p[(int)EParamName.HP] = 100;
+            p[(int)EParamName.ATTACK] = 10;
+            p[(int)EParamName.ATTACK_SPEED] = 10;
+            p[(int)EParamName.MOVE_SPEED] = 5;
+            p[(int)EParamName.ATTACK_RANGE] = 20;
+            p[(int)EParamName.DETECT_RANGE] = 30;
+            param.mCreatureParams[i] = new CreatureParam { mParams = p };
+        }
+        param.m_Experiences = new Experience[CreatureParameter.MAX_LEVEL];
+        for (int i = 0; i < param.m_Experiences.Length; i++)
+        {
+            param.m_Experiences[i] = new Experience();
+        }
+        param.ComboConfig.ComboSlotIncreaseEveryHit = 1;
+        param.ComboConfig.ComboSlotMax = 3;
+        FightConfig fight = Serialized(config.AddComponent<FightConfig>(), 0);
+        fight.HP = 100;
+        fight.MoveSpeed = 6;
+        fight.AutoTargetAngle = 90;
+        fight.AutoTargetRadius = 5;
+        Serialized(config.AddComponent<OnlineParameters>(), 0);
+        Serialized(config.AddComponent<LevelIfoSetting>(), 0);
+        GameApp.GetInstance().Init();
+        new GameObject("GameAudio").AddComponent<AudioManager>();
+        GameWorld world = GameWorld.GetInstance();
+        world.Init();
+        world.FirstTimeGameLoad();
+        world.InitLocalPlayer();
+        Resources.RegisterPrefab("UI/AchievementPopup", typeof(UIAchievementPopup));
+        Resources.RegisterPrefab("IAP/IAP", typeof(ZombieIAP));
+        HUDManager.GetInstance().Init();
+
+        GameObject camera = new GameObject("Main Camera");
+        camera.AddComponent<Camera>();
+        camera.tag = "MainCamera";
+        GameObject hud = new GameObject("HUD");
+        hud.SetActive(false);
+        hud.AddComponent<UIRoot>();
+        InGameHUD parts = hud.AddComponent<InGameHUD>();
+        Parts(parts);
+        Parts(parts.mComboManage);
+        parts.BuffIcon.AddComponent<UILabel>();
+        Parts(parts.MoveStick.AddComponent<MoveStick>());
+        parts.RestartPopup.gameObject.SetActive(false);
+        parts.BombIcon.transform.parent = hud.transform;
+        UIButtonSkill skillButton = parts.PlayerSkillButton.AddComponent<UIButtonSkill>();
+        skillButton.Icon = parts.PlayerSkillButton.AddComponent<UISprite>();
+        skillButton.FilledSprite = new GameObject("fill").AddComponent<UISprite>();
+        parts.AssistantPortrait = new GameObject[] { new GameObject("a1"), new GameObject("a2") };
+        foreach (GameObject portrait in new GameObject[] { parts.PlayerPortrait, parts.AssistantPortrait[0], parts.AssistantPortrait[1] })
+            portrait.AddComponent<UIDangerous>().tweenScale = portrait.AddComponent<TweenScale>();
+        parts.PlayerDeadPopup.FailSprite = new GameObject("fail");
+        hud.SetActive(true);
+
+        GameObject events = new GameObject("EventParams");
+        events.tag = "EventParams";
+        Serialized(events.AddComponent<EventParameter>(), 0);
+        new GameObject("GameLogic").AddComponent<GameLogic>();
+        GameLogic.GetInstance().Begin();
+        LocalPlayer player = world.GetLocalPlayer();
+        GameObject body = Body("player");
+        new GameObject("HeadName").transform.parent = body.transform;
+        GameObject claw = new GameObject("claw");
+        claw.AddComponent<SphereCollider>();
+        claw.layer = PhysicsLayer.PLAYER_WEAPON;
+        claw.transform.parent = body.transform;
+        player.SetObject(body);
+        player.Init();
+        world.SetupAllCharacters();
+        return player;
+    }
+
+    static Touch Finger(TouchPhase phase, float x, float y)
+    {
+        Touch touch = new Touch();
+        touch.phase = phase;
+        touch.position = new Vector2(x, y);
+        return touch;
+    }
+
+    [Fact]
+    public void ATouchOnTheLeftMovesAndTurnsThePlayerAndFireAimsAtTheEnemyThatWay()
+    {
+        LocalPlayer player = Level();
+        Engine.Step();
+
+        // The stick centres under a new touch on the left; dragged to the right, the player runs right.
+        Input.SetTouches(Finger(TouchPhase.Began, 200, 300));
+        Engine.Step();
+        for (int i = 0; i < 15; i++)
+        {
+            Input.SetTouches(Finger(TouchPhase.Moved, 300, 300));
+            Engine.Step();
+        }
+        Assert.Same(Player.MOVE_STATE, player.CurrentState);
+        Assert.True(player.GetPosition().x > 1f);
+        Assert.True(Vector3.Dot(player.GetTransform().forward, Vector3.right) > 0.9f);
+
+        // Fire aims at the enemy ahead within reach, not at the nearer one behind.
+        Enemy ahead = Spawn(ECreatureType.SOLDIER_ENEMY, player.GetPosition() + new Vector3(3, 0, 0));
+        Spawn(ECreatureType.SOLDIER_ENEMY, player.GetPosition() + new Vector3(-2, 0, 0));
+        GameObject fire = new GameObject("Fire");
+        fire.AddComponent<RightJoystickManage>();
+        Run(Enemy.InvisibleTimeAfterBorn + 0.1f);
+        fire.SendMessage("OnPress", true, SendMessageOptions.RequireReceiver);
+        Engine.Step();
+        Assert.Same(Player.MELEE_ATTACK_STATE, player.CurrentState);
+        Assert.True(ahead == player.HelpAttackTarget);
+    }
+}
