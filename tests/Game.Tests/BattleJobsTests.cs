@@ -53,13 +53,15 @@ public class BattleJobsTests : IDisposable
     {
         GameObject go = new GameObject(name);
         go.AddComponent<Animator>();
-        go.AddComponent<CharacterController>();
+        go.AddComponent<CharacterController>().center = new Vector3(0, 1, 0);
         return go;
     }
 
     static Enemy Spawn(ECreatureType type, Vector3 position)
     {
-        return GameWorld.GetInstance().CreateCreatureWithGameObject(position, Quaternion.identity, type, Body(type.ToString())) as Enemy;
+        GameObject body = Body(type.ToString());
+        body.layer = PhysicsLayer.ENEMY;
+        return GameWorld.GetInstance().CreateCreatureWithGameObject(position, Quaternion.identity, type, body) as Enemy;
     }
 
     static void Run(float seconds)
@@ -72,7 +74,7 @@ public class BattleJobsTests : IDisposable
 
     // A story level as the scene holds it: the configuration, the camera, the HUD, GameLogic in
     // its battle state and the local player in place; Engine.Step runs the battle.
-    static LocalPlayer Level()
+    static LocalPlayer Level(ESkillType chainSkill = ESkillType.Infect)
     {
         FreshStart();
         Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "BattleJobsTests");
@@ -85,9 +87,9 @@ public class BattleJobsTests : IDisposable
             p[(int)EParamName.HP] = 100;
             p[(int)EParamName.ATTACK] = 10;
             p[(int)EParamName.ATTACK_SPEED] = 10;
-            p[(int)EParamName.MOVE_SPEED] = 5;
             p[(int)EParamName.ATTACK_RANGE] = 20;
             p[(int)EParamName.DETECT_RANGE] = 30;
+            p[(int)EParamName.STUN] = 1;
             param.mCreatureParams[i] = new CreatureParam { mParams = p };
         }
         param.m_Experiences = new Experience[CreatureParameter.MAX_LEVEL];
@@ -103,12 +105,13 @@ public class BattleJobsTests : IDisposable
         fight.AutoTargetAngle = 90;
         fight.AutoTargetRadius = 5;
         Serialized(config.AddComponent<OnlineParameters>(), 0);
-        Serialized(config.AddComponent<LevelIfoSetting>(), 0);
+        Serialized(config.AddComponent<LevelIfoSetting>(), 0).EnemyTypesSet = new EnemyTypesSet[] { new EnemyTypesSet { MinLevel = 1, MaxLevel = 25 } };
         GameApp.GetInstance().Init();
         new GameObject("GameAudio").AddComponent<AudioManager>();
         GameWorld world = GameWorld.GetInstance();
         world.Init();
         world.FirstTimeGameLoad();
+        world.GetSerializedPlayer().TakedSkill = (int)chainSkill;
         world.InitLocalPlayer();
         Resources.RegisterPrefab("UI/AchievementPopup", typeof(UIAchievementPopup));
         Resources.RegisterPrefab("IAP/IAP", typeof(ZombieIAP));
@@ -116,7 +119,10 @@ public class BattleJobsTests : IDisposable
 
         GameObject camera = new GameObject("Main Camera");
         camera.AddComponent<Camera>();
+        camera.AddComponent<CharacterController>();
         camera.tag = "MainCamera";
+        camera.transform.position = new Vector3(0, 10, -10);
+        camera.transform.LookAt(Vector3.zero);
         GameObject hud = new GameObject("HUD");
         hud.SetActive(false);
         hud.AddComponent<UIRoot>();
@@ -134,11 +140,20 @@ public class BattleJobsTests : IDisposable
         foreach (GameObject portrait in new GameObject[] { parts.PlayerPortrait, parts.AssistantPortrait[0], parts.AssistantPortrait[1] })
             portrait.AddComponent<UIDangerous>().tweenScale = portrait.AddComponent<TweenScale>();
         parts.PlayerDeadPopup.FailSprite = new GameObject("fail");
+        Resources.RegisterPrefab("UI/ScreenText", typeof(UILabel), typeof(UIScreenText));
+        parts.ScreenText = new GameObject[(int)HUDManager.EScreen2DText.WEAPON + 1];
+        for (int i = 0; i < parts.ScreenText.Length; i++)
+        {
+            parts.ScreenText[i] = Resources.Load("UI/ScreenText") as GameObject;
+        }
+        Resources.RegisterPrefab(PrefabName.SPRAY_BULLET, typeof(BoxCollider), typeof(Spray));
         hud.SetActive(true);
 
         GameObject events = new GameObject("EventParams");
         events.tag = "EventParams";
         Serialized(events.AddComponent<EventParameter>(), 0);
+        new GameObject("LevelSetting").AddComponent<LevelSetting>();
+        world.InitLevelSetting();
         new GameObject("GameLogic").AddComponent<GameLogic>();
         GameLogic.GetInstance().Begin();
         LocalPlayer player = world.GetLocalPlayer();
@@ -148,9 +163,14 @@ public class BattleJobsTests : IDisposable
         claw.AddComponent<SphereCollider>();
         claw.layer = PhysicsLayer.PLAYER_WEAPON;
         claw.transform.parent = body.transform;
+        GameObject volume = new GameObject("InfectVolume");
+        volume.AddComponent<SphereCollider>();
+        volume.transform.parent = body.transform;
         player.SetObject(body);
         player.Init();
+        TopviewCamera.GetInstance().SetupMainCamera(player);
         world.SetupAllCharacters();
+        world.BeginBattle();
         return player;
     }
 
@@ -190,5 +210,49 @@ public class BattleJobsTests : IDisposable
         Engine.Step();
         Assert.Same(Player.MELEE_ATTACK_STATE, player.CurrentState);
         Assert.True(ahead == player.HelpAttackTarget);
+    }
+
+    // The taken chain skill cast with the HUD's skill button at a soldier three steps ahead.
+    static Enemy CastAtASoldier(LocalPlayer player)
+    {
+        Enemy soldier = Spawn(ECreatureType.SOLDIER_ENEMY, player.GetPosition() + new Vector3(0, 0, 3));
+        Run(Enemy.InvisibleTimeAfterBorn + 0.1f);
+        InGameHUD.GetInstance().PlayerSkillButton.SendMessage("OnClick");
+        return soldier;
+    }
+
+    [Fact]
+    public void FartStunsTheEnemiesAround()
+    {
+        LocalPlayer player = Level(ESkillType.Fart);
+        Enemy soldier = CastAtASoldier(player);
+        Assert.Same(Player.PLAYER_FART_STATE, player.CurrentState);
+        Run(1f);
+        Assert.True(soldier.Hp < 100);
+        Assert.True(soldier.IsInStunState());
+    }
+
+    [Fact]
+    public void SprayHitsTheEnemyAheadAndEndsAfterItsDuration()
+    {
+        LocalPlayer player = Level(ESkillType.Spray);
+        Enemy soldier = CastAtASoldier(player);
+        Assert.Same(Player.PLAYER_SPRAY_STATE01, player.CurrentState);
+        Run(2.5f);
+        Assert.Same(Player.PLAYER_SPRAY_STATE02, player.CurrentState);
+        Assert.True(soldier.Hp < 100);
+        Run(2.5f);
+        Assert.Same(Player.PLAYER_IDLE, player.CurrentState);
+    }
+
+    [Fact]
+    public void CrazyRushDashesForwardThroughTheEnemy()
+    {
+        LocalPlayer player = Level(ESkillType.CrazyRush);
+        Enemy soldier = CastAtASoldier(player);
+        Assert.Same(Player.PLAYER_CRAZY_RUSH_STATE01, player.CurrentState);
+        Run(1.5f);
+        Assert.True(player.GetPosition().z > 3f);
+        Assert.True(soldier.Hp < 100);
     }
 }
