@@ -7,7 +7,7 @@ public class BattleJobsTests : IDisposable
 {
     // The game state controller is made once a process, by the first GameLogic (or a test); each
     // level here starts, and leaves, the process as a fresh start has it.
-    static void FreshStart()
+    internal static void FreshStart()
     {
         typeof(GameStateController).GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Engine.Reset();
@@ -57,7 +57,7 @@ public class BattleJobsTests : IDisposable
         return go;
     }
 
-    static Enemy Spawn(ECreatureType type, Vector3 position)
+    internal static Enemy Spawn(ECreatureType type, Vector3 position)
     {
         GameObject body = Body(type.ToString());
         body.layer = PhysicsLayer.ENEMY;
@@ -74,7 +74,7 @@ public class BattleJobsTests : IDisposable
 
     // A story level as the scene holds it: the configuration, the camera, the HUD, GameLogic in
     // its battle state and the local player in place; Engine.Step runs the battle.
-    static LocalPlayer Level(ESkillType chainSkill = ESkillType.Infect)
+    internal static LocalPlayer Level(ESkillType chainSkill = ESkillType.Infect)
     {
         FreshStart();
         Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "BattleJobsTests");
@@ -137,6 +137,16 @@ public class BattleJobsTests : IDisposable
         skillButton.Icon = parts.PlayerSkillButton.AddComponent<UISprite>();
         skillButton.FilledSprite = new GameObject("fill").AddComponent<UISprite>();
         parts.AssistantPortrait = new GameObject[] { new GameObject("a1"), new GameObject("a2") };
+        parts.AssistantSkillButton = new GameObject[] { new GameObject("s1"), new GameObject("s2") };
+        parts.AssistantSkillSprite = new UISprite[2];
+        for (int i = 0; i < 2; i++)
+        {
+            parts.AssistantSkillSprite[i] = parts.AssistantSkillButton[i].AddComponent<UISprite>();
+            parts.AssistantSkillButton[i].AddComponent<UIButtonSkill>().ButtonType = ESkillButtonType.SKILL2 + i;
+            GameObject icon = new GameObject("Icon");
+            icon.AddComponent<UISprite>();
+            icon.transform.parent = parts.AssistantPortrait[i].transform;
+        }
         foreach (GameObject portrait in new GameObject[] { parts.PlayerPortrait, parts.AssistantPortrait[0], parts.AssistantPortrait[1] })
             portrait.AddComponent<UIDangerous>().tweenScale = portrait.AddComponent<TweenScale>();
         parts.PlayerDeadPopup.FailSprite = new GameObject("fail");
@@ -163,6 +173,8 @@ public class BattleJobsTests : IDisposable
         claw.AddComponent<SphereCollider>();
         claw.layer = PhysicsLayer.PLAYER_WEAPON;
         claw.transform.parent = body.transform;
+        new GameObject("Position1").transform.parent = body.transform;
+        new GameObject("Position2").transform.parent = body.transform;
         GameObject volume = new GameObject("InfectVolume");
         volume.AddComponent<SphereCollider>();
         volume.transform.parent = body.transform;
@@ -254,5 +266,15 @@ public class BattleJobsTests : IDisposable
         Run(1.5f);
         Assert.True(player.GetPosition().z > 3f);
         Assert.True(soldier.Hp < 100);
+    }
+
+    [Fact]
+    public void AnArchersArrowFliesToThePlayerAndHurtsHim()
+    {
+        LocalPlayer player = Level();
+        Resources.RegisterPrefab("Entity/Bullet", typeof(SphereCollider));
+        Enemy archer = Spawn(ECreatureType.ARCHER_ENEMY, new Vector3(0, 0, 10));
+        Run(3f);
+        Assert.True(player.Hp < player.MaxHp);
     }
 }

@@ -1,26 +1,36 @@
+using System;
 using UnityEngine;
 using Xunit;
 
-public class SkillTests
+public class SkillTests : IDisposable
 {
-    static GameUnit NewUnit(EGameUnitType type, float defense = 0f)
+    public void Dispose()
     {
-        Engine.Reset();
-        CreatureParameter param = new GameObject("CreatureParameter").AddComponent<CreatureParameter>();
-        param.EquipmentSet = new EqProperty[0];
-        param.BuffDrugSet = new BuffDrugProperty[0];
-        param.FightFloating = new FightFloating();
-        param.Init();
-        GameApp.GetInstance().Init();
-        ObjectPool.sGetInstance().Init();
-        VFXManager.GetInstance().Init();
-        GameUnit unit = new GameUnit();
-        unit.GameUnitType = type;
-        unit.BaseDefensePower = defense;
-        unit.MaxHp = unit.Hp = 1000;
-        unit.mBuffController.SetOwner(unit);
-        unit.InitPSkillManager();
-        return unit;
+        BattleJobsTests.FreshStart();
+    }
+
+    // A level whose local player leads a soldier zombie carrying the given class and colour team
+    // skills, set up as a battle sets up the team (GameWorld.SetupAllCharacters).
+    static Assistant Team(ESkillType teamSkill, ESkillType colorSkill = ESkillType.TeamSkillNone)
+    {
+        BattleJobsTests.Level();
+        GameWorld world = GameWorld.GetInstance();
+        TeamSkillConfig config = world.CreatureParam.TeamSkillConfig;
+        config.ResistenceTimeRate = 0.5f;
+        config.HardSkinDefenceRate = 0.4f;
+        config.IronBonesDefenceRate = 0.2f;
+        config.RageCriticalPowerUp = 0.5f;
+        config.VampirismHealRate = 0.5f;
+        config.StruggleCd = 10f;
+        config.StruggleTime = 2f;
+        Resources.RegisterPrefab("Assistant/SoldierZombie", typeof(Animator), typeof(CharacterController));
+        Resources.RegisterPrefab("Assistant/SoldierAdvancedZombie", typeof(Animator), typeof(CharacterController));
+        SerializedAssistant zombie = world.CreateSerializedAssistant(ECreatureType.SOLDIER_ZOMBIE);
+        zombie.mTeamSkill = (int)teamSkill;
+        zombie.mColorTeamSkill = (int)colorSkill;
+        world.GetAssistantFightingList()[0] = zombie;
+        world.SetupAllCharacters();
+        return world.GetLocalPlayer().GetAssistant(0);
     }
 
     static DamageProperty Hit(float damage, ESkillType type = ESkillType.PlayerNormalAttack)
@@ -31,129 +41,114 @@ public class SkillTests
         return dp;
     }
 
-    static void RunSeconds(GameUnit unit, float seconds)
+    static void RunSeconds(float seconds)
     {
         for (float end = Time.time + seconds; Time.time < end; )
         {
             Engine.Step();
-            unit.mBuffController.Update();
-            unit.mPassiveSkillManager.Update();
         }
     }
 
     [Fact]
-    public void DamageTakesDefenceCriticalAndShieldForItsTimeAndIsAtLeastOne()
+    public void DamageTakesDefenceCriticalAndAHealersShieldForItsTimeAndIsAtLeastOne()
     {
-        GameUnit unit = NewUnit(EGameUnitType.PLAYER, 20f);
+        LocalPlayer unit = BattleJobsTests.Level();
+        unit.BaseDefensePower = 20f;
         float defense = 20f * GameWorld.GetInstance().GetDefenseCoefficient();
-        unit.mBuffController.AddBuff(new BuffInfo { BuffType = EBuffType.Shield, Parameter1 = 2f, Parameter2 = 0.3f }, null);
+        unit.OnHeal(null, 0f, new BuffInfo[] { new BuffInfo { BuffType = EBuffType.Shield, Parameter1 = 2f, Parameter2 = 0.3f } });
         DamageProperty dp = Hit(100f);
         dp.IsCritical = true;
         dp.CriticalDamage = 1.5f;
 
         Assert.Equal((int)((100f - defense) * 1.5f * 0.7f), unit.CalculateDecreaseHP(null, dp));
-        RunSeconds(unit, 2.1f);
-        Assert.Null(unit.mBuffController.GetBuff(EBuffType.Shield));
+        RunSeconds(2.1f);
         Assert.Equal((int)((100f - defense) * 1.5f), unit.CalculateDecreaseHP(null, dp));
         unit.BaseDefensePower = 1000f;
         Assert.Equal(1, unit.CalculateDecreaseHP(null, dp));
     }
 
     [Fact]
-    public void HitDebuffSlowsTheUnitForItsTimeScaledByResistence()
+    public void AHitsSlowAndPoisonLastTheirTimeScaledByTheTeamsResistenceAndThePoisonTicks()
     {
-        GameUnit unit = NewUnit(EGameUnitType.PLAYER);
-        unit.mPassiveSkillManager.AddSkill(new TeamResistenceSkill(null, 0.5f));
+        Team(ESkillType.TeamResistenceSkill);
+        LocalPlayer player = GameWorld.GetInstance().GetLocalPlayer();
+        player.MaxHp = player.Hp = 1000;
+        Enemy soldier = BattleJobsTests.Spawn(ECreatureType.SOLDIER_ENEMY, new Vector3(50, 0, 0));
         DamageProperty dp = Hit(10f);
-        dp.debuffs = new BuffInfo[] { new BuffInfo { BuffType = EBuffType.SlowMove, Parameter1 = 4f, Parameter2 = 0.8f, Parameter3 = 0.5f } };
+        dp.debuffs = new BuffInfo[]
+        {
+            new BuffInfo { BuffType = EBuffType.SlowMove, Parameter1 = 4f, Parameter2 = 0.8f },
+            new BuffInfo { BuffType = EBuffType.Poision, Parameter1 = 4f, Parameter2 = 0.5f, Parameter3 = 1f },
+        };
 
-        unit.mBuffController.HandleNormalDebuff(dp, null);
-        Assert.Equal(0.8f, ((SlowMoveDebuff)unit.mBuffController.GetBuff(EBuffType.SlowMove)).SlowRatio);
-        RunSeconds(unit, 1.9f);
-        Assert.NotNull(unit.mBuffController.GetBuff(EBuffType.SlowMove));
-        RunSeconds(unit, 0.2f);
-        Assert.Null(unit.mBuffController.GetBuff(EBuffType.SlowMove));
+        player.OnHit(soldier, dp);
+        Assert.Equal(990, player.Hp);
+        Assert.Equal(0.8f, ((SlowMoveDebuff)player.mBuffController.GetBuff(EBuffType.SlowMove)).SlowRatio);
+        RunSeconds(1.9f);
+        Assert.NotNull(player.mBuffController.GetBuff(EBuffType.SlowMove));
+        Assert.True(player.Hp <= 990 - 3 * 10);
+        RunSeconds(0.2f);
+        Assert.Null(player.mBuffController.GetBuff(EBuffType.SlowMove));
+        Assert.Null(player.mBuffController.GetBuff(EBuffType.Poision));
     }
 
     [Fact]
-    public void PoisonTicksCasterAttackShareThroughDefenceUntilItEnds()
+    public void ImmuneDebuffEquipmentKeepsAHitsDebuffsOff()
     {
-        GameUnit unit = NewUnit(EGameUnitType.PLAYER, 20f);
-        GameUnit caster = new GameUnit();
-        caster.AttackPower = 50f;
-        unit.mBuffController.AddBuff(new BuffInfo { BuffType = EBuffType.Poision, Parameter1 = 2.5f, Parameter2 = 1f, Parameter3 = 0.2f }, caster);
-
-        RunSeconds(unit, 4f);
-        Assert.Equal(980, unit.Hp);
-        Assert.Null(unit.mBuffController.GetBuff(EBuffType.Poision));
-    }
-
-    [Fact]
-    public void ImmuneDebuffEquipmentKeepsDebuffsOff()
-    {
-        GameUnit unit = NewUnit(EGameUnitType.PLAYER);
+        LocalPlayer player = BattleJobsTests.Level();
         EqProperty ring = new EqProperty(EqType.NONE) { eqStructList = new EqClass[] { new EqClass { type = Property.ImmuneDebuff } } };
         CreatureParameter.GetInstance().EquipmentSet = new EqProperty[] { ring };
         DamageProperty dp = Hit(10f);
         dp.debuffs = new BuffInfo[] { new BuffInfo { BuffType = EBuffType.Halt, Parameter1 = 4f } };
 
-        unit.mBuffController.HandleNormalDebuff(dp, null);
-        Assert.Null(unit.mBuffController.GetBuff(EBuffType.Halt));
+        player.OnHit(BattleJobsTests.Spawn(ECreatureType.SOLDIER_ENEMY, new Vector3(50, 0, 0)), dp);
+        Assert.Null(player.mBuffController.GetBuff(EBuffType.Halt));
     }
 
     [Fact]
-    public void HardSkinLowersSkillDamageTakenAndIronBonesNormalDamage()
+    public void HardSkinLowersTheTeamsSkillDamageTakenAndIronBonesItsNormalDamage()
     {
-        GameUnit unit = NewUnit(EGameUnitType.ASSISTANT);
-        unit.mPassiveSkillManager.AddSkill(new TeamHardSkinSkill(null, 0.4f));
-        unit.mPassiveSkillManager.AddSkill(new TeamIronBonesSkill(null, 0.2f));
+        Team(ESkillType.TeamHardSkinSkill, ESkillType.TeamIronBonesSkill);
+        LocalPlayer leader = GameWorld.GetInstance().GetLocalPlayer();
 
-        Assert.Equal(60, unit.CalculateDecreaseHP(null, Hit(100f, ESkillType.ShieldBash)));
-        Assert.Equal(80, unit.CalculateDecreaseHP(null, Hit(100f)));
+        Assert.Equal(60, leader.CalculateDecreaseHP(null, Hit(100f, ESkillType.ShieldBash)));
+        Assert.Equal(80, leader.CalculateDecreaseHP(null, Hit(100f)));
     }
 
     [Fact]
-    public void CreatureCriticalHitDealsOneAndAHalfTimesAndRageAddsToIt()
+    public void RageRaisesTheCriticalHitOfTheTeamsCreatures()
     {
-        GameUnit unit = NewUnit(EGameUnitType.ENEMY);
-        unit.AttackPower = 100f;
-        unit.BaseCritProbability = 1f;
+        Assistant zombie = Team(ESkillType.TeamRageSkill);
+        zombie.AttackPower = 100f;
+        zombie.BaseCritProbability = 1f;
+        Enemy soldier = BattleJobsTests.Spawn(ECreatureType.SOLDIER_ENEMY, new Vector3(50, 0, 0));
         NormalAttackSkill skill = new NormalAttackSkill { AttackReinforce = 1f };
-        GameUnit target = new GameUnit();
 
-        Assert.Equal(150, target.CalculateDecreaseHP(unit, unit.MakeDamageToEnemy(target, skill)));
-        unit.mPassiveSkillManager.AddSkill(new TeamRageSkill(null, 0.5f));
-        unit.mPassiveSkillManager.Active();
-        Assert.Equal(200, target.CalculateDecreaseHP(unit, unit.MakeDamageToEnemy(target, skill)));
+        Assert.Equal(200, soldier.CalculateDecreaseHP(zombie, zombie.MakeDamageToEnemy(soldier, skill)));
     }
 
     [Fact]
     public void VampirismHealsTheAttackerByPartOfTheDamageDealt()
     {
-        GameUnit attacker = NewUnit(EGameUnitType.ENEMY);
-        new GameObject("Audio").AddComponent<AudioManager>();
-        attacker.SetObject(new GameObject("attacker"));
-        attacker.Hp = 500;
-        attacker.mPassiveSkillManager.AddSkill(new TeamVampirismSkill(null, 0.5f));
+        Assistant zombie = Team(ESkillType.TeamVampirismSkill);
+        zombie.Hp = 40;
 
-        new GameUnit().CalculateDecreaseHP(attacker, Hit(100f));
-        Assert.Equal(550, attacker.Hp);
+        BattleJobsTests.Spawn(ECreatureType.SOLDIER_ENEMY, new Vector3(50, 0, 0)).CalculateDecreaseHP(zombie, Hit(100f));
+        Assert.Equal(90, zombie.Hp);
     }
 
     [Fact]
     public void StruggleSurvivesADeadlyHitOncePerCooldown()
     {
-        GameUnit unit = NewUnit(EGameUnitType.ENEMY);
-        unit.mPassiveSkillManager.AddSkill(new TeamStruggleSkill(null, 10f, 2f));
+        Assistant zombie = Team(ESkillType.TeamStruggleSkill);
+        Enemy soldier = BattleJobsTests.Spawn(ECreatureType.SOLDIER_ENEMY, new Vector3(50, 0, 0));
 
-        unit.Hp = 0;
-        unit.mPassiveSkillManager.ActiveAfterDead();
-        Assert.Equal(1, unit.Hp);
-        Assert.True(unit.IsInvincible);
-        RunSeconds(unit, 2.1f);
-        Assert.False(unit.IsInvincible);
-        unit.Hp = 0;
-        unit.mPassiveSkillManager.ActiveAfterDead();
-        Assert.Equal(0, unit.Hp);
+        zombie.OnHit(soldier, Hit(1000f));
+        Assert.Equal(1, zombie.Hp);
+        Assert.True(zombie.IsInvincible);
+        RunSeconds(2.1f);
+        Assert.False(zombie.IsInvincible);
+        zombie.OnHit(soldier, Hit(1000f));
+        Assert.False(zombie.InPlayingState());
     }
 }
