@@ -57,6 +57,21 @@ public class BattleJobsTests : IDisposable
         return go;
     }
 
+    // The player's model with the bones and volumes the code looks up.
+    static GameObject PlayerBody()
+    {
+        GameObject body = Body("player");
+        foreach (string part in new string[] { "HeadName", "Position1", "Position2", "InfectVolume", "PoisonGasVolume", "claw" })
+        {
+            GameObject child = new GameObject(part);
+            child.transform.parent = body.transform;
+            if (part.EndsWith("Volume") || part == "claw")
+                child.AddComponent<SphereCollider>();
+        }
+        body.transform.Find("claw").gameObject.layer = PhysicsLayer.PLAYER_WEAPON;
+        return body;
+    }
+
     internal static Enemy Spawn(ECreatureType type, Vector3 position)
     {
         GameObject body = Body(type.ToString());
@@ -74,7 +89,7 @@ public class BattleJobsTests : IDisposable
 
     // A story level as the scene holds it: the configuration, the camera, the HUD, GameLogic in
     // its battle state and the local player in place; Engine.Step runs the battle.
-    internal static LocalPlayer Level(ESkillType chainSkill = ESkillType.Infect)
+    internal static LocalPlayer Level(ESkillType chainSkill = ESkillType.Infect, bool catchFlag = false)
     {
         FreshStart();
         Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "BattleJobsTests");
@@ -107,6 +122,13 @@ public class BattleJobsTests : IDisposable
         Serialized(config.AddComponent<OnlineParameters>(), 0);
         Serialized(config.AddComponent<LevelIfoSetting>(), 0).EnemyTypesSet = new EnemyTypesSet[] { new EnemyTypesSet { MinLevel = 1, MaxLevel = 25 } };
         GameApp.GetInstance().Init();
+        if (catchFlag)
+        {
+            // An online catch-flag room, its server at the settings' address.
+            GameApp.GetInstance().GetGameMode().TypeOfNetwork = NetworkType.MultiPlayer_Internet;
+            GameApp.GetInstance().GetGameMode().ModePlay = Mode.CatchFlag;
+            GameApp.GetInstance().CreateNetwork();
+        }
         new GameObject("GameAudio").AddComponent<AudioManager>();
         GameWorld world = GameWorld.GetInstance();
         world.Init();
@@ -167,18 +189,7 @@ public class BattleJobsTests : IDisposable
         new GameObject("GameLogic").AddComponent<GameLogic>();
         GameLogic.GetInstance().Begin();
         LocalPlayer player = world.GetLocalPlayer();
-        GameObject body = Body("player");
-        new GameObject("HeadName").transform.parent = body.transform;
-        GameObject claw = new GameObject("claw");
-        claw.AddComponent<SphereCollider>();
-        claw.layer = PhysicsLayer.PLAYER_WEAPON;
-        claw.transform.parent = body.transform;
-        new GameObject("Position1").transform.parent = body.transform;
-        new GameObject("Position2").transform.parent = body.transform;
-        GameObject volume = new GameObject("InfectVolume");
-        volume.AddComponent<SphereCollider>();
-        volume.transform.parent = body.transform;
-        player.SetObject(body);
+        player.SetObject(PlayerBody());
         player.Init();
         TopviewCamera.GetInstance().SetupMainCamera(player);
         world.SetupAllCharacters();
