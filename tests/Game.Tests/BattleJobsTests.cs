@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -15,7 +18,56 @@ public class BattleJobsTests : IDisposable
 
     public void Dispose()
     {
+        GameApp.GetInstance().CloseConnectionGameServer();
         FreshStart();
+    }
+
+    // The room's server, played by the test: a listener on a free port that the settings point
+    // the game at, and the frames (id, length, body) both ways.
+    static TcpListener Listen()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        FieldInfo settings = typeof(ServerSettings).GetField("sValues", BindingFlags.NonPublic | BindingFlags.Static);
+        settings.SetValue(null, null);
+        ServerSettings.Get("GameServerPort");
+        ((Dictionary<string, string>)settings.GetValue(null))["GameServerPort"] = ((IPEndPoint)listener.LocalEndpoint).Port.ToString();
+        return listener;
+    }
+
+    static void Send(TcpClient server, EResponseID id, params byte[] body)
+    {
+        BytesBuffer frame = new BytesBuffer(4 + body.Length);
+        frame.AddShort((short)id);
+        frame.AddShort((short)body.Length);
+        frame.AddBytes(body);
+        server.GetStream().Write(frame.GetBytes(), 0, 4 + body.Length);
+    }
+
+    // Runs frames, with the received packets handled as MainScript does each frame, until the
+    // game has sent a frame of the given id; returns its body.
+    static BytesBuffer Await(TcpClient server, short id)
+    {
+        NetworkStream stream = server.GetStream();
+        for (int i = 0; i < 300; i++)
+        {
+            Engine.Step();
+            GameApp.GetInstance().GetNetworkManager().ProcessReceivedPackets();
+            System.Threading.Thread.Sleep(5);
+            while (stream.DataAvailable)
+            {
+                byte[] head = new byte[4];
+                stream.Read(head, 0, 4);
+                BytesBuffer h = new BytesBuffer(head);
+                short got = h.ReadShort();
+                byte[] body = new byte[h.ReadShort()];
+                for (int n = 0; n < body.Length; )
+                    n += stream.Read(body, n, body.Length - n);
+                if (got == id)
+                    return new BytesBuffer(body);
+            }
+        }
+        throw new Exception("no frame " + id);
     }
 
     // As the engine loads a component: every serialized field of a class type gets an object of
@@ -164,7 +216,10 @@ public class BattleJobsTests : IDisposable
         for (int i = 0; i < 2; i++)
         {
             parts.AssistantSkillSprite[i] = parts.AssistantSkillButton[i].AddComponent<UISprite>();
-            parts.AssistantSkillButton[i].AddComponent<UIButtonSkill>().ButtonType = ESkillButtonType.SKILL2 + i;
+            UIButtonSkill button = parts.AssistantSkillButton[i].AddComponent<UIButtonSkill>();
+            button.ButtonType = ESkillButtonType.SKILL2 + i;
+            button.Icon = parts.AssistantSkillSprite[i];
+            button.FilledSprite = new GameObject("fill").AddComponent<UISprite>();
             GameObject icon = new GameObject("Icon");
             icon.AddComponent<UISprite>();
             icon.transform.parent = parts.AssistantPortrait[i].transform;
@@ -287,5 +342,41 @@ public class BattleJobsTests : IDisposable
         Enemy archer = Spawn(ECreatureType.ARCHER_ENEMY, new Vector3(0, 0, 10));
         Run(3f);
         Assert.True(player.Hp < player.MaxHp);
+    }
+
+    [Fact]
+    public void APickedUpFlagMakesThePlayerHugeAndEarnsHimVenusEachSecond()
+    {
+        TcpListener listener = Listen();
+        LocalPlayer player = Level(ESkillType.Infect, true);
+        using (TcpClient server = listener.AcceptTcpClient())
+        {
+            listener.Stop();
+            Lobby.GetInstance().SetChannelID(7);
+            OnlineParameters.sInstance.m_flagModePlayerParameter.m_venusIncreaseRate = 1f;
+            GameObject configs = new GameObject("AllPlayerConfig");
+            configs.SetActive(false);
+            AllPlayerConfig all = configs.AddComponent<AllPlayerConfig>();
+            all.m_OnlinePlayer = PlayerBody();
+            all.m_Player_spform1 = all.m_Player_spform2 = all.m_Player_spform3 = new GameObject("form");
+            configs.SetActive(true);
+            Resources.RegisterPrefab("Loot/ZombieFlag", typeof(ZombieFlag));
+            GameObject slots = new GameObject("BombSlots");
+            new GameObject("slot0").transform.parent = slots.transform;
+            slots.transform.position = player.GetPosition() + new Vector3(2, 0, 0);
+            slots.AddComponent<BombSlotManager>();
+
+            // The server raises the flag beside the player: he picks it up and the server makes him huge.
+            Send(server, EResponseID.GenerateZombieFlag, 0);
+            Await(server, (short)ENetworkCommand.PC_PickUpZombieFlag);
+            BytesBuffer huge = new BytesBuffer(7);
+            huge.AddByte(0);
+            huge.AddByte(2);
+            huge.AddInt(7);
+            huge.AddBool(false);
+            Send(server, EResponseID.GetHugePlayer, huge.GetBytes());
+            Assert.Equal(1, Await(server, 198).ReadShort());
+            Assert.True(player.IsFlagMode());
+        }
     }
 }
