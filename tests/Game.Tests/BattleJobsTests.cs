@@ -35,6 +35,29 @@ public class BattleJobsTests : IDisposable
         return listener;
     }
 
+    // An online catch-flag room whose server the test plays, with the scene's online avatar, the
+    // flag and one bomb slot beside the player.
+    static LocalPlayer Room(out TcpClient server)
+    {
+        TcpListener listener = Listen();
+        LocalPlayer player = Level(ESkillType.Infect, true);
+        server = listener.AcceptTcpClient();
+        listener.Stop();
+        Lobby.GetInstance().SetChannelID(7);
+        GameObject configs = new GameObject("AllPlayerConfig");
+        configs.SetActive(false);
+        AllPlayerConfig all = configs.AddComponent<AllPlayerConfig>();
+        all.m_OnlinePlayer = PlayerBody();
+        all.m_Player_spform1 = all.m_Player_spform2 = all.m_Player_spform3 = new GameObject("form");
+        configs.SetActive(true);
+        Resources.RegisterPrefab("Loot/ZombieFlag", typeof(ZombieFlag));
+        GameObject slots = new GameObject("BombSlots");
+        new GameObject("slot0").transform.parent = slots.transform;
+        slots.transform.position = player.GetPosition() + new Vector3(2, 0, 0);
+        slots.AddComponent<BombSlotManager>();
+        return player;
+    }
+
     static void Send(TcpClient server, EResponseID id, params byte[] body)
     {
         BytesBuffer frame = new BytesBuffer(4 + body.Length);
@@ -44,17 +67,25 @@ public class BattleJobsTests : IDisposable
         server.GetStream().Write(frame.GetBytes(), 0, 4 + body.Length);
     }
 
-    // Runs frames, with the received packets handled as MainScript does each frame, until the
-    // game has sent a frame of the given id; returns its body.
-    static BytesBuffer Await(TcpClient server, short id)
+    // Runs frames, the received packets handled as MainScript does each frame, until done.
+    static void Pump(Func<bool> done)
     {
-        NetworkStream stream = server.GetStream();
-        for (int i = 0; i < 300; i++)
+        for (int i = 0; i < 300 && !done(); i++)
         {
             Engine.Step();
             GameApp.GetInstance().GetNetworkManager().ProcessReceivedPackets();
             System.Threading.Thread.Sleep(5);
-            while (stream.DataAvailable)
+        }
+    }
+
+    // The body of the next frame of the given id that the game sends.
+    static BytesBuffer Await(TcpClient server, short id)
+    {
+        NetworkStream stream = server.GetStream();
+        BytesBuffer found = null;
+        Pump(delegate
+        {
+            while (found == null && stream.DataAvailable)
             {
                 byte[] head = new byte[4];
                 stream.Read(head, 0, 4);
@@ -64,10 +95,12 @@ public class BattleJobsTests : IDisposable
                 for (int n = 0; n < body.Length; )
                     n += stream.Read(body, n, body.Length - n);
                 if (got == id)
-                    return new BytesBuffer(body);
+                    found = new BytesBuffer(body);
             }
-        }
-        throw new Exception("no frame " + id);
+            return found != null;
+        });
+        Assert.NotNull(found);
+        return found;
     }
 
     // As the engine loads a component: every serialized field of a class type gets an object of
@@ -204,9 +237,13 @@ public class BattleJobsTests : IDisposable
         Parts(parts);
         Parts(parts.mComboManage);
         parts.BuffIcon.AddComponent<UILabel>();
+        parts.RemotePlayerName.AddComponent<UILabel>();
         Parts(parts.MoveStick.AddComponent<MoveStick>());
         parts.RestartPopup.gameObject.SetActive(false);
-        parts.BombIcon.transform.parent = hud.transform;
+        GameObject weaponButton = new GameObject("ChangeWeapon");
+        weaponButton.transform.parent = hud.transform;
+        weaponButton.AddComponent<UIButtonSkill>().ButtonType = ESkillButtonType.CHANGE_WEAPON;
+        parts.BombIcon.transform.parent = weaponButton.transform;
         UIButtonSkill skillButton = parts.PlayerSkillButton.AddComponent<UIButtonSkill>();
         skillButton.Icon = parts.PlayerSkillButton.AddComponent<UISprite>();
         skillButton.FilledSprite = new GameObject("fill").AddComponent<UISprite>();
@@ -347,25 +384,11 @@ public class BattleJobsTests : IDisposable
     [Fact]
     public void APickedUpFlagMakesThePlayerHugeAndEarnsHimVenusEachSecond()
     {
-        TcpListener listener = Listen();
-        LocalPlayer player = Level(ESkillType.Infect, true);
-        using (TcpClient server = listener.AcceptTcpClient())
+        TcpClient server;
+        LocalPlayer player = Room(out server);
+        using (server)
         {
-            listener.Stop();
-            Lobby.GetInstance().SetChannelID(7);
             OnlineParameters.sInstance.m_flagModePlayerParameter.m_venusIncreaseRate = 1f;
-            GameObject configs = new GameObject("AllPlayerConfig");
-            configs.SetActive(false);
-            AllPlayerConfig all = configs.AddComponent<AllPlayerConfig>();
-            all.m_OnlinePlayer = PlayerBody();
-            all.m_Player_spform1 = all.m_Player_spform2 = all.m_Player_spform3 = new GameObject("form");
-            configs.SetActive(true);
-            Resources.RegisterPrefab("Loot/ZombieFlag", typeof(ZombieFlag));
-            GameObject slots = new GameObject("BombSlots");
-            new GameObject("slot0").transform.parent = slots.transform;
-            slots.transform.position = player.GetPosition() + new Vector3(2, 0, 0);
-            slots.AddComponent<BombSlotManager>();
-
             // The server raises the flag beside the player: he picks it up and the server makes him huge.
             Send(server, EResponseID.GenerateZombieFlag, 0);
             Await(server, (short)ENetworkCommand.PC_PickUpZombieFlag);
@@ -377,6 +400,34 @@ public class BattleJobsTests : IDisposable
             Send(server, EResponseID.GetHugePlayer, huge.GetBytes());
             Assert.Equal(1, Await(server, 198).ReadShort());
             Assert.True(player.IsFlagMode());
+        }
+    }
+
+    [Fact]
+    public void ABombPickedUpAndThrownWithTheWeaponButtonBlastsTheUnitInRange()
+    {
+        TcpClient server;
+        LocalPlayer player = Room(out server);
+        using (server)
+        {
+            Enemy target = Spawn(ECreatureType.SOLDIER_ENEMY, player.GetPosition() + new Vector3(0, 0, 3));
+            Run(Enemy.InvisibleTimeAfterBorn + 0.1f);
+            BytesBuffer bomb = new BytesBuffer(6);
+            bomb.AddInt(0);
+            bomb.AddByte((byte)DamageType.Damage_Stun);
+            bomb.AddByte(10);
+            Send(server, EResponseID.MakeBomb, bomb.GetBytes());
+            Assert.Equal(0, Await(server, (short)ENetworkCommand.PC_PickUpBomb).ReadByte());
+            BytesBuffer picked = new BytesBuffer(5);
+            picked.AddByte(0);
+            picked.AddInt(7);
+            Send(server, EResponseID.PickUpBomb, picked.GetBytes());
+            Pump(() => player.HasBomb);
+
+            GameObject.Find("ChangeWeapon").SendMessage("OnClick");
+            Assert.False(player.HasBomb);
+            Assert.Equal(7, Await(server, 215).ReadInt());
+            Await(server, (short)ENetworkCommand.PC_BombHitPlayer);
         }
     }
 }
