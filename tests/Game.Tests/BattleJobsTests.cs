@@ -9,9 +9,14 @@ using Xunit;
 public class BattleJobsTests : IDisposable
 {
     // The game state controller is made once a process, by the first GameLogic (or a test); each
-    // level here starts, and leaves, the process as a fresh start has it.
+    // level here ends its battle as leaving for the menus does, and starts and leaves the process
+    // as a fresh start has it.
     internal static void FreshStart()
     {
+        if (GameStateController.sGetInstance() != null && GameStateController.sGetInstance().IsInBattle())
+        {
+            GameStateController.sGetInstance().SwitchState(GameStateController.EGameState.State_MultipleScene);
+        }
         typeof(GameStateController).GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Engine.Reset();
     }
@@ -56,6 +61,18 @@ public class BattleJobsTests : IDisposable
         slots.transform.position = player.GetPosition() + new Vector3(2, 0, 0);
         slots.AddComponent<BombSlotManager>();
         return player;
+    }
+
+    // The server makes the local player (channel 7) the huge one of a room of two.
+    static void MakeHuge(TcpClient server)
+    {
+        BytesBuffer huge = new BytesBuffer(7);
+        huge.AddByte(0);
+        huge.AddByte(2);
+        huge.AddInt(7);
+        huge.AddBool(false);
+        Send(server, EResponseID.GetHugePlayer, huge.GetBytes());
+        Pump(() => LocalPlayer.GetInstance().IsFlagMode());
     }
 
     static void Send(TcpClient server, EResponseID id, params byte[] body)
@@ -155,6 +172,21 @@ public class BattleJobsTests : IDisposable
         }
         body.transform.Find("claw").gameObject.layer = PhysicsLayer.PLAYER_WEAPON;
         return body;
+    }
+
+    // A soldier zombie with the given class and colour team skills joins the local player, as a
+    // battle sets up the team (GameWorld.SetupAllCharacters).
+    internal static Assistant Recruit(ESkillType teamSkill, ESkillType colorSkill)
+    {
+        GameWorld world = GameWorld.GetInstance();
+        Resources.RegisterPrefab("Assistant/SoldierZombie", typeof(Animator), typeof(CharacterController));
+        Resources.RegisterPrefab("Assistant/SoldierAdvancedZombie", typeof(Animator), typeof(CharacterController));
+        SerializedAssistant zombie = world.CreateSerializedAssistant(ECreatureType.SOLDIER_ZOMBIE);
+        zombie.mTeamSkill = (int)teamSkill;
+        zombie.mColorTeamSkill = (int)colorSkill;
+        world.GetAssistantFightingList()[0] = zombie;
+        world.SetupAllCharacters();
+        return world.GetLocalPlayer().GetAssistant(0);
     }
 
     internal static Enemy Spawn(ECreatureType type, Vector3 position)
@@ -257,6 +289,8 @@ public class BattleJobsTests : IDisposable
             button.ButtonType = ESkillButtonType.SKILL2 + i;
             button.Icon = parts.AssistantSkillSprite[i];
             button.FilledSprite = new GameObject("fill").AddComponent<UISprite>();
+            parts.AssistantPortrait[i].AddComponent<UIFilledSprite>();
+            parts.AssistantPortrait[i].AddComponent<UILabel>();
             GameObject icon = new GameObject("Icon");
             icon.AddComponent<UISprite>();
             icon.transform.parent = parts.AssistantPortrait[i].transform;
@@ -392,12 +426,7 @@ public class BattleJobsTests : IDisposable
             // The server raises the flag beside the player: he picks it up and the server makes him huge.
             Send(server, EResponseID.GenerateZombieFlag, 0);
             Await(server, (short)ENetworkCommand.PC_PickUpZombieFlag);
-            BytesBuffer huge = new BytesBuffer(7);
-            huge.AddByte(0);
-            huge.AddByte(2);
-            huge.AddInt(7);
-            huge.AddBool(false);
-            Send(server, EResponseID.GetHugePlayer, huge.GetBytes());
+            MakeHuge(server);
             Assert.Equal(1, Await(server, 198).ReadShort());
             Assert.True(player.IsFlagMode());
         }
@@ -428,6 +457,30 @@ public class BattleJobsTests : IDisposable
             Assert.False(player.HasBomb);
             Assert.Equal(7, Await(server, 215).ReadInt());
             Await(server, (short)ENetworkCommand.PC_BombHitPlayer);
+        }
+    }
+
+    [Fact]
+    public void TheHugePlayersSkillButtonsCastTheirSlotsSkillAndShowItsCooldown()
+    {
+        TcpClient server;
+        LocalPlayer player = Room(out server);
+        using (server)
+        {
+            Recruit(ESkillType.TeamSkillNone, ESkillType.TeamSkillNone);
+            MakeHuge(server);
+            UIButtonSkill gas = InGameHUD.GetInstance().PlayerSkillButton.GetComponent<UIButtonSkill>();
+
+            gas.SendMessage("OnClick");
+            Assert.Same(Player.ONLINE_POISON_GAS_STATE, player.CurrentState);
+            Pump(() => player.CurrentState != Player.ONLINE_POISON_GAS_STATE);
+            Engine.Step();
+            Assert.True(gas.FilledSprite.gameObject.activeSelf && gas.FilledSprite.fillAmount > 0.5f);
+            gas.SendMessage("OnClick");
+            Assert.NotSame(Player.ONLINE_POISON_GAS_STATE, player.CurrentState);
+
+            InGameHUD.GetInstance().AssistantSkillButton[1].SendMessage("OnClick");
+            Assert.Same(Player.ONLINE_CRAZY_RUSH, player.CurrentState);
         }
     }
 }

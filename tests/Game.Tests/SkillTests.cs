@@ -23,14 +23,7 @@ public class SkillTests : IDisposable
         config.VampirismHealRate = 0.5f;
         config.StruggleCd = 10f;
         config.StruggleTime = 2f;
-        Resources.RegisterPrefab("Assistant/SoldierZombie", typeof(Animator), typeof(CharacterController));
-        Resources.RegisterPrefab("Assistant/SoldierAdvancedZombie", typeof(Animator), typeof(CharacterController));
-        SerializedAssistant zombie = world.CreateSerializedAssistant(ECreatureType.SOLDIER_ZOMBIE);
-        zombie.mTeamSkill = (int)teamSkill;
-        zombie.mColorTeamSkill = (int)colorSkill;
-        world.GetAssistantFightingList()[0] = zombie;
-        world.SetupAllCharacters();
-        return world.GetLocalPlayer().GetAssistant(0);
+        return BattleJobsTests.Recruit(teamSkill, colorSkill);
     }
 
     static DamageProperty Hit(float damage, ESkillType type = ESkillType.PlayerNormalAttack)
