@@ -21,9 +21,12 @@ public class BattleJobsTests : IDisposable
         Engine.Reset();
     }
 
+    // An online room's connection, mode and server address go with its test.
     public void Dispose()
     {
         GameApp.GetInstance().CloseConnectionGameServer();
+        GameApp.GetInstance().Init();
+        typeof(ServerSettings).GetField("sValues", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         FreshStart();
     }
 
