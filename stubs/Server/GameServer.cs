@@ -23,6 +23,7 @@ public class GameServer
 	const int ROUND_INTERVAL = 5;
 	const int HUGE_NOTICE = 5;
 	const int START_COUNTDOWN = 5;
+	const int READY_WAIT = 5;
 	const byte CATCH_FLAG = 0;
 	const byte FREE_FOR_ALL = 1;
 	const byte ALL_MODES = 2;
@@ -56,6 +57,7 @@ public class GameServer
 		public bool playing;
 		public bool fighting;
 		public DateTime? fightAt;
+		public DateTime readyBy;
 		public DateTime matchEnd;
 		public Dictionary<long, int> hp = new Dictionary<long, int>();
 		public Dictionary<long, int> maxHp = new Dictionary<long, int>();
@@ -600,6 +602,7 @@ public class GameServer
 	{
 		room.playing = true;
 		room.fighting = false;
+		room.readyBy = DateTime.Now.AddSeconds(READY_WAIT);
 		room.hp.Clear();
 		room.maxHp.Clear();
 		foreach (Client m in room.members)
@@ -839,6 +842,13 @@ public class GameServer
 	void Tick(Room room)
 	{
 		DateTime now = DateTime.Now;
+		// A member that never reports ready (a load-test robot has no battle scene) does not hold
+		// the others back past the wait.
+		if (room.playing && !room.fighting && room.fightAt == null && now >= room.readyBy && room.members.Any(m => m.ready))
+		{
+			SendAll(room, EResponseID.ReadyForBattle, new byte[] { 2 });
+			room.fightAt = now.AddSeconds(START_COUNTDOWN);
+		}
 		if (room.fightAt != null && now >= room.fightAt)
 		{
 			room.fightAt = null;

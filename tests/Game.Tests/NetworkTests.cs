@@ -106,8 +106,14 @@ public class NetworkTests
 		Engine.Reset();
 		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "NetworkTests", System.Guid.NewGuid().ToString("N"));
 		GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
-		config.AddComponent<CreatureParameter>();
+		CreatureParameter param = config.AddComponent<CreatureParameter>();
+		param.m_Experiences = new Experience[CreatureParameter.MAX_LEVEL];
+		for (int i = 0; i < param.m_Experiences.Length; i++)
+		{
+			param.m_Experiences[i] = new Experience();
+		}
 		config.AddComponent<FightConfig>();
+		config.AddComponent<OnlineParameters>();
 		GameApp.GetInstance().Init();
 		GameWorld.GetInstance().Init();
 		GameWorld.GetInstance().FirstTimeGameLoad();
@@ -167,21 +173,42 @@ public class NetworkTests
 		Assert.False(network.IsConnected());
 	}
 	// A menu component as its prefab holds it: each empty public field gets a child object that
-	// carries what the field names (a widget, another component or a plain object).
-	static T Fill<T>(T component) where T : Component
+	// carries what the field names (a widget, another component, filled the same way to the depth
+	// given, a plain object, or one with a label for a field that names a label); component lists
+	// are empty.
+	static T Fill<T>(T component, int depth = 0) where T : Component
 	{
-		foreach (System.Reflection.FieldInfo field in typeof(T).GetFields())
+		foreach (System.Reflection.FieldInfo field in component.GetType().GetFields())
 		{
 			System.Type type = field.FieldType;
-			if (field.IsStatic || (field.GetValue(component) != null && type != typeof(GameObject[])) || !(type == typeof(GameObject) || type == typeof(GameObject[]) || typeof(Component).IsAssignableFrom(type)))
+			if (field.IsStatic || (field.GetValue(component) != null && type != typeof(GameObject[])))
+			{
+				continue;
+			}
+			if (type.IsArray && typeof(Component).IsAssignableFrom(type.GetElementType()))
+			{
+				field.SetValue(component, System.Array.CreateInstance(type.GetElementType(), 0));
+			}
+			if (!(type == typeof(GameObject) || type == typeof(GameObject[]) || typeof(Component).IsAssignableFrom(type)))
 			{
 				continue;
 			}
 			GameObject child = new GameObject(field.Name);
 			child.transform.parent = component.transform;
-			field.SetValue(component, type == typeof(GameObject) ? child : type == typeof(GameObject[]) ? new GameObject[] { child, child } : (object)child.AddComponent(type));
+			if (type == typeof(GameObject) && field.Name.Contains("Label"))
+			{
+				child.AddComponent<UILabel>();
+			}
+			field.SetValue(component, type == typeof(GameObject) ? child : type == typeof(GameObject[]) ? new GameObject[] { child, child } : (object)(depth > 0 ? Fill(child.AddComponent(type), depth - 1) : child.AddComponent(type)));
 		}
 		return component;
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
 	}
 
 	static GameObject Hidden(string name)
@@ -191,45 +218,40 @@ public class NetworkTests
 		return go;
 	}
 
-	// The client's frames as MainScript runs them (the engine's frame, then the received packets),
-	// with a load-test robot beside it, until done or 20 s have passed.
-	static void Pump(System.Func<bool> done, Robot robot)
+	// The menu's online panel, as the player enters multiplayer: logged in to the game server
+	// stand-in (on a free port, set in the settings for this test only), the room list showing
+	// the room that robot 0 made, then that room joined through its join button.
+	class Online : System.IDisposable
 	{
-		System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
-		while (!done() && watch.Elapsed.TotalSeconds < 20)
-		{
-			Engine.Step();
-			if (GameApp.GetInstance().GetNetworkManager() != null)
-			{
-				GameApp.GetInstance().GetNetworkManager().ProcessReceivedPackets();
-			}
-			if (robot != null)
-			{
-				robot.Loop();
-			}
-			Thread.Sleep(1);
-		}
-		Assert.True(done());
-	}
-
-	[Fact]
-	public void EnteringMultiplayerLogsInListsTheRobotsRoomAndJoinsIt()
-	{
-		NewProfile();
-		GameStateController.sInit(null);
-		GameApp.GetInstance().UUID = "device-1";
-		GameApp.GetInstance().GetUserState().SetRoleName("Ann");
-		SceneConfig.GetSceneConfig().SetDownloadStatus((int)SeparateLevel.lv1, SceneConfig.DATA_NORMAL);
-		GameApp.GetInstance().GetGlobalState().UnlockLevel = true; // multiplayer bought, by the test's own call
-		new GameObject("LoadingNet").AddComponent<UILoadingNet>();
-		GameServer server = GameServer.Start(0);
-		// The settings' game server port is pointed at the stand-in's free port for this test only.
+		public GameServer server = GameServer.Start(0);
+		public Robot robot;
+		public UIRoomList roomList;
+		public UIPlayerList playerList;
+		public UIMultiplayerPanel panel;
+		public RemotePlayer other;
 		System.Reflection.FieldInfo settings = typeof(ServerSettings).GetField("sValues", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-		ServerSettings.Get("GameServerPort");
-		((System.Collections.Generic.Dictionary<string, string>)settings.GetValue(null))["GameServerPort"] = server.Port.ToString();
-		Robot robot = new Robot(0, "127.0.0.1", server.Port);
-		try
+
+		public Online()
 		{
+			NewProfile();
+			// What GameLauncher leaves for every scene: the game logic and the frame driver.
+			typeof(GameStateController).GetField("sInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+			GameObject.DontDestroyOnLoad(new GameObject("GameLauncher"));
+			GameObject.DontDestroyOnLoad(new GameObject("GameLogic").AddComponent<GameLogic>().gameObject);
+			GameObject.DontDestroyOnLoad(new GameObject("GameMain").AddComponent<MainScript>().gameObject);
+			GameObject.Find("GameMain").GetComponent<MainScript>().Init();
+			Resources.RegisterPrefab("UI/AchievementPopup", typeof(UIAchievementPopup));
+			Resources.RegisterPrefab("IAP/IAP", typeof(ZombieIAP));
+			HUDManager.GetInstance().Init();
+			GameApp.GetInstance().UUID = "device-1";
+			GameApp.GetInstance().GetUserState().SetRoleName("Ann");
+			SceneConfig.GetSceneConfig().SetDownloadStatus((int)SeparateLevel.lv1, SceneConfig.DATA_NORMAL);
+			GameApp.GetInstance().GetGlobalState().UnlockLevel = true; // multiplayer bought, by the test's own call
+			new GameObject("LoadingNet").AddComponent<UILoadingNet>();
+			new GameObject("GameAudio").AddComponent<AudioManager>();
+			ServerSettings.Get("GameServerPort");
+			((System.Collections.Generic.Dictionary<string, string>)settings.GetValue(null))["GameServerPort"] = server.Port.ToString();
+			robot = new Robot(0, "127.0.0.1", server.Port);
 			// The menu: pages, and the online panel with its room list (rows made from a room
 			// template) and the joined room's player list.
 			GameObject pageRoot = Hidden("PageSwitch");
@@ -245,10 +267,10 @@ public class NetworkTests
 			}
 			GameObject rooms = Hidden("RoomList");
 			Fill(rooms.AddComponent<MultiPlayerManage>()).Item = template.gameObject;
-			UIRoomList roomList = Fill(rooms.AddComponent<UIRoomList>());
+			roomList = Fill(rooms.AddComponent<UIRoomList>());
 			rooms.SetActive(true);
 			GameObject players = Hidden("PlayerList");
-			UIPlayerList playerList = players.AddComponent<UIPlayerList>();
+			playerList = players.AddComponent<UIPlayerList>();
 			playerList.m_playerInfoA = Fill(Hidden("A").AddComponent<UIPlayer>()).gameObject;
 			playerList.m_playerInfoB = Fill(Hidden("B").AddComponent<UIPlayer>()).gameObject;
 			Fill(playerList);
@@ -258,25 +280,126 @@ public class NetworkTests
 			Fill(team);
 			NetworkSwitch networkSwitch = new GameObject("Online").AddComponent<NetworkSwitch>();
 
-			Pump(() => robot.GetState() == robot.masterInRoomState, robot);
+			Pump(() => robot.GetState() == robot.masterInRoomState);
 			pages.HandleMessage(PageMessage.PageMulti_MultiPlayerMode, null);
 			networkSwitch.SendMessage("OnClick");
-			Pump(() => roomList.GetCurRoom() != null, null);
-			Assert.Equal("Robot0's room", roomList.GetCurRoom().getRoomName());
-
+			Pump(() => roomList.GetCurRoom() != null);
 			UICamera.Notify(roomList.m_join, "OnClick", null);
-			Pump(() => playerList.m_playerInfoB.activeSelf, null);
-			Assert.Equal(roomList.GetCurRoom().getRoomID(), Lobby.GetInstance().GetCurrentRoomID());
-			Assert.False(Lobby.GetInstance().IsMasterPlayer);
-			Assert.Equal("Robot0's room", playerList.m_roomName.text);
-			Assert.Equal(1, GameWorld.GetInstance().GetRemotePlayerCount());
+			Pump(() => playerList.m_playerInfoB.activeSelf);
 		}
-		finally
+
+		// The client's frames (MainScript takes in the received packets), with the robot beside
+		// it, until done or 20 s have passed.
+		public void Pump(System.Func<bool> done)
+		{
+			System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+			while (!done() && watch.Elapsed.TotalSeconds < 20)
+			{
+				Engine.Step();
+				robot.Loop();
+				Thread.Sleep(1);
+			}
+			Assert.True(done());
+		}
+
+		// The robot's master starts the game once the room is full; the client goes to the battle
+		// level, which is built here as the scene holds it: the HUD's parts, the player's body with
+		// its bones, the level's settings, the camera and the spawn point, whose Awake starts the
+		// battle.
+		public void EnterBattle()
+		{
+			Pump(() => Application.loadedLevelName == "Loading");
+			GameObject hud = Hidden("HUD");
+			InGameHUD parts = hud.AddComponent<InGameHUD>();
+			parts.MultiplayerPanel = Child(hud, "MultiplayerPanel");
+			panel = Fill(parts.MultiplayerPanel.AddComponent<UIMultiplayerPanel>(), 1);
+			panel.mpInGameMessage.gameObject.AddComponent<UILabel>();
+			parts.BuffIcon = Child(hud, "BuffIcon");
+			Child(parts.BuffIcon, "Num").AddComponent<UILabel>();
+			parts.MoveStick = Child(hud, "MoveStick");
+			parts.MoveStick.AddComponent<MoveStick>();
+			parts.PlayerSkillButton = Child(hud, "SkillButton");
+			parts.PlayerSkillButton.AddComponent<UIButtonSkill>().Icon = parts.PlayerSkillButton.AddComponent<UISprite>();
+			parts.BombIcon = Child(hud, "BombIcon").AddComponent<UISprite>();
+			parts.HpBottleNum = Child(hud, "HpBottles").AddComponent<UILabel>();
+			parts.reviveBottleNum = Child(hud, "ReviveBottles").AddComponent<UILabel>();
+			parts.PlayerPortrait = Child(hud, "Portrait");
+			Child(parts.PlayerPortrait, "Hp").AddComponent<UIFilledSprite>();
+			Child(parts.PlayerPortrait, "HpNum").AddComponent<UILabel>();
+			parts.AssistantPortrait = new GameObject[] { Child(hud, "Assistant1"), Child(hud, "Assistant2") };
+			foreach (GameObject portrait in new GameObject[] { parts.PlayerPortrait, parts.AssistantPortrait[0], parts.AssistantPortrait[1] })
+			{
+				Fill(portrait.AddComponent<UIDangerous>());
+			}
+			parts.PlayerDeadPopup = Child(hud, "DeadPopup").AddComponent<HudPopup>();
+			parts.HintsFolder = Child(hud, "Hints");
+			parts.mComboManage = Fill(Child(hud, "Combo").AddComponent<ComboManage>());
+			parts.Compass = Child(hud, "Compass");
+			parts.RemotePlayerName = Hidden("NameTemplate");
+			parts.RemotePlayerName.AddComponent<UILabel>();
+			hud.AddComponent<UIRoot>();
+			hud.SetActive(true);
+			string fighterPath = ResDatabase.GetInstance().Get(ECreatureType.PLAYER, -1);
+			Resources.RegisterPrefab(fighterPath, typeof(Animator), typeof(CharacterController));
+			GameObject fighter = (GameObject)Resources.Load(fighterPath);
+			foreach (string bone in new string[] { "HeadName", "Position1", "Position2" })
+			{
+				Child(fighter, bone);
+			}
+			GameObject weapon = Child(fighter, "Weapon");
+			weapon.layer = PhysicsLayer.PLAYER_WEAPON;
+			weapon.AddComponent<SphereCollider>();
+			GameObject events = new GameObject("EventParams");
+			events.tag = "EventParams";
+			events.AddComponent<EventParameter>().m_WaveParams = new System.Collections.Generic.List<WaveParam>();
+			new GameObject("LevelSetting").AddComponent<LevelSetting>();
+			GameObject camera = new GameObject("Main Camera");
+			camera.tag = "MainCamera";
+			camera.AddComponent<Camera>();
+			camera.AddComponent<CharacterController>();
+			camera.transform.position = new Vector3(0, 10, -10);
+			new GameObject("PlayerSpawn").AddComponent<PlayerSpawnScript>();
+			other = GameWorld.GetInstance().GetRemotePlayers()[0];
+		}
+
+		public void Dispose()
 		{
 			GameApp.GetInstance().CloseConnectionGameServer();
 			robot.network.Close();
 			server.Stop();
 			settings.SetValue(null, null);
+		}
+	}
+
+	[Fact]
+	public void EnteringMultiplayerLogsInListsTheRobotsRoomAndJoinsIt()
+	{
+		using (Online online = new Online())
+		{
+			Assert.Equal("Robot0's room", online.roomList.GetCurRoom().getRoomName());
+			Assert.Equal(online.roomList.GetCurRoom().getRoomID(), Lobby.GetInstance().GetCurrentRoomID());
+			Assert.False(Lobby.GetInstance().IsMasterPlayer);
+			Assert.Equal("Robot0's room", online.playerList.m_roomName.text);
+			Assert.Equal(1, GameWorld.GetInstance().GetRemotePlayerCount());
+		}
+	}
+
+	[Fact]
+	public void TheBattleStartsAfterTheReadyHandshakeAndItsCountdown()
+	{
+		using (Online online = new Online())
+		{
+			online.EnterBattle();
+			UILabel message = online.panel.mpInGameMessage.GetComponent<UILabel>();
+			online.Pump(() => TimeManager.GetInstance().IsSyncStarted());
+			Assert.Equal(LocalizationManager.GetInstance().GetString("BUTTON_WAIT"), message.text);
+			Assert.False(LocalPlayer.GetInstance().mCheckHitTimers.ContainsKey(online.other));
+
+			online.Pump(() => message.text != LocalizationManager.GetInstance().GetString("BUTTON_WAIT"));
+			Assert.True(message.gameObject.activeSelf);
+			online.Pump(() => LocalPlayer.GetInstance().mCheckHitTimers.ContainsKey(online.other));
+			Assert.True(online.other.mCheckHitTimers.ContainsKey(LocalPlayer.GetInstance()));
+			Assert.False(message.gameObject.activeSelf);
 		}
 	}
 }
