@@ -106,6 +106,7 @@ public class NetworkTests
 		Engine.Reset();
 		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "NetworkTests", System.Guid.NewGuid().ToString("N"));
 		GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
+		GameObject.DontDestroyOnLoad(config);
 		CreatureParameter param = config.AddComponent<CreatureParameter>();
 		param.m_Experiences = new Experience[CreatureParameter.MAX_LEVEL];
 		for (int i = 0; i < param.m_Experiences.Length; i++)
@@ -400,6 +401,24 @@ public class NetworkTests
 			online.Pump(() => LocalPlayer.GetInstance().mCheckHitTimers.ContainsKey(online.other));
 			Assert.True(online.other.mCheckHitTimers.ContainsKey(LocalPlayer.GetInstance()));
 			Assert.False(message.gameObject.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void AnotherPlayersRelayedMovesCarryItsBodyThere()
+	{
+		using (Online online = new Online())
+		{
+			online.EnterBattle();
+			online.Pump(() => TimeManager.GetInstance().NetworkTimeSynchronized);
+			// The robot's player as its own client sends it: its body walked to (6, 0, 8).
+			Player walker = new Player();
+			walker.SetObject(new GameObject("RobotBody"));
+			walker.SetUserID(online.robot.channelID);
+			walker.SetPosition(new Vector3(6, 0, 8));
+			online.robot.network.SendRequest(new SendTransformStateRequest(walker));
+
+			online.Pump(() => Vector3.Distance(online.other.GetPosition(), new Vector3(6, 0, 8)) < 0.1f);
 		}
 	}
 }
