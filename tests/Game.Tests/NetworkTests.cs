@@ -6,14 +6,6 @@ using Xunit;
 
 public class NetworkTests
 {
-	class ThrowBombProbe : ThrowBombResponse
-	{
-		public int Channel { get { return mChannelId; } }
-		public byte Damage { get { return mDamageType; } }
-		public Vector3 Direction { get { return mDirection; } }
-		public Vector3 Target { get { return mTargetPosition; } }
-	}
-
 	static byte[] Body(byte[] frame)
 	{
 		BytesBuffer bb = new BytesBuffer(frame);
@@ -31,24 +23,6 @@ public class NetworkTests
 		Assert.True(accept.Wait(5000));
 		server = accept.Result;
 		return network;
-	}
-
-	[Fact]
-	public void RelayedThrowBombReadsBackTheValuesSent()
-	{
-		ThrowBombRequest request = new ThrowBombRequest();
-		request.channelId = 70000;
-		request.DamageType = 3;
-		request.Direction = new Vector3(1.5f, -2f, 0.25f);
-		request.TargetPosition = new Vector3(-100f, 0f, 3.75f);
-		ThrowBombProbe response = new ThrowBombProbe();
-
-		response.ReadData(Body(request.GetBytes()));
-
-		Assert.Equal(70000, response.Channel);
-		Assert.Equal(3, response.Damage);
-		Assert.Equal(request.Direction, response.Direction);
-		Assert.Equal(request.TargetPosition, response.Target);
 	}
 
 	[Fact]
@@ -359,6 +333,7 @@ public class NetworkTests
 			camera.AddComponent<Camera>();
 			camera.AddComponent<CharacterController>();
 			camera.transform.position = new Vector3(0, 10, -10);
+			new GameObject("BombSlots").AddComponent<BombSlotManager>();
 			new GameObject("PlayerSpawn").AddComponent<PlayerSpawnScript>();
 			other = GameWorld.GetInstance().GetRemotePlayers()[0];
 		}
@@ -419,6 +394,27 @@ public class NetworkTests
 			online.robot.network.SendRequest(new SendTransformStateRequest(walker));
 
 			online.Pump(() => Vector3.Distance(online.other.GetPosition(), new Vector3(6, 0, 8)) < 0.1f);
+		}
+	}
+
+	[Fact]
+	public void ABombThrownByAnotherPlayerShowsAndReachesItsTarget()
+	{
+		using (Online online = new Online())
+		{
+			online.EnterBattle();
+			// The robot's player throws a stun bomb, as its own client sends it.
+			ThrowBombRequest request = new ThrowBombRequest();
+			request.channelId = online.robot.channelID;
+			request.DamageType = (byte)DamageType.Damage_Stun;
+			request.Direction = new Vector3(1, 0, 0);
+			request.TargetPosition = online.other.GetPosition() + new Vector3(4, 0, 0);
+			online.robot.network.SendRequest(request);
+
+			online.Pump(() => BombSlotManager.sInstance.GetBombById(-1).GetObject() != null);
+			Bomb bomb = BombSlotManager.sInstance.GetBombById(-1);
+			Assert.Equal(DamageType.Damage_Stun, bomb.mDamageType);
+			online.Pump(() => Mathf.Abs(bomb.GetPosition().x - request.TargetPosition.x) < 0.1f && Mathf.Abs(bomb.GetPosition().z - request.TargetPosition.z) < 0.1f);
 		}
 	}
 }
