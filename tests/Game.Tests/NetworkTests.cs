@@ -132,21 +132,6 @@ public class NetworkTests
 		Assert.Equal(45, victim.Hp);
 	}
 
-	[Fact]
-	public void ALostConnectionShowsAsDisconnected()
-	{
-		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-		TcpClient server;
-		NetworkManager network = Connect(listener, out server);
-		server.Close();
-		listener.Stop();
-		for (int i = 0; i < 200 && !network.IsDisconnected; i++)
-		{
-			Thread.Sleep(10);
-		}
-		Assert.True(network.IsDisconnected);
-		Assert.False(network.IsConnected());
-	}
 	// A menu component as its prefab holds it: each empty public field gets a child object that
 	// carries what the field names (a widget, another component, filled the same way to the depth
 	// given, a plain object, or one with a label for a field that names a label); component lists
@@ -203,6 +188,8 @@ public class NetworkTests
 		public UIRoomList roomList;
 		public UIPlayerList playerList;
 		public UIMultiplayerPanel panel;
+		public UIMsg message;
+		public UIMsgButton ok;
 		public RemotePlayer other;
 		System.Reflection.FieldInfo settings = typeof(ServerSettings).GetField("sValues", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
 
@@ -254,6 +241,16 @@ public class NetworkTests
 			team.m_playerList = players;
 			Fill(team);
 			NetworkSwitch networkSwitch = new GameObject("Online").AddComponent<NetworkSwitch>();
+			pages.StartPage = Hidden("Start").AddComponent<StartSwitchManage>();
+			// The message boxes: the warning popup and the one that asks, with its OK button.
+			Fill(new GameObject("MessageBox").AddComponent<UIMessageBox>());
+			GameObject box = Hidden("AndroidMessageBox");
+			message = Child(box, "Msg").AddComponent<UIMsg>();
+			message.m_Information = Child(message.gameObject, "Text").AddComponent<UILabel>();
+			ok = Child(message.gameObject, "OK").AddComponent<UIMsgButton>();
+			ok.m_UIMsg = message;
+			box.AddComponent<UIMsgBox>();
+			box.SetActive(true);
 
 			Pump(() => robot.GetState() == robot.masterInRoomState);
 			pages.HandleMessage(PageMessage.PageMulti_MultiPlayerMode, null);
@@ -415,6 +412,23 @@ public class NetworkTests
 			Bomb bomb = BombSlotManager.sInstance.GetBombById(-1);
 			Assert.Equal(DamageType.Damage_Stun, bomb.mDamageType);
 			online.Pump(() => Mathf.Abs(bomb.GetPosition().x - request.TargetPosition.x) < 0.1f && Mathf.Abs(bomb.GetPosition().z - request.TargetPosition.z) < 0.1f);
+		}
+	}
+
+	[Fact]
+	public void ALostConnectionShowsTheDisconnectMessageWhoseOkLeavesTheLobby()
+	{
+		using (Online online = new Online())
+		{
+			online.server.Stop();
+			online.Pump(() => online.message.gameObject.activeSelf);
+			Assert.Equal(LocalizationManager.GetInstance().GetString("MSG_DISCONNECTION"), online.message.m_Information.text);
+
+			online.ok.SendMessage("OnClick");
+			Engine.Step();
+			Assert.False(online.message.gameObject.activeSelf);
+			Assert.True(PageSwitch.GetInstance().StartPage.gameObject.activeSelf);
+			Assert.False(PageSwitch.GetInstance().MultiPlayerPage.gameObject.activeSelf);
 		}
 	}
 }
