@@ -431,4 +431,30 @@ public class NetworkTests
 			Assert.False(PageSwitch.GetInstance().MultiPlayerPage.gameObject.activeSelf);
 		}
 	}
+
+	[Fact]
+	public void LeavingTheRoomTakesThePlayerOutOfItAndBackToTheRoomList()
+	{
+		using (Online online = new Online())
+		{
+			online.robot.maxPlayer = 3; // the robot's room is not started
+			online.Pump(() => online.robot.joinedPlayer == 2);
+			// The leave goes out only while the Internet answers (GameApp tries the services'
+			// host); a bare listener on its port stands for it here.
+			TcpListener internet = new TcpListener(IPAddress.Loopback, 8089);
+			internet.Start();
+			try
+			{
+				UICamera.Notify(online.playerList.m_cancel, "OnClick", null);
+			}
+			finally
+			{
+				internet.Stop();
+			}
+			online.Pump(() => online.robot.joinedPlayer == 1);
+			Assert.Equal(-1, Lobby.GetInstance().GetCurrentRoomID());
+			Assert.True(online.roomList.gameObject.activeSelf);
+			Assert.False(online.playerList.gameObject.activeSelf);
+		}
+	}
 }
