@@ -132,6 +132,22 @@ public class NetworkTests
 		Assert.Equal(45, victim.Hp);
 	}
 
+	// The room's leave and start buttons act only while the Internet answers (GameApp tries the
+	// services' host): a bare listener on its port stands for it while the button is pressed.
+	static void Internet(System.Action press)
+	{
+		TcpListener internet = new TcpListener(IPAddress.Loopback, 8089);
+		internet.Start();
+		try
+		{
+			press();
+		}
+		finally
+		{
+			internet.Stop();
+		}
+	}
+
 	// A menu component as its prefab holds it: each empty public field gets a child object that
 	// carries what the field names (a widget, another component, filled the same way to the depth
 	// given, a plain object, or one with a label for a field that names a label); component lists
@@ -193,7 +209,13 @@ public class NetworkTests
 		public RemotePlayer other;
 		System.Reflection.FieldInfo settings = typeof(ServerSettings).GetField("sValues", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
 
-		public Online()
+		public Online() : this(false)
+		{
+		}
+
+		// Hosting: the player makes the room (as the create-room panel sends it), robot 1 joins it,
+		// and the player starts the game with the player list's start button.
+		public Online(bool hosting)
 		{
 			NewProfile();
 			// What GameLauncher leaves for every scene: the game logic and the frame driver.
@@ -213,7 +235,7 @@ public class NetworkTests
 			new GameObject("GameAudio").AddComponent<AudioManager>();
 			ServerSettings.Get("GameServerPort");
 			((System.Collections.Generic.Dictionary<string, string>)settings.GetValue(null))["GameServerPort"] = server.Port.ToString();
-			robot = new Robot(0, "127.0.0.1", server.Port);
+			robot = new Robot(hosting ? 1 : 0, "127.0.0.1", server.Port);
 			// The menu: pages, and the online panel with its room list (rows made from a room
 			// template) and the joined room's player list.
 			GameObject pageRoot = Hidden("PageSwitch");
@@ -252,6 +274,16 @@ public class NetworkTests
 			box.AddComponent<UIMsgBox>();
 			box.SetActive(true);
 
+			if (hosting)
+			{
+				pages.HandleMessage(PageMessage.PageMulti_MultiPlayerMode, null);
+				networkSwitch.SendMessage("OnClick");
+				Pump(() => Lobby.GetInstance().GetChannelID() > 0);
+				GameApp.GetInstance().GetNetworkManager().SendRequest(new CreateRoomRequest("Ann's room", -1, 2, false, (int)Mode.CatchFlag, 0, 1, 500, 0, 11, string.Empty, 0, 0, 10, 0, 0, 0));
+				Pump(() => playerList.m_playerInfoB.activeSelf);
+				Internet(() => UICamera.Notify(playerList.m_startGame, "OnClick", null));
+				return;
+			}
 			Pump(() => robot.GetState() == robot.masterInRoomState);
 			pages.HandleMessage(PageMessage.PageMulti_MultiPlayerMode, null);
 			networkSwitch.SendMessage("OnClick");
@@ -330,7 +362,11 @@ public class NetworkTests
 			camera.AddComponent<Camera>();
 			camera.AddComponent<CharacterController>();
 			camera.transform.position = new Vector3(0, 10, -10);
-			new GameObject("BombSlots").AddComponent<BombSlotManager>();
+			Resources.RegisterPrefab("Loot/ZombieFlag", typeof(ZombieFlag));
+			GameObject slots = Hidden("BombSlots");
+			Child(slots, "Slot0").transform.position = new Vector3(10, 0, 0);
+			slots.AddComponent<BombSlotManager>().m_numInWave = 0;
+			slots.SetActive(true);
 			new GameObject("PlayerSpawn").AddComponent<PlayerSpawnScript>();
 			other = GameWorld.GetInstance().GetRemotePlayers()[0];
 		}
@@ -439,22 +475,25 @@ public class NetworkTests
 		{
 			online.robot.maxPlayer = 3; // the robot's room is not started
 			online.Pump(() => online.robot.joinedPlayer == 2);
-			// The leave goes out only while the Internet answers (GameApp tries the services'
-			// host); a bare listener on its port stands for it here.
-			TcpListener internet = new TcpListener(IPAddress.Loopback, 8089);
-			internet.Start();
-			try
-			{
-				UICamera.Notify(online.playerList.m_cancel, "OnClick", null);
-			}
-			finally
-			{
-				internet.Stop();
-			}
+			Internet(() => UICamera.Notify(online.playerList.m_cancel, "OnClick", null));
 			online.Pump(() => online.robot.joinedPlayer == 1);
 			Assert.Equal(-1, Lobby.GetInstance().GetCurrentRoomID());
 			Assert.True(online.roomList.gameObject.activeSelf);
 			Assert.False(online.playerList.gameObject.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void InACatchFlagRoundThePlayerWhoTakesTheFlagBecomesHugeAndEveryonesEnemy()
+	{
+		using (Online online = new Online(true))
+		{
+			online.EnterBattle();
+			online.Pump(() => online.panel.ZombieFlagHint.activeSelf);
+			LocalPlayer.GetInstance().SetPosition(new Vector3(10, 0, 0));
+			online.Pump(() => Lobby.GetInstance().FlagPlayerID == Lobby.GetInstance().GetChannelID());
+			Assert.False(online.panel.ZombieFlagHint.activeSelf);
+			Assert.True(LocalPlayer.GetInstance().mCheckHitTimers.ContainsKey(online.other));
 		}
 	}
 }
