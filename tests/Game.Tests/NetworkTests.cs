@@ -82,6 +82,12 @@ public class NetworkTests
 		GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
 		GameObject.DontDestroyOnLoad(config);
 		CreatureParameter param = config.AddComponent<CreatureParameter>();
+		param.mCreatureParams = new CreatureParam[(int)ECreatureType.SURVIVAL_ARCHMAGE + 1];
+		for (int i = 0; i < param.mCreatureParams.Length; i++)
+		{
+			param.mCreatureParams[i] = new CreatureParam { mParams = new float[(int)EParamName.PARAM_NUM] };
+			param.mCreatureParams[i].mParams[(int)EParamName.HP] = 100;
+		}
 		param.m_Experiences = new Experience[CreatureParameter.MAX_LEVEL];
 		for (int i = 0; i < param.m_Experiences.Length; i++)
 		{
@@ -224,6 +230,7 @@ public class NetworkTests
 			GameObject.DontDestroyOnLoad(new GameObject("GameLogic").AddComponent<GameLogic>().gameObject);
 			GameObject.DontDestroyOnLoad(new GameObject("GameMain").AddComponent<MainScript>().gameObject);
 			GameObject.Find("GameMain").GetComponent<MainScript>().Init();
+			Lobby.GetInstance().FlagPlayerID = -1; // no flag holder yet, as in a new process
 			Resources.RegisterPrefab("UI/AchievementPopup", typeof(UIAchievementPopup));
 			Resources.RegisterPrefab("IAP/IAP", typeof(ZombieIAP));
 			HUDManager.GetInstance().Init();
@@ -318,6 +325,8 @@ public class NetworkTests
 			parts.MultiplayerPanel = Child(hud, "MultiplayerPanel");
 			panel = Fill(parts.MultiplayerPanel.AddComponent<UIMultiplayerPanel>(), 1);
 			panel.mpInGameMessage.gameObject.AddComponent<UILabel>();
+			panel.ZombieFlagHint.SetActive(false);
+			panel.matchResult.SetActive(false);
 			parts.BuffIcon = Child(hud, "BuffIcon");
 			Child(parts.BuffIcon, "Num").AddComponent<UILabel>();
 			parts.MoveStick = Child(hud, "MoveStick");
@@ -353,6 +362,12 @@ public class NetworkTests
 			GameObject weapon = Child(fighter, "Weapon");
 			weapon.layer = PhysicsLayer.PLAYER_WEAPON;
 			weapon.AddComponent<SphereCollider>();
+			// The catch-flag avatar that the flag holder turns into.
+			GameObject players = Hidden("AllPlayerConfig");
+			AllPlayerConfig avatars = players.AddComponent<AllPlayerConfig>();
+			avatars.m_OnlinePlayer = (GameObject)Object.Instantiate(fighter);
+			avatars.m_Player_spform1 = avatars.m_Player_spform2 = avatars.m_Player_spform3 = Child(players, "SkillForm");
+			players.SetActive(true);
 			GameObject events = new GameObject("EventParams");
 			events.tag = "EventParams";
 			events.AddComponent<EventParameter>().m_WaveParams = new System.Collections.Generic.List<WaveParam>();
@@ -494,6 +509,25 @@ public class NetworkTests
 			online.Pump(() => Lobby.GetInstance().FlagPlayerID == Lobby.GetInstance().GetChannelID());
 			Assert.False(online.panel.ZombieFlagHint.activeSelf);
 			Assert.True(LocalPlayer.GetInstance().mCheckHitTimers.ContainsKey(online.other));
+		}
+	}
+
+	[Fact]
+	public void TheMatchEndsWhenTheHugePlayersVenusReachTheGoalAndShowsTheRankedResults()
+	{
+		using (Online online = new Online(true))
+		{
+			online.EnterBattle();
+			online.panel.resultItems = new UIRoundVenus[] { Fill(Child(online.panel.matchResult, "First").AddComponent<UIRoundVenus>()), Fill(Child(online.panel.matchResult, "Second").AddComponent<UIRoundVenus>()) };
+			online.Pump(() => online.panel.ZombieFlagHint.activeSelf);
+			LocalPlayer.GetInstance().SetPosition(new Vector3(10, 0, 0));
+			// Huge, the player earns venus as time goes (SendVenusNum) until the server ends the match.
+			online.Pump(() => online.panel.matchResult.activeSelf);
+			Assert.Equal(LocalPlayer.GetInstance().GetDisplayName(), online.panel.resultItems[0].name.text);
+			Assert.True(int.Parse(online.panel.resultItems[0].venus.text) >= 40);
+			Assert.Equal(online.other.GetDisplayName(), online.panel.resultItems[1].name.text);
+			Assert.Equal("0", online.panel.resultItems[1].venus.text);
+			Assert.Empty(LocalPlayer.GetInstance().mCheckHitTimers);
 		}
 	}
 }
