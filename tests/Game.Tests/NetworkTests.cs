@@ -82,18 +82,12 @@ public class NetworkTests
 		GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
 		GameObject.DontDestroyOnLoad(config);
 		CreatureParameter param = config.AddComponent<CreatureParameter>();
-		param.mCreatureParams = new CreatureParam[(int)ECreatureType.SURVIVAL_ARCHMAGE + 1];
-		for (int i = 0; i < param.mCreatureParams.Length; i++)
-		{
-			param.mCreatureParams[i] = new CreatureParam { mParams = new float[(int)EParamName.PARAM_NUM] };
-			param.mCreatureParams[i].mParams[(int)EParamName.HP] = 100;
-		}
 		param.m_Experiences = new Experience[CreatureParameter.MAX_LEVEL];
 		for (int i = 0; i < param.m_Experiences.Length; i++)
 		{
 			param.m_Experiences[i] = new Experience();
 		}
-		config.AddComponent<FightConfig>();
+		config.AddComponent<FightConfig>().HP = 100;
 		config.AddComponent<OnlineParameters>();
 		GameApp.GetInstance().Init();
 		GameWorld.GetInstance().Init();
@@ -139,11 +133,18 @@ public class NetworkTests
 	}
 
 	// The room's leave and start buttons act only while the Internet answers (GameApp tries the
-	// services' host): a bare listener on its port stands for it while the button is pressed.
+	// services' host): a bare listener on its port stands for it while the button is pressed,
+	// unless the services stand-in already answers there.
 	static void Internet(System.Action press)
 	{
 		TcpListener internet = new TcpListener(IPAddress.Loopback, 8089);
-		internet.Start();
+		try
+		{
+			internet.Start();
+		}
+		catch (SocketException)
+		{
+		}
 		try
 		{
 			press();
@@ -215,13 +216,13 @@ public class NetworkTests
 		public RemotePlayer other;
 		System.Reflection.FieldInfo settings = typeof(ServerSettings).GetField("sValues", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
 
-		public Online() : this(false)
+		public Online() : this(false, Mode.CatchFlag)
 		{
 		}
 
 		// Hosting: the player makes the room (as the create-room panel sends it), robot 1 joins it,
 		// and the player starts the game with the player list's start button.
-		public Online(bool hosting)
+		public Online(bool hosting, Mode mode)
 		{
 			NewProfile();
 			// What GameLauncher leaves for every scene: the game logic and the frame driver.
@@ -286,7 +287,8 @@ public class NetworkTests
 				pages.HandleMessage(PageMessage.PageMulti_MultiPlayerMode, null);
 				networkSwitch.SendMessage("OnClick");
 				Pump(() => Lobby.GetInstance().GetChannelID() > 0);
-				GameApp.GetInstance().GetNetworkManager().SendRequest(new CreateRoomRequest("Ann's room", -1, 2, false, (int)Mode.CatchFlag, 0, 1, 500, 0, 11, string.Empty, 0, 0, 10, 0, 0, 0));
+				GameApp.GetInstance().GetNetworkManager().SendRequest(new CreateRoomRequest("Ann's room", -1, 2, false, (int)mode, 0, 1, 500, 0, 11, string.Empty, 0, 0, 10, 0, 0, 0));
+				GameApp.GetInstance().GetGameMode().ModePlay = mode;
 				Pump(() => playerList.m_playerInfoB.activeSelf);
 				Internet(() => UICamera.Notify(playerList.m_startGame, "OnClick", null));
 				return;
@@ -333,7 +335,7 @@ public class NetworkTests
 			parts.MoveStick.AddComponent<MoveStick>();
 			parts.PlayerSkillButton = Child(hud, "SkillButton");
 			parts.PlayerSkillButton.AddComponent<UIButtonSkill>().Icon = parts.PlayerSkillButton.AddComponent<UISprite>();
-			parts.BombIcon = Child(hud, "BombIcon").AddComponent<UISprite>();
+			parts.BombIcon = Child(Child(hud, "Bomb"), "Icon").AddComponent<UISprite>();
 			parts.HpBottleNum = Child(hud, "HpBottles").AddComponent<UILabel>();
 			parts.reviveBottleNum = Child(hud, "ReviveBottles").AddComponent<UILabel>();
 			parts.PlayerPortrait = Child(hud, "Portrait");
@@ -348,6 +350,14 @@ public class NetworkTests
 			parts.HintsFolder = Child(hud, "Hints");
 			parts.mComboManage = Fill(Child(hud, "Combo").AddComponent<ComboManage>());
 			parts.Compass = Child(hud, "Compass");
+			GameObject floating = new GameObject("FloatingText");
+			floating.AddComponent<UILabel>();
+			floating.AddComponent<UIScreenText>();
+			parts.ScreenText = new GameObject[(int)HUDManager.EScreen2DText.WEAPON + 1];
+			for (int i = 0; i < parts.ScreenText.Length; i++)
+			{
+				parts.ScreenText[i] = floating;
+			}
 			parts.RemotePlayerName = Hidden("NameTemplate");
 			parts.RemotePlayerName.AddComponent<UILabel>();
 			hud.AddComponent<UIRoot>();
@@ -372,12 +382,16 @@ public class NetworkTests
 			events.tag = "EventParams";
 			events.AddComponent<EventParameter>().m_WaveParams = new System.Collections.Generic.List<WaveParam>();
 			new GameObject("LevelSetting").AddComponent<LevelSetting>();
+			GameObject points = new GameObject("PlayerSpawnPoints");
+			Child(points, "SP_0");
+			Child(points, "SP_1").transform.position = new Vector3(20, 0, 0);
 			GameObject camera = new GameObject("Main Camera");
 			camera.tag = "MainCamera";
 			camera.AddComponent<Camera>();
 			camera.AddComponent<CharacterController>();
 			camera.transform.position = new Vector3(0, 10, -10);
 			Resources.RegisterPrefab("Loot/ZombieFlag", typeof(ZombieFlag));
+			Resources.RegisterPrefab(PrefabName.LOOT_VENUS, typeof(LootVenus));
 			GameObject slots = Hidden("BombSlots");
 			Child(slots, "Slot0").transform.position = new Vector3(10, 0, 0);
 			slots.AddComponent<BombSlotManager>().m_numInWave = 0;
@@ -501,7 +515,7 @@ public class NetworkTests
 	[Fact]
 	public void InACatchFlagRoundThePlayerWhoTakesTheFlagBecomesHugeAndEveryonesEnemy()
 	{
-		using (Online online = new Online(true))
+		using (Online online = new Online(true, Mode.CatchFlag))
 		{
 			online.EnterBattle();
 			online.Pump(() => online.panel.ZombieFlagHint.activeSelf);
@@ -515,7 +529,7 @@ public class NetworkTests
 	[Fact]
 	public void TheMatchEndsWhenTheHugePlayersVenusReachTheGoalAndShowsTheRankedResults()
 	{
-		using (Online online = new Online(true))
+		using (Online online = new Online(true, Mode.CatchFlag))
 		{
 			online.EnterBattle();
 			online.panel.resultItems = new UIRoundVenus[] { Fill(Child(online.panel.matchResult, "First").AddComponent<UIRoundVenus>()), Fill(Child(online.panel.matchResult, "Second").AddComponent<UIRoundVenus>()) };
@@ -528,6 +542,29 @@ public class NetworkTests
 			Assert.Equal(online.other.GetDisplayName(), online.panel.resultItems[1].name.text);
 			Assert.Equal("0", online.panel.resultItems[1].venus.text);
 			Assert.Empty(LocalPlayer.GetInstance().mCheckHitTimers);
+		}
+	}
+
+	[Fact]
+	public void InAFreeForAllRoundAKilledPlayerIsRebornAfterTheCountdownInvincibleAndAwayFromItsKiller()
+	{
+		using (Online online = new Online(true, Mode.FreeForAll))
+		{
+			online.EnterBattle();
+			LocalPlayer me = LocalPlayer.GetInstance();
+			online.Pump(() => me.mCheckHitTimers.ContainsKey(online.other));
+			// Away from its spawn point, the robot's player deals the player a deadly blow, as its own
+			// client reports it.
+			me.SetPosition(new Vector3(10, 0, 0));
+			online.robot.network.SendRequest(new PlayerHitPlayerRequest(online.other, me, 500, 255, false, Vector3.zero, new DamageProperty()));
+			online.Pump(() => !me.InPlayingState());
+			Assert.True(online.panel.rebirthCountDow.gameObject.activeSelf);
+			online.Pump(() => me.InPlayingState());
+			Assert.Equal(me.MaxHp, me.Hp);
+			Assert.True(me.IsInvincible);
+			// Reborn at the spawn point farthest from the robot's player, which stands at its seat's.
+			Assert.Equal(new Vector3(20, 0, 0), online.other.GetPosition());
+			Assert.Equal(Vector3.zero, me.GetPosition());
 		}
 	}
 }
