@@ -6,15 +6,6 @@ using Xunit;
 
 public class NetworkTests
 {
-	static byte[] Body(byte[] frame)
-	{
-		BytesBuffer bb = new BytesBuffer(frame);
-		bb.ReadShort();
-		byte[] body = new byte[bb.ReadShort()];
-		System.Array.Copy(frame, 4, body, 0, body.Length);
-		return body;
-	}
-
 	static NetworkManager Connect(TcpListener listener, out TcpClient server)
 	{
 		listener.Start();
@@ -203,7 +194,9 @@ public class NetworkTests
 
 	// The menu's online panel, as the player enters multiplayer: logged in to the game server
 	// stand-in (on a free port, set in the settings for this test only), the room list showing
-	// the room that robot 0 made, then that room joined through its join button.
+	// the room that robot 0 made, then that room joined through its join button (robot 0 starts
+	// the game once its room is full). A load-test robot is the other player: two clients of the
+	// game can't share one process.
 	class Online : System.IDisposable
 	{
 		public GameServer server = GameServer.Start(0);
@@ -288,7 +281,7 @@ public class NetworkTests
 				networkSwitch.SendMessage("OnClick");
 				Pump(() => Lobby.GetInstance().GetChannelID() > 0);
 				GameApp.GetInstance().GetNetworkManager().SendRequest(new CreateRoomRequest("Ann's room", -1, 2, false, (int)mode, 0, 1, 500, 0, 11, string.Empty, 0, 0, 10, 0, 0, 0));
-				GameApp.GetInstance().GetGameMode().ModePlay = mode;
+				GameApp.GetInstance().GetGameMode().ModePlay = mode; // the mode the panel was set to
 				Pump(() => playerList.m_playerInfoB.activeSelf);
 				Internet(() => UICamera.Notify(playerList.m_startGame, "OnClick", null));
 				return;
@@ -315,10 +308,10 @@ public class NetworkTests
 			Assert.True(done());
 		}
 
-		// The robot's master starts the game once the room is full; the client goes to the battle
-		// level, which is built here as the scene holds it: the HUD's parts, the player's body with
-		// its bones, the level's settings, the camera and the spawn point, whose Awake starts the
-		// battle.
+		// Once the game is started, the client goes to the battle level, which is built here as
+		// the scene holds it: the HUD's parts, the player's body with its bones, the avatar
+		// template, the bomb slots, the level's settings and spawn points, the camera and the
+		// player's spawn point, whose Awake starts the battle.
 		public void EnterBattle()
 		{
 			Pump(() => Application.loadedLevelName == "Loading");
