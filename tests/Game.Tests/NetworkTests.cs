@@ -217,6 +217,19 @@ public class NetworkTests
 		// and the player starts the game with the player list's start button.
 		public Online(bool hosting, Mode mode)
 		{
+			try
+			{
+				Enter(hosting, mode);
+			}
+			catch
+			{
+				Dispose();
+				throw;
+			}
+		}
+
+		void Enter(bool hosting, Mode mode)
+		{
 			NewProfile();
 			// What GameLauncher leaves for every scene: the game logic and the frame driver.
 			typeof(GameStateController).GetField("sInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
@@ -396,7 +409,10 @@ public class NetworkTests
 		public void Dispose()
 		{
 			GameApp.GetInstance().CloseConnectionGameServer();
-			robot.network.Close();
+			if (robot != null)
+			{
+				robot.network.Close();
+			}
 			server.Stop();
 			settings.SetValue(null, null);
 		}
