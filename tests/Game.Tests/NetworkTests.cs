@@ -6,23 +6,6 @@ using Xunit;
 
 public class NetworkTests
 {
-	class ThrowBombProbe : ThrowBombResponse
-	{
-		public int Channel { get { return mChannelId; } }
-		public byte Damage { get { return mDamageType; } }
-		public Vector3 Direction { get { return mDirection; } }
-		public Vector3 Target { get { return mTargetPosition; } }
-	}
-
-	static byte[] Body(byte[] frame)
-	{
-		BytesBuffer bb = new BytesBuffer(frame);
-		bb.ReadShort();
-		byte[] body = new byte[bb.ReadShort()];
-		System.Array.Copy(frame, 4, body, 0, body.Length);
-		return body;
-	}
-
 	static NetworkManager Connect(TcpListener listener, out TcpClient server)
 	{
 		listener.Start();
@@ -31,24 +14,6 @@ public class NetworkTests
 		Assert.True(accept.Wait(5000));
 		server = accept.Result;
 		return network;
-	}
-
-	[Fact]
-	public void RelayedThrowBombReadsBackTheValuesSent()
-	{
-		ThrowBombRequest request = new ThrowBombRequest();
-		request.channelId = 70000;
-		request.DamageType = 3;
-		request.Direction = new Vector3(1.5f, -2f, 0.25f);
-		request.TargetPosition = new Vector3(-100f, 0f, 3.75f);
-		ThrowBombProbe response = new ThrowBombProbe();
-
-		response.ReadData(Body(request.GetBytes()));
-
-		Assert.Equal(70000, response.Channel);
-		Assert.Equal(3, response.Damage);
-		Assert.Equal(request.Direction, response.Direction);
-		Assert.Equal(request.TargetPosition, response.Target);
 	}
 
 	[Fact]
@@ -106,8 +71,15 @@ public class NetworkTests
 		Engine.Reset();
 		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "NetworkTests", System.Guid.NewGuid().ToString("N"));
 		GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
-		config.AddComponent<CreatureParameter>();
-		config.AddComponent<FightConfig>();
+		GameObject.DontDestroyOnLoad(config);
+		CreatureParameter param = config.AddComponent<CreatureParameter>();
+		param.m_Experiences = new Experience[CreatureParameter.MAX_LEVEL];
+		for (int i = 0; i < param.m_Experiences.Length; i++)
+		{
+			param.m_Experiences[i] = new Experience();
+		}
+		config.AddComponent<FightConfig>().HP = 100;
+		config.AddComponent<OnlineParameters>();
 		GameApp.GetInstance().Init();
 		GameWorld.GetInstance().Init();
 		GameWorld.GetInstance().FirstTimeGameLoad();
@@ -151,37 +123,66 @@ public class NetworkTests
 		Assert.Equal(45, victim.Hp);
 	}
 
-	[Fact]
-	public void ALostConnectionShowsAsDisconnected()
+	// The room's leave and start buttons act only while the Internet answers (GameApp tries the
+	// services' host): a bare listener on its port stands for it while the button is pressed,
+	// unless the services stand-in already answers there.
+	static void Internet(System.Action press)
 	{
-		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-		TcpClient server;
-		NetworkManager network = Connect(listener, out server);
-		server.Close();
-		listener.Stop();
-		for (int i = 0; i < 200 && !network.IsDisconnected; i++)
+		TcpListener internet = new TcpListener(IPAddress.Loopback, 8089);
+		try
 		{
-			Thread.Sleep(10);
+			internet.Start();
 		}
-		Assert.True(network.IsDisconnected);
-		Assert.False(network.IsConnected());
+		catch (SocketException)
+		{
+		}
+		try
+		{
+			press();
+		}
+		finally
+		{
+			internet.Stop();
+		}
 	}
+
 	// A menu component as its prefab holds it: each empty public field gets a child object that
-	// carries what the field names (a widget, another component or a plain object).
-	static T Fill<T>(T component) where T : Component
+	// carries what the field names (a widget, another component, filled the same way to the depth
+	// given, a plain object, or one with a label for a field that names a label); component lists
+	// are empty.
+	static T Fill<T>(T component, int depth = 0) where T : Component
 	{
-		foreach (System.Reflection.FieldInfo field in typeof(T).GetFields())
+		foreach (System.Reflection.FieldInfo field in component.GetType().GetFields())
 		{
 			System.Type type = field.FieldType;
-			if (field.IsStatic || (field.GetValue(component) != null && type != typeof(GameObject[])) || !(type == typeof(GameObject) || type == typeof(GameObject[]) || typeof(Component).IsAssignableFrom(type)))
+			if (field.IsStatic || (field.GetValue(component) != null && type != typeof(GameObject[])))
+			{
+				continue;
+			}
+			if (type.IsArray && typeof(Component).IsAssignableFrom(type.GetElementType()))
+			{
+				field.SetValue(component, System.Array.CreateInstance(type.GetElementType(), 0));
+			}
+			if (!(type == typeof(GameObject) || type == typeof(GameObject[]) || typeof(Component).IsAssignableFrom(type)))
 			{
 				continue;
 			}
 			GameObject child = new GameObject(field.Name);
 			child.transform.parent = component.transform;
-			field.SetValue(component, type == typeof(GameObject) ? child : type == typeof(GameObject[]) ? new GameObject[] { child, child } : (object)child.AddComponent(type));
+			if (type == typeof(GameObject) && field.Name.Contains("Label"))
+			{
+				child.AddComponent<UILabel>();
+			}
+			field.SetValue(component, type == typeof(GameObject) ? child : type == typeof(GameObject[]) ? new GameObject[] { child, child } : (object)(depth > 0 ? Fill(child.AddComponent(type), depth - 1) : child.AddComponent(type)));
 		}
 		return component;
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
 	}
 
 	static GameObject Hidden(string name)
@@ -191,45 +192,64 @@ public class NetworkTests
 		return go;
 	}
 
-	// The client's frames as MainScript runs them (the engine's frame, then the received packets),
-	// with a load-test robot beside it, until done or 20 s have passed.
-	static void Pump(System.Func<bool> done, Robot robot)
+	// The menu's online panel, as the player enters multiplayer: logged in to the game server
+	// stand-in (on a free port, set in the settings for this test only), the room list showing
+	// the room that robot 0 made, then that room joined through its join button (robot 0 starts
+	// the game once its room is full). A load-test robot is the other player: two clients of the
+	// game can't share one process.
+	class Online : System.IDisposable
 	{
-		System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
-		while (!done() && watch.Elapsed.TotalSeconds < 20)
-		{
-			Engine.Step();
-			if (GameApp.GetInstance().GetNetworkManager() != null)
-			{
-				GameApp.GetInstance().GetNetworkManager().ProcessReceivedPackets();
-			}
-			if (robot != null)
-			{
-				robot.Loop();
-			}
-			Thread.Sleep(1);
-		}
-		Assert.True(done());
-	}
-
-	[Fact]
-	public void EnteringMultiplayerLogsInListsTheRobotsRoomAndJoinsIt()
-	{
-		NewProfile();
-		GameStateController.sInit(null);
-		GameApp.GetInstance().UUID = "device-1";
-		GameApp.GetInstance().GetUserState().SetRoleName("Ann");
-		SceneConfig.GetSceneConfig().SetDownloadStatus((int)SeparateLevel.lv1, SceneConfig.DATA_NORMAL);
-		GameApp.GetInstance().GetGlobalState().UnlockLevel = true; // multiplayer bought, by the test's own call
-		new GameObject("LoadingNet").AddComponent<UILoadingNet>();
-		GameServer server = GameServer.Start(0);
-		// The settings' game server port is pointed at the stand-in's free port for this test only.
+		public GameServer server = GameServer.Start(0);
+		public Robot robot;
+		public UIRoomList roomList;
+		public UIPlayerList playerList;
+		public UIMultiplayerPanel panel;
+		public UIMsg message;
+		public UIMsgButton ok;
+		public RemotePlayer other;
 		System.Reflection.FieldInfo settings = typeof(ServerSettings).GetField("sValues", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-		ServerSettings.Get("GameServerPort");
-		((System.Collections.Generic.Dictionary<string, string>)settings.GetValue(null))["GameServerPort"] = server.Port.ToString();
-		Robot robot = new Robot(0, "127.0.0.1", server.Port);
-		try
+
+		public Online() : this(false, Mode.CatchFlag)
 		{
+		}
+
+		// Hosting: the player makes the room (as the create-room panel sends it), robot 1 joins it,
+		// and the player starts the game with the player list's start button.
+		public Online(bool hosting, Mode mode)
+		{
+			try
+			{
+				Enter(hosting, mode);
+			}
+			catch
+			{
+				Dispose();
+				throw;
+			}
+		}
+
+		void Enter(bool hosting, Mode mode)
+		{
+			NewProfile();
+			// What GameLauncher leaves for every scene: the game logic and the frame driver.
+			typeof(GameStateController).GetField("sInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+			GameObject.DontDestroyOnLoad(new GameObject("GameLauncher"));
+			GameObject.DontDestroyOnLoad(new GameObject("GameLogic").AddComponent<GameLogic>().gameObject);
+			GameObject.DontDestroyOnLoad(new GameObject("GameMain").AddComponent<MainScript>().gameObject);
+			GameObject.Find("GameMain").GetComponent<MainScript>().Init();
+			Lobby.GetInstance().FlagPlayerID = -1; // no flag holder yet, as in a new process
+			Resources.RegisterPrefab("UI/AchievementPopup", typeof(UIAchievementPopup));
+			Resources.RegisterPrefab("IAP/IAP", typeof(ZombieIAP));
+			HUDManager.GetInstance().Init();
+			GameApp.GetInstance().UUID = "device-1";
+			GameApp.GetInstance().GetUserState().SetRoleName("Ann");
+			SceneConfig.GetSceneConfig().SetDownloadStatus((int)SeparateLevel.lv1, SceneConfig.DATA_NORMAL);
+			GameApp.GetInstance().GetGlobalState().UnlockLevel = true; // multiplayer bought, by the test's own call
+			new GameObject("LoadingNet").AddComponent<UILoadingNet>();
+			new GameObject("GameAudio").AddComponent<AudioManager>();
+			ServerSettings.Get("GameServerPort");
+			((System.Collections.Generic.Dictionary<string, string>)settings.GetValue(null))["GameServerPort"] = server.Port.ToString();
+			robot = new Robot(hosting ? 1 : 0, "127.0.0.1", server.Port);
 			// The menu: pages, and the online panel with its room list (rows made from a room
 			// template) and the joined room's player list.
 			GameObject pageRoot = Hidden("PageSwitch");
@@ -245,10 +265,10 @@ public class NetworkTests
 			}
 			GameObject rooms = Hidden("RoomList");
 			Fill(rooms.AddComponent<MultiPlayerManage>()).Item = template.gameObject;
-			UIRoomList roomList = Fill(rooms.AddComponent<UIRoomList>());
+			roomList = Fill(rooms.AddComponent<UIRoomList>());
 			rooms.SetActive(true);
 			GameObject players = Hidden("PlayerList");
-			UIPlayerList playerList = players.AddComponent<UIPlayerList>();
+			playerList = players.AddComponent<UIPlayerList>();
 			playerList.m_playerInfoA = Fill(Hidden("A").AddComponent<UIPlayer>()).gameObject;
 			playerList.m_playerInfoB = Fill(Hidden("B").AddComponent<UIPlayer>()).gameObject;
 			Fill(playerList);
@@ -257,26 +277,303 @@ public class NetworkTests
 			team.m_playerList = players;
 			Fill(team);
 			NetworkSwitch networkSwitch = new GameObject("Online").AddComponent<NetworkSwitch>();
+			pages.StartPage = Hidden("Start").AddComponent<StartSwitchManage>();
+			// The message boxes: the warning popup and the one that asks, with its OK button.
+			Fill(new GameObject("MessageBox").AddComponent<UIMessageBox>());
+			GameObject box = Hidden("AndroidMessageBox");
+			message = Child(box, "Msg").AddComponent<UIMsg>();
+			message.m_Information = Child(message.gameObject, "Text").AddComponent<UILabel>();
+			ok = Child(message.gameObject, "OK").AddComponent<UIMsgButton>();
+			ok.m_UIMsg = message;
+			box.AddComponent<UIMsgBox>();
+			box.SetActive(true);
 
-			Pump(() => robot.GetState() == robot.masterInRoomState, robot);
+			if (hosting)
+			{
+				pages.HandleMessage(PageMessage.PageMulti_MultiPlayerMode, null);
+				networkSwitch.SendMessage("OnClick");
+				Pump(() => Lobby.GetInstance().GetChannelID() > 0);
+				GameApp.GetInstance().GetNetworkManager().SendRequest(new CreateRoomRequest("Ann's room", -1, 2, false, (int)mode, 0, 1, 500, 0, 11, string.Empty, 0, 0, 10, 0, 0, 0));
+				GameApp.GetInstance().GetGameMode().ModePlay = mode; // the mode the panel was set to
+				Pump(() => playerList.m_playerInfoB.activeSelf);
+				Internet(() => UICamera.Notify(playerList.m_startGame, "OnClick", null));
+				return;
+			}
+			Pump(() => robot.GetState() == robot.masterInRoomState);
 			pages.HandleMessage(PageMessage.PageMulti_MultiPlayerMode, null);
 			networkSwitch.SendMessage("OnClick");
-			Pump(() => roomList.GetCurRoom() != null, null);
-			Assert.Equal("Robot0's room", roomList.GetCurRoom().getRoomName());
-
+			Pump(() => roomList.GetCurRoom() != null);
 			UICamera.Notify(roomList.m_join, "OnClick", null);
-			Pump(() => playerList.m_playerInfoB.activeSelf, null);
-			Assert.Equal(roomList.GetCurRoom().getRoomID(), Lobby.GetInstance().GetCurrentRoomID());
-			Assert.False(Lobby.GetInstance().IsMasterPlayer);
-			Assert.Equal("Robot0's room", playerList.m_roomName.text);
-			Assert.Equal(1, GameWorld.GetInstance().GetRemotePlayerCount());
+			Pump(() => playerList.m_playerInfoB.activeSelf);
 		}
-		finally
+
+		// The client's frames (MainScript takes in the received packets), with the robot beside
+		// it, until done or 20 s have passed.
+		public void Pump(System.Func<bool> done)
+		{
+			System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+			while (!done() && watch.Elapsed.TotalSeconds < 20)
+			{
+				Engine.Step();
+				robot.Loop();
+				Thread.Sleep(1);
+			}
+			Assert.True(done());
+		}
+
+		// Once the game is started, the client goes to the battle level, which is built here as
+		// the scene holds it: the HUD's parts, the player's body with its bones, the avatar
+		// template, the bomb slots, the level's settings and spawn points, the camera and the
+		// player's spawn point, whose Awake starts the battle.
+		public void EnterBattle()
+		{
+			Pump(() => Application.loadedLevelName == "Loading");
+			GameObject hud = Hidden("HUD");
+			InGameHUD parts = hud.AddComponent<InGameHUD>();
+			parts.MultiplayerPanel = Child(hud, "MultiplayerPanel");
+			panel = Fill(parts.MultiplayerPanel.AddComponent<UIMultiplayerPanel>(), 1);
+			panel.mpInGameMessage.gameObject.AddComponent<UILabel>();
+			panel.ZombieFlagHint.SetActive(false);
+			panel.matchResult.SetActive(false);
+			parts.BuffIcon = Child(hud, "BuffIcon");
+			Child(parts.BuffIcon, "Num").AddComponent<UILabel>();
+			parts.MoveStick = Child(hud, "MoveStick");
+			parts.MoveStick.AddComponent<MoveStick>();
+			parts.PlayerSkillButton = Child(hud, "SkillButton");
+			parts.PlayerSkillButton.AddComponent<UIButtonSkill>().Icon = parts.PlayerSkillButton.AddComponent<UISprite>();
+			parts.BombIcon = Child(Child(hud, "Bomb"), "Icon").AddComponent<UISprite>();
+			parts.HpBottleNum = Child(hud, "HpBottles").AddComponent<UILabel>();
+			parts.reviveBottleNum = Child(hud, "ReviveBottles").AddComponent<UILabel>();
+			parts.PlayerPortrait = Child(hud, "Portrait");
+			Child(parts.PlayerPortrait, "Hp").AddComponent<UIFilledSprite>();
+			Child(parts.PlayerPortrait, "HpNum").AddComponent<UILabel>();
+			parts.AssistantPortrait = new GameObject[] { Child(hud, "Assistant1"), Child(hud, "Assistant2") };
+			foreach (GameObject portrait in new GameObject[] { parts.PlayerPortrait, parts.AssistantPortrait[0], parts.AssistantPortrait[1] })
+			{
+				Fill(portrait.AddComponent<UIDangerous>());
+			}
+			parts.PlayerDeadPopup = Child(hud, "DeadPopup").AddComponent<HudPopup>();
+			parts.HintsFolder = Child(hud, "Hints");
+			parts.mComboManage = Fill(Child(hud, "Combo").AddComponent<ComboManage>());
+			parts.Compass = Child(hud, "Compass");
+			GameObject floating = new GameObject("FloatingText");
+			floating.AddComponent<UILabel>();
+			floating.AddComponent<UIScreenText>();
+			parts.ScreenText = new GameObject[(int)HUDManager.EScreen2DText.WEAPON + 1];
+			for (int i = 0; i < parts.ScreenText.Length; i++)
+			{
+				parts.ScreenText[i] = floating;
+			}
+			parts.RemotePlayerName = Hidden("NameTemplate");
+			parts.RemotePlayerName.AddComponent<UILabel>();
+			hud.AddComponent<UIRoot>();
+			hud.SetActive(true);
+			string fighterPath = ResDatabase.GetInstance().Get(ECreatureType.PLAYER, -1);
+			Resources.RegisterPrefab(fighterPath, typeof(Animator), typeof(CharacterController));
+			GameObject fighter = (GameObject)Resources.Load(fighterPath);
+			foreach (string bone in new string[] { "HeadName", "Position1", "Position2" })
+			{
+				Child(fighter, bone);
+			}
+			GameObject weapon = Child(fighter, "Weapon");
+			weapon.layer = PhysicsLayer.PLAYER_WEAPON;
+			weapon.AddComponent<SphereCollider>();
+			// The catch-flag avatar that the flag holder turns into.
+			GameObject players = Hidden("AllPlayerConfig");
+			AllPlayerConfig avatars = players.AddComponent<AllPlayerConfig>();
+			avatars.m_OnlinePlayer = (GameObject)Object.Instantiate(fighter);
+			avatars.m_Player_spform1 = avatars.m_Player_spform2 = avatars.m_Player_spform3 = Child(players, "SkillForm");
+			players.SetActive(true);
+			GameObject events = new GameObject("EventParams");
+			events.tag = "EventParams";
+			events.AddComponent<EventParameter>().m_WaveParams = new System.Collections.Generic.List<WaveParam>();
+			new GameObject("LevelSetting").AddComponent<LevelSetting>();
+			GameObject points = new GameObject("PlayerSpawnPoints");
+			Child(points, "SP_0");
+			Child(points, "SP_1").transform.position = new Vector3(20, 0, 0);
+			GameObject camera = new GameObject("Main Camera");
+			camera.tag = "MainCamera";
+			camera.AddComponent<Camera>();
+			camera.AddComponent<CharacterController>();
+			camera.transform.position = new Vector3(0, 10, -10);
+			Resources.RegisterPrefab("Loot/ZombieFlag", typeof(ZombieFlag));
+			Resources.RegisterPrefab(PrefabName.LOOT_VENUS, typeof(LootVenus));
+			GameObject slots = Hidden("BombSlots");
+			Child(slots, "Slot0").transform.position = new Vector3(10, 0, 0);
+			slots.AddComponent<BombSlotManager>().m_numInWave = 0;
+			slots.SetActive(true);
+			new GameObject("PlayerSpawn").AddComponent<PlayerSpawnScript>();
+			other = GameWorld.GetInstance().GetRemotePlayers()[0];
+		}
+
+		public void Dispose()
 		{
 			GameApp.GetInstance().CloseConnectionGameServer();
-			robot.network.Close();
+			if (robot != null)
+			{
+				robot.network.Close();
+			}
 			server.Stop();
 			settings.SetValue(null, null);
+		}
+	}
+
+	[Fact]
+	public void EnteringMultiplayerLogsInListsTheRobotsRoomAndJoinsIt()
+	{
+		using (Online online = new Online())
+		{
+			Assert.Equal("Robot0's room", online.roomList.GetCurRoom().getRoomName());
+			Assert.Equal(online.roomList.GetCurRoom().getRoomID(), Lobby.GetInstance().GetCurrentRoomID());
+			Assert.False(Lobby.GetInstance().IsMasterPlayer);
+			Assert.Equal("Robot0's room", online.playerList.m_roomName.text);
+			Assert.Equal(1, GameWorld.GetInstance().GetRemotePlayerCount());
+		}
+	}
+
+	[Fact]
+	public void TheBattleStartsAfterTheReadyHandshakeAndItsCountdown()
+	{
+		using (Online online = new Online())
+		{
+			online.EnterBattle();
+			UILabel message = online.panel.mpInGameMessage.GetComponent<UILabel>();
+			online.Pump(() => TimeManager.GetInstance().IsSyncStarted());
+			Assert.Equal(LocalizationManager.GetInstance().GetString("BUTTON_WAIT"), message.text);
+			Assert.False(LocalPlayer.GetInstance().mCheckHitTimers.ContainsKey(online.other));
+
+			online.Pump(() => message.text != LocalizationManager.GetInstance().GetString("BUTTON_WAIT"));
+			Assert.True(message.gameObject.activeSelf);
+			online.Pump(() => LocalPlayer.GetInstance().mCheckHitTimers.ContainsKey(online.other));
+			Assert.True(online.other.mCheckHitTimers.ContainsKey(LocalPlayer.GetInstance()));
+			Assert.False(message.gameObject.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void AnotherPlayersRelayedMovesCarryItsBodyThere()
+	{
+		using (Online online = new Online())
+		{
+			online.EnterBattle();
+			online.Pump(() => TimeManager.GetInstance().NetworkTimeSynchronized);
+			// The robot's player as its own client sends it: its body walked to (6, 0, 8).
+			Player walker = new Player();
+			walker.SetObject(new GameObject("RobotBody"));
+			walker.SetUserID(online.robot.channelID);
+			walker.SetPosition(new Vector3(6, 0, 8));
+			online.robot.network.SendRequest(new SendTransformStateRequest(walker));
+
+			online.Pump(() => Vector3.Distance(online.other.GetPosition(), new Vector3(6, 0, 8)) < 0.1f);
+		}
+	}
+
+	[Fact]
+	public void ABombThrownByAnotherPlayerShowsAndReachesItsTarget()
+	{
+		using (Online online = new Online())
+		{
+			online.EnterBattle();
+			// The robot's player throws a stun bomb, as its own client sends it.
+			ThrowBombRequest request = new ThrowBombRequest();
+			request.channelId = online.robot.channelID;
+			request.DamageType = (byte)DamageType.Damage_Stun;
+			request.Direction = new Vector3(1, 0, 0);
+			request.TargetPosition = online.other.GetPosition() + new Vector3(4, 0, 0);
+			online.robot.network.SendRequest(request);
+
+			online.Pump(() => BombSlotManager.sInstance.GetBombById(-1).GetObject() != null);
+			Bomb bomb = BombSlotManager.sInstance.GetBombById(-1);
+			Assert.Equal(DamageType.Damage_Stun, bomb.mDamageType);
+			online.Pump(() => Mathf.Abs(bomb.GetPosition().x - request.TargetPosition.x) < 0.1f && Mathf.Abs(bomb.GetPosition().z - request.TargetPosition.z) < 0.1f);
+		}
+	}
+
+	[Fact]
+	public void ALostConnectionShowsTheDisconnectMessageWhoseOkLeavesTheLobby()
+	{
+		using (Online online = new Online())
+		{
+			online.server.Stop();
+			online.Pump(() => online.message.gameObject.activeSelf);
+			Assert.Equal(LocalizationManager.GetInstance().GetString("MSG_DISCONNECTION"), online.message.m_Information.text);
+
+			online.ok.SendMessage("OnClick");
+			Engine.Step();
+			Assert.False(online.message.gameObject.activeSelf);
+			Assert.True(PageSwitch.GetInstance().StartPage.gameObject.activeSelf);
+			Assert.False(PageSwitch.GetInstance().MultiPlayerPage.gameObject.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void LeavingTheRoomTakesThePlayerOutOfItAndBackToTheRoomList()
+	{
+		using (Online online = new Online())
+		{
+			online.robot.maxPlayer = 3; // the robot's room is not started
+			online.Pump(() => online.robot.joinedPlayer == 2);
+			Internet(() => UICamera.Notify(online.playerList.m_cancel, "OnClick", null));
+			online.Pump(() => online.robot.joinedPlayer == 1);
+			Assert.Equal(-1, Lobby.GetInstance().GetCurrentRoomID());
+			Assert.True(online.roomList.gameObject.activeSelf);
+			Assert.False(online.playerList.gameObject.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void InACatchFlagRoundThePlayerWhoTakesTheFlagBecomesHugeAndEveryonesEnemy()
+	{
+		using (Online online = new Online(true, Mode.CatchFlag))
+		{
+			online.EnterBattle();
+			online.Pump(() => online.panel.ZombieFlagHint.activeSelf);
+			LocalPlayer.GetInstance().SetPosition(new Vector3(10, 0, 0));
+			online.Pump(() => Lobby.GetInstance().FlagPlayerID == Lobby.GetInstance().GetChannelID());
+			Assert.False(online.panel.ZombieFlagHint.activeSelf);
+			Assert.True(LocalPlayer.GetInstance().mCheckHitTimers.ContainsKey(online.other));
+		}
+	}
+
+	[Fact]
+	public void TheMatchEndsWhenTheHugePlayersVenusReachTheGoalAndShowsTheRankedResults()
+	{
+		using (Online online = new Online(true, Mode.CatchFlag))
+		{
+			online.EnterBattle();
+			online.panel.resultItems = new UIRoundVenus[] { Fill(Child(online.panel.matchResult, "First").AddComponent<UIRoundVenus>()), Fill(Child(online.panel.matchResult, "Second").AddComponent<UIRoundVenus>()) };
+			online.Pump(() => online.panel.ZombieFlagHint.activeSelf);
+			LocalPlayer.GetInstance().SetPosition(new Vector3(10, 0, 0));
+			// Huge, the player earns venus as time goes (SendVenusNum) until the server ends the match.
+			online.Pump(() => online.panel.matchResult.activeSelf);
+			Assert.Equal(LocalPlayer.GetInstance().GetDisplayName(), online.panel.resultItems[0].name.text);
+			Assert.True(int.Parse(online.panel.resultItems[0].venus.text) >= 40);
+			Assert.Equal(online.other.GetDisplayName(), online.panel.resultItems[1].name.text);
+			Assert.Equal("0", online.panel.resultItems[1].venus.text);
+			Assert.Empty(LocalPlayer.GetInstance().mCheckHitTimers);
+		}
+	}
+
+	[Fact]
+	public void InAFreeForAllRoundAKilledPlayerIsRebornAfterTheCountdownInvincibleAndAwayFromItsKiller()
+	{
+		using (Online online = new Online(true, Mode.FreeForAll))
+		{
+			online.EnterBattle();
+			LocalPlayer me = LocalPlayer.GetInstance();
+			online.Pump(() => me.mCheckHitTimers.ContainsKey(online.other));
+			// Away from its spawn point, the robot's player deals the player a deadly blow, as its own
+			// client reports it.
+			me.SetPosition(new Vector3(10, 0, 0));
+			online.robot.network.SendRequest(new PlayerHitPlayerRequest(online.other, me, 500, 255, false, Vector3.zero, new DamageProperty()));
+			online.Pump(() => !me.InPlayingState());
+			Assert.True(online.panel.rebirthCountDow.gameObject.activeSelf);
+			online.Pump(() => me.InPlayingState());
+			Assert.Equal(me.MaxHp, me.Hp);
+			Assert.True(me.IsInvincible);
+			// Reborn at the spawn point farthest from the robot's player, which stands at its seat's.
+			Assert.Equal(new Vector3(20, 0, 0), online.other.GetPosition());
+			Assert.Equal(Vector3.zero, me.GetPosition());
 		}
 	}
 }
