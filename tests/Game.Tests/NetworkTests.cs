@@ -123,29 +123,6 @@ public class NetworkTests
 		Assert.Equal(45, victim.Hp);
 	}
 
-	// The room's leave and start buttons act only while the Internet answers (GameApp tries the
-	// services' host): a bare listener on its port stands for it while the button is pressed,
-	// unless the services stand-in already answers there.
-	static void Internet(System.Action press)
-	{
-		TcpListener internet = new TcpListener(IPAddress.Loopback, 8089);
-		try
-		{
-			internet.Start();
-		}
-		catch (SocketException)
-		{
-		}
-		try
-		{
-			press();
-		}
-		finally
-		{
-			internet.Stop();
-		}
-	}
-
 	// A menu component as its prefab holds it: each empty public field gets a child object that
 	// carries what the field names (a widget, another component, filled the same way to the depth
 	// given, a plain object, or one with a label for a field that names a label); component lists
@@ -296,7 +273,7 @@ public class NetworkTests
 				GameApp.GetInstance().GetNetworkManager().SendRequest(new CreateRoomRequest("Ann's room", -1, 2, false, (int)mode, 0, 1, 500, 0, 11, string.Empty, 0, 0, 10, 0, 0, 0));
 				GameApp.GetInstance().GetGameMode().ModePlay = mode; // the mode the panel was set to
 				Pump(() => playerList.m_playerInfoB.activeSelf);
-				Internet(() => UICamera.Notify(playerList.m_startGame, "OnClick", null));
+				UICamera.Notify(playerList.m_startGame, "OnClick", null);
 				return;
 			}
 			Pump(() => robot.GetState() == robot.masterInRoomState);
@@ -513,7 +490,7 @@ public class NetworkTests
 		{
 			online.robot.maxPlayer = 3; // the robot's room is not started
 			online.Pump(() => online.robot.joinedPlayer == 2);
-			Internet(() => UICamera.Notify(online.playerList.m_cancel, "OnClick", null));
+			UICamera.Notify(online.playerList.m_cancel, "OnClick", null);
 			online.Pump(() => online.robot.joinedPlayer == 1);
 			Assert.Equal(-1, Lobby.GetInstance().GetCurrentRoomID());
 			Assert.True(online.roomList.gameObject.activeSelf);
