@@ -680,11 +680,12 @@ public class GameServer
 		int before = GetHp(room, key);
 		int hp = ChangeHp(room, key, -bb.ReadShort());
 		SetInt(body, 12, hp);
-		SendAll(room, response, body);
+		// The kill goes out before the deadly hit, so that the victim knows its killer as it dies.
 		if (before > 0 && hp == 0)
 		{
 			Kill(room, hitter, victim, victimAssist);
 		}
+		SendAll(room, response, body);
 	}
 
 	void Kill(Room room, int killer, int killed, byte killedAssist)

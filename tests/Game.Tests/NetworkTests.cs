@@ -536,6 +536,7 @@ public class NetworkTests
 	{
 		using (Online online = new Online(true, Mode.FreeForAll))
 		{
+			LocalizationManager.GetInstance().currentLanguage = SystemLanguage.English;
 			online.EnterBattle();
 			LocalPlayer me = LocalPlayer.GetInstance();
 			online.Pump(() => me.mCheckHitTimers.ContainsKey(online.other));
@@ -546,6 +547,7 @@ public class NetworkTests
 			online.Pump(() => !me.InPlayingState());
 			Assert.True(online.panel.rebirthCountDow.gameObject.activeSelf);
 			online.Pump(() => me.InPlayingState());
+			Assert.Contains(online.other.GetDisplayName(), online.panel.rebirthCountDow.m_textLabel.GetComponent<UILabel>().text);
 			Assert.Equal(me.MaxHp, me.Hp);
 			Assert.True(me.IsInvincible);
 			// Reborn at the spawn point farthest from the robot's player, which stands at its seat's.
