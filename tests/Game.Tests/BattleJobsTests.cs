@@ -8,26 +8,10 @@ using Xunit;
 
 public class BattleJobsTests : IDisposable
 {
-    // The game state controller is made once a process, by the first GameLogic (or a test); each
-    // level here ends its battle as leaving for the menus does, and starts and leaves the process
-    // as a fresh start has it.
-    internal static void FreshStart()
-    {
-        if (GameStateController.sGetInstance() != null && GameStateController.sGetInstance().IsInBattle())
-        {
-            GameStateController.sGetInstance().SwitchState(GameStateController.EGameState.State_MultipleScene);
-        }
-        typeof(GameStateController).GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        Engine.Reset();
-    }
-
-    // An online room's connection, mode and server address go with its test.
+    // An online room's connection goes with its test.
     public void Dispose()
     {
         GameApp.GetInstance().CloseConnectionGameServer();
-        GameApp.GetInstance().Init();
-        typeof(ServerSettings).GetField("sValues", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        FreshStart();
     }
 
     // The room's server, played by the test: a listener on a free port that the settings point
@@ -37,7 +21,6 @@ public class BattleJobsTests : IDisposable
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
         FieldInfo settings = typeof(ServerSettings).GetField("sValues", BindingFlags.NonPublic | BindingFlags.Static);
-        settings.SetValue(null, null);
         ServerSettings.Get("GameServerPort");
         ((Dictionary<string, string>)settings.GetValue(null))["GameServerPort"] = ((IPEndPoint)listener.LocalEndpoint).Port.ToString();
         return listener;
@@ -211,7 +194,6 @@ public class BattleJobsTests : IDisposable
     // its battle state and the local player in place; Engine.Step runs the battle.
     internal static LocalPlayer Level(ESkillType chainSkill = ESkillType.Infect, bool catchFlag = false)
     {
-        FreshStart();
         Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "BattleJobsTests");
         GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
         CreatureParameter param = Serialized(config.AddComponent<CreatureParameter>(), 0);

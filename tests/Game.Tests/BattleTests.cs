@@ -217,7 +217,6 @@ public class BattleTests
         Spawn<Soldier>(ECreatureType.SOLDIER_ENEMY, new Vector3(2, 0, 0)).OnHit(zombie, dp);
         Assert.Equal(CreatureParameter.MAX_LEVEL, zombie.Level);
         Assert.Equal(CreatureParameter.GetInstance().GetExperienceInUpgrade(CreatureParameter.MAX_LEVEL), (int)zombie.Experience);
-        HUDManager.GetInstance().End();
     }
 
     [Fact]
@@ -367,8 +366,6 @@ public class BattleTests
         Assert.Equal("3", UnityEngine.Object.FindObjectsOfType<UISurvivalResult>()[0].waveCount.text);
         Assert.Equal(3, GameApp.GetInstance().GetGlobalState().SurivivalWaveCount);
         Assert.Equal(mithril + 30 + 7, world.WorldEconomic.TotalMithril);
-        GameLogic.isPause = false;
-        HUDManager.GetInstance().End();
     }
 
     [Fact]
@@ -388,7 +385,6 @@ public class BattleTests
         List<WaveInfoParam> placed = EventParameter.GetInstance().m_WaveParams[0].m_WaveParam;
         Assert.Equal(enemies.Count, placed.Count);
         Assert.All(placed, p => Assert.Equal(1, p.m_Amount));
-        HUDManager.GetInstance().End();
     }
 
     // Each object, transform or component a HUD script is given, blank.
@@ -517,7 +513,6 @@ public class BattleTests
         player.Update();
         Assert.Same(Player.PLAYER_INFECT_WITHOUT_CAPTURE, player.CurrentState);
         Assert.False(ComboManager.sGetInstance().isFull);
-        HUDManager.GetInstance().End();
     }
 
     [Fact]
@@ -564,7 +559,6 @@ public class BattleTests
         Assert.Equal(105, remote.GetAllUnits()[1].MaxHp);
         ChainManager.GetInstance().IncreaseValue();
         Assert.Equal(3f, ChainManager.GetInstance().ChainTime);
-        HUDManager.GetInstance().End();
     }
 
     [Fact]
@@ -602,8 +596,6 @@ public class BattleTests
         continueButton.SendMessage("OnClick");
         Assert.True(GameLogic.isPause);
         Assert.Equal(2, world.WorldEconomic.TotalMithril);
-        GameLogic.isPause = false;
-        HUDManager.GetInstance().End();
     }
 
     [Fact]

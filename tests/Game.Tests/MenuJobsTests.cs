@@ -45,8 +45,6 @@ public class MenuJobsTests
         popup.AchievementLabel.font = popup.AchievementLabel.gameObject.AddComponent<UIFont>();
         HUDManager.GetInstance().Init();
         GameScene.GetInstance().Init();
-        // One state machine a process, as one start makes it.
-        typeof(GameStateController).GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Kept("GameLogic").AddComponent<GameLogic>();
         GameObject box = Kept("AndroidMessageBox");
         box.AddComponent<UILabel>();

@@ -276,7 +276,6 @@ public class NetworkTests
 			GameApp.GetInstance().CloseConnectionGameServer();
 			robot.network.Close();
 			server.Stop();
-			settings.SetValue(null, null);
 		}
 	}
 }

@@ -20,6 +20,7 @@ public class RoomTests : System.IDisposable
 	{
 		Engine.Reset();
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "RoomTests", System.Guid.NewGuid().ToString("N"));
+		LocalizationManager.GetInstance().currentLanguage = SystemLanguage.Chinese;
 		GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
 		config.AddComponent<CreatureParameter>();
 		config.AddComponent<FightConfig>();
@@ -43,7 +44,6 @@ public class RoomTests : System.IDisposable
 			robot.network.Close();
 		}
 		mServer.Stop();
-		sSettings.SetValue(null, null);
 	}
 
 	// A menu component as its prefab holds it: each empty public field gets a child object that

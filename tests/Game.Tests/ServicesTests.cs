@@ -13,10 +13,10 @@ public class ServicesTests
         return Path.Combine(Path.GetTempPath(), "ServicesTests", Guid.NewGuid().ToString("N"));
     }
 
-    // A run of the app as the host starts it, on a device (save folder) of its own.
+    // A new run of the app as the host starts it, on a device (save folder) of its own.
     static void StartApp(string device)
     {
-        Engine.Reset();
+        FirstScene.NewRun();
         Application.persistentDataPath = device;
         FirstScene.StartLauncher();
         Engine.Step();

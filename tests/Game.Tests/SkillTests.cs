@@ -2,13 +2,8 @@ using System;
 using UnityEngine;
 using Xunit;
 
-public class SkillTests : IDisposable
+public class SkillTests
 {
-    public void Dispose()
-    {
-        BattleJobsTests.FreshStart();
-    }
-
     // A level whose local player leads a soldier zombie carrying the given class and colour team
     // skills, set up as a battle sets up the team (GameWorld.SetupAllCharacters).
     static Assistant Team(ESkillType teamSkill, ESkillType colorSkill = ESkillType.TeamSkillNone)
