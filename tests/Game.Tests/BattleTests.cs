@@ -309,7 +309,6 @@ public class BattleTests
         InfinityLevel infinity = arena.AddComponent<InfinityLevel>();
         infinity.m_SubScenes = new SurvivalSubScene[] { sub };
         arena.SetActive(true);
-        world.SurvivalWaveCount = 0;
         world.BeginBattle();
         EnemySpawnManager.GetInstance().End();
         EnemySpawnManager.GetInstance().Init();
@@ -329,7 +328,6 @@ public class BattleTests
         {
             Parts(card.AddComponent<UISurvivalReward>());
         }
-        GameApp.GetInstance().GetGlobalState().SurivivalWaveCount = 0;
         InfinityLevel arena = Arena(1, new EnemyData(SurvialEnemyType.Priest, 1));
         arena.m_SurvivalParameter.m_WaveCountReward = new WaveCountReward { InitWaveCount = 1, WaveInterval = 1, InitMirthrilCount = 10 };
         arena.m_SurvivalParameter.m_FirstTimeReward = new FirstTimeReward { InitWaveCount = 3, WaveInterval = 5, InitMithrilCount = 7 };

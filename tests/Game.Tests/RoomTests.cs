@@ -158,7 +158,8 @@ public class RoomTests : System.IDisposable
 
 		Robot robot = new Robot(1, "127.0.0.1", mServer.Port);
 		mRobots.Add(robot);
-		Pump(() => mPlayerList.m_startGame.activeSelf);
+		// The start button comes with the join, which the robot hears in its own next loop.
+		Pump(() => mPlayerList.m_startGame.activeSelf && robot.GetState() == robot.inRoomState);
 		Assert.Equal(robot.inRoomState, robot.GetState());
 		Assert.Equal("Robot1", GameWorld.GetInstance().GetRemotePlayerByUserID(robot.channelID).GetDisplayName());
 
