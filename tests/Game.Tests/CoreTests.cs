@@ -44,10 +44,8 @@ public class CoreTests
         economic.ChangeAccessoryNum(EqType.RING, 2);
         // An activation code may grant a weapon type into the item stock.
         economic.ChangeAccessoryNum(EqType.SWORD_LV2, 1);
-        Achievement.AchievermentScoreDic[EAchievermentType.BLOOD_WATER] = 0;
         Achievement.GetInstance().AddKilledEnemyNum();
         GameLevel.GetInstance().LevelSet[5] = true;
-        GoodBuy.DepotEquipList.Clear();
         GoodBuy.DepotEquipList.Add(new EquipSaveData { mType = EqType.SWORD_LV2, level = 3, stars = 1 });
         SerializedPlayer player = world.GetSerializedPlayer();
         player.mBuffTime[1] = 90f;

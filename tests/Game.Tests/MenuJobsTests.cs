@@ -269,7 +269,6 @@ public class MenuJobsTests
     [Fact]
     public void TutorialStepsOnOnceTheSpawnersSoldiersAreBeaten()
     {
-        TutorialManager.me = new TutorialManager();
         Level(false);
         Resources.RegisterPrefab("Enemy/Soldier", typeof(Animator), typeof(CharacterController));
         GameObject go = Inactive("TutorialSpawner");
@@ -305,7 +304,6 @@ public class MenuJobsTests
         SerializedAssistant companion = world.CreateSerializedAssistant(ECreatureType.SOLDIER_ZOMBIE);
         world.GetAssistantFightingList()[0] = companion;
         EquipSaveData sword = new EquipSaveData(EqType.SWORD_LV2, 1) { stars = 4 };
-        GoodBuy.DepotEquipList.Clear();
         GoodBuy.DepotEquipList.Add(sword);
         world.WorldEconomic.SetOre(25);
 

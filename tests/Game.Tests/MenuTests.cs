@@ -107,8 +107,6 @@ public class MenuTests
         // The first frame shows the page, the second starts what it holds.
         Engine.Step();
         Engine.Step();
-        // The controller is one per process: the next test's menu starts where a new one would.
-        GameStateController.sGetInstance().NextSwitchPage = PageMessage.PageStart;
     }
 
     [Fact]
