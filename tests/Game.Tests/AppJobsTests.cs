@@ -8,7 +8,6 @@ public class AppJobsTests
     // The first-time profile of a start, with its save in a temporary folder.
     static GameWorld NewProfile()
     {
-        Engine.Reset();
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "AppJobsTests", Guid.NewGuid().ToString("N"));
         new GameObject(GameWorld.CONFIG_OBJECT).AddComponent<CreatureParameter>();
         new GameObject("GameAudio").AddComponent<AudioManager>();

@@ -10,7 +10,6 @@ public class BattleTests
     // hp, 10 attack, melee range 3 and follows the growth columns given.
     static GameWorld NewWorld()
     {
-        Engine.Reset();
         GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
         CreatureParameter param = Serialized(config.AddComponent<CreatureParameter>(), 0);
         param.mCreatureParams = new CreatureParam[(int)ECreatureType.SURVIVAL_ARCHMAGE + 1];

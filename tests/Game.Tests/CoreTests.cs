@@ -8,7 +8,6 @@ public class CoreTests
 {
     static string NewDataDir()
     {
-        Engine.Reset();
         string dir = Path.Combine(Path.GetTempPath(), "CoreTests", Guid.NewGuid().ToString("N"));
         Application.persistentDataPath = dir;
         GameApp.GetInstance().Init();

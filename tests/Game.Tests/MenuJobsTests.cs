@@ -10,7 +10,6 @@ public class MenuJobsTests
     // boxes that the start puts in the scene.
     static GameWorld NewProfile()
     {
-        Engine.Reset();
         Application.LoadLevel("MultiScenes");
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "MenuJobsTests", Guid.NewGuid().ToString("N"));
         GameObject config = Kept(GameWorld.CONFIG_OBJECT);

@@ -54,7 +54,6 @@ public class MenuTests
     // the pages that every page shares; a test adds the pages its job shows, then calls Open.
     static PageSwitch NewMenuScene()
     {
-        Engine.Reset();
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "MenuTests", Guid.NewGuid().ToString("N"));
         GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
         CreatureParameter creatures = config.AddComponent<CreatureParameter>();
@@ -390,7 +389,6 @@ public class MenuTests
     [Fact]
     public void WarningYesButtonRunsTheConfirmActionAndClosesThePopup()
     {
-        Engine.Reset();
         GameObject go = new GameObject("PopWarning");
         go.SetActive(false);
         PopWarningManage warning = go.AddComponent<PopWarningManage>();

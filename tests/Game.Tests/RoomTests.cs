@@ -18,7 +18,6 @@ public class RoomTests : System.IDisposable
 	// server stand-in on a free port as the settings' game server, for this test only.
 	void StartGame()
 	{
-		Engine.Reset();
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "RoomTests", System.Guid.NewGuid().ToString("N"));
 		LocalizationManager.GetInstance().currentLanguage = SystemLanguage.Chinese;
 		GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);

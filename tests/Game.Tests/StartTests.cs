@@ -58,7 +58,6 @@ public class StartTests
 
     static void NewSceneWithMessageBox()
     {
-        Engine.Reset();
         GameObject box = new GameObject("AndroidMessageBox");
         box.AddComponent<UILabel>();
         box.AddComponent<UIMsg>();
