@@ -10,7 +10,6 @@ public class BattleTests
     // hp, 10 attack, melee range 3 and follows the growth columns given.
     static GameWorld NewWorld()
     {
-        Engine.Reset();
         GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
         CreatureParameter param = Serialized(config.AddComponent<CreatureParameter>(), 0);
         param.mCreatureParams = new CreatureParam[(int)ECreatureType.SURVIVAL_ARCHMAGE + 1];
@@ -217,7 +216,6 @@ public class BattleTests
         Spawn<Soldier>(ECreatureType.SOLDIER_ENEMY, new Vector3(2, 0, 0)).OnHit(zombie, dp);
         Assert.Equal(CreatureParameter.MAX_LEVEL, zombie.Level);
         Assert.Equal(CreatureParameter.GetInstance().GetExperienceInUpgrade(CreatureParameter.MAX_LEVEL), (int)zombie.Experience);
-        HUDManager.GetInstance().End();
     }
 
     [Fact]
@@ -310,7 +308,6 @@ public class BattleTests
         InfinityLevel infinity = arena.AddComponent<InfinityLevel>();
         infinity.m_SubScenes = new SurvivalSubScene[] { sub };
         arena.SetActive(true);
-        world.SurvivalWaveCount = 0;
         world.BeginBattle();
         EnemySpawnManager.GetInstance().End();
         EnemySpawnManager.GetInstance().Init();
@@ -330,7 +327,6 @@ public class BattleTests
         {
             Parts(card.AddComponent<UISurvivalReward>());
         }
-        GameApp.GetInstance().GetGlobalState().SurivivalWaveCount = 0;
         InfinityLevel arena = Arena(1, new EnemyData(SurvialEnemyType.Priest, 1));
         arena.m_SurvivalParameter.m_WaveCountReward = new WaveCountReward { InitWaveCount = 1, WaveInterval = 1, InitMirthrilCount = 10 };
         arena.m_SurvivalParameter.m_FirstTimeReward = new FirstTimeReward { InitWaveCount = 3, WaveInterval = 5, InitMithrilCount = 7 };
@@ -367,8 +363,6 @@ public class BattleTests
         Assert.Equal("3", UnityEngine.Object.FindObjectsOfType<UISurvivalResult>()[0].waveCount.text);
         Assert.Equal(3, GameApp.GetInstance().GetGlobalState().SurivivalWaveCount);
         Assert.Equal(mithril + 30 + 7, world.WorldEconomic.TotalMithril);
-        GameLogic.isPause = false;
-        HUDManager.GetInstance().End();
     }
 
     [Fact]
@@ -388,7 +382,6 @@ public class BattleTests
         List<WaveInfoParam> placed = EventParameter.GetInstance().m_WaveParams[0].m_WaveParam;
         Assert.Equal(enemies.Count, placed.Count);
         Assert.All(placed, p => Assert.Equal(1, p.m_Amount));
-        HUDManager.GetInstance().End();
     }
 
     // Each object, transform or component a HUD script is given, blank.
@@ -517,7 +510,6 @@ public class BattleTests
         player.Update();
         Assert.Same(Player.PLAYER_INFECT_WITHOUT_CAPTURE, player.CurrentState);
         Assert.False(ComboManager.sGetInstance().isFull);
-        HUDManager.GetInstance().End();
     }
 
     [Fact]
@@ -564,7 +556,6 @@ public class BattleTests
         Assert.Equal(105, remote.GetAllUnits()[1].MaxHp);
         ChainManager.GetInstance().IncreaseValue();
         Assert.Equal(3f, ChainManager.GetInstance().ChainTime);
-        HUDManager.GetInstance().End();
     }
 
     [Fact]
@@ -602,8 +593,6 @@ public class BattleTests
         continueButton.SendMessage("OnClick");
         Assert.True(GameLogic.isPause);
         Assert.Equal(2, world.WorldEconomic.TotalMithril);
-        GameLogic.isPause = false;
-        HUDManager.GetInstance().End();
     }
 
     [Fact]

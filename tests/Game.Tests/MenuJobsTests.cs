@@ -10,7 +10,6 @@ public class MenuJobsTests
     // boxes that the start puts in the scene.
     static GameWorld NewProfile()
     {
-        Engine.Reset();
         Application.LoadLevel("MultiScenes");
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "MenuJobsTests", Guid.NewGuid().ToString("N"));
         GameObject config = Kept(GameWorld.CONFIG_OBJECT);
@@ -45,8 +44,6 @@ public class MenuJobsTests
         popup.AchievementLabel.font = popup.AchievementLabel.gameObject.AddComponent<UIFont>();
         HUDManager.GetInstance().Init();
         GameScene.GetInstance().Init();
-        // One state machine a process, as one start makes it.
-        typeof(GameStateController).GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Kept("GameLogic").AddComponent<GameLogic>();
         GameObject box = Kept("AndroidMessageBox");
         box.AddComponent<UILabel>();
@@ -271,7 +268,6 @@ public class MenuJobsTests
     [Fact]
     public void TutorialStepsOnOnceTheSpawnersSoldiersAreBeaten()
     {
-        TutorialManager.me = new TutorialManager();
         Level(false);
         Resources.RegisterPrefab("Enemy/Soldier", typeof(Animator), typeof(CharacterController));
         GameObject go = Inactive("TutorialSpawner");
@@ -307,7 +303,6 @@ public class MenuJobsTests
         SerializedAssistant companion = world.CreateSerializedAssistant(ECreatureType.SOLDIER_ZOMBIE);
         world.GetAssistantFightingList()[0] = companion;
         EquipSaveData sword = new EquipSaveData(EqType.SWORD_LV2, 1) { stars = 4 };
-        GoodBuy.DepotEquipList.Clear();
         GoodBuy.DepotEquipList.Add(sword);
         world.WorldEconomic.SetOre(25);
 

@@ -391,7 +391,6 @@ public class NetworkTests
 				robot.network.Close();
 			}
 			server.Stop();
-			settings.SetValue(null, null);
 		}
 	}
 

@@ -18,8 +18,8 @@ public class RoomTests : System.IDisposable
 	// server stand-in on a free port as the settings' game server, for this test only.
 	void StartGame()
 	{
-		Engine.Reset();
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "RoomTests", System.Guid.NewGuid().ToString("N"));
+		LocalizationManager.GetInstance().currentLanguage = SystemLanguage.Chinese;
 		GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
 		config.AddComponent<CreatureParameter>();
 		config.AddComponent<FightConfig>();
@@ -43,7 +43,6 @@ public class RoomTests : System.IDisposable
 			robot.network.Close();
 		}
 		mServer.Stop();
-		sSettings.SetValue(null, null);
 	}
 
 	// A menu component as its prefab holds it: each empty public field gets a child object that
@@ -158,7 +157,8 @@ public class RoomTests : System.IDisposable
 
 		Robot robot = new Robot(1, "127.0.0.1", mServer.Port);
 		mRobots.Add(robot);
-		Pump(() => mPlayerList.m_startGame.activeSelf);
+		// The start button comes with the join, which the robot hears in its own next loop.
+		Pump(() => mPlayerList.m_startGame.activeSelf && robot.GetState() == robot.inRoomState);
 		Assert.Equal(robot.inRoomState, robot.GetState());
 		Assert.Equal("Robot1", GameWorld.GetInstance().GetRemotePlayerByUserID(robot.channelID).GetDisplayName());
 
