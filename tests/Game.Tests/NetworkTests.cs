@@ -68,7 +68,6 @@ public class NetworkTests
 	// A started game with a first-time profile, as GameLauncher leaves it.
 	static void NewProfile()
 	{
-		Engine.Reset();
 		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "NetworkTests", System.Guid.NewGuid().ToString("N"));
 		GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
 		GameObject.DontDestroyOnLoad(config);
@@ -209,12 +208,10 @@ public class NetworkTests
 		{
 			NewProfile();
 			// What GameLauncher leaves for every scene: the game logic and the frame driver.
-			typeof(GameStateController).GetField("sInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 			GameObject.DontDestroyOnLoad(new GameObject("GameLauncher"));
 			GameObject.DontDestroyOnLoad(new GameObject("GameLogic").AddComponent<GameLogic>().gameObject);
 			GameObject.DontDestroyOnLoad(new GameObject("GameMain").AddComponent<MainScript>().gameObject);
 			GameObject.Find("GameMain").GetComponent<MainScript>().Init();
-			Lobby.GetInstance().FlagPlayerID = -1; // no flag holder yet, as in a new process
 			Resources.RegisterPrefab("UI/AchievementPopup", typeof(UIAchievementPopup));
 			Resources.RegisterPrefab("IAP/IAP", typeof(ZombieIAP));
 			HUDManager.GetInstance().Init();
