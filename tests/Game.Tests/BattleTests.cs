@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class BattleTests
 {
@@ -45,23 +46,6 @@ public class BattleTests
         VFXManager.GetInstance().Init();
         GameWorld.GetInstance().Init();
         return GameWorld.GetInstance();
-    }
-
-    // As the engine loads a component: every serialized field of a class type gets an object of
-    // its defaults, every array is empty.
-    static T Serialized<T>(T obj, int depth)
-    {
-        foreach (FieldInfo f in obj.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-        {
-            Type t = f.FieldType;
-            if (f.GetValue(obj) != null || t == typeof(string) || typeof(UnityEngine.Object).IsAssignableFrom(t) || depth > 4)
-                continue;
-            if (t.IsArray)
-                f.SetValue(obj, Array.CreateInstance(t.GetElementType(), 0));
-            else if (t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null)
-                f.SetValue(obj, Serialized(Activator.CreateInstance(t), depth + 1));
-        }
-        return obj;
     }
 
     // A creature object as its prefab would be: an animator and a character controller.
@@ -382,20 +366,6 @@ public class BattleTests
         List<WaveInfoParam> placed = EventParameter.GetInstance().m_WaveParams[0].m_WaveParam;
         Assert.Equal(enemies.Count, placed.Count);
         Assert.All(placed, p => Assert.Equal(1, p.m_Amount));
-    }
-
-    // Each object, transform or component a HUD script is given, blank.
-    static void Parts(Component script)
-    {
-        foreach (FieldInfo f in script.GetType().GetFields())
-        {
-            if (f.FieldType == typeof(GameObject))
-                f.SetValue(script, new GameObject(f.Name));
-            else if (f.FieldType == typeof(Transform))
-                f.SetValue(script, new GameObject(f.Name).transform);
-            else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
-                f.SetValue(script, new GameObject(f.Name).AddComponent(f.FieldType));
-        }
     }
 
     // A page script on its object with its parts, woken once they are in place.

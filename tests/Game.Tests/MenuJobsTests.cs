@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class MenuJobsTests
 {
@@ -52,7 +53,7 @@ public class MenuJobsTests
         GameObject messageBox = Kept("MessageBox");
         messageBox.SetActive(false);
         UIMessageBox manage = messageBox.AddComponent<UIMessageBox>();
-        manage.PopWarningManage = Inactive("PopWarning").AddComponent<PopWarningManage>();
+        manage.PopWarningManage = Hidden("PopWarning").AddComponent<PopWarningManage>();
         manage.PopWarningManage.transform.parent = messageBox.transform;
         Parts(manage.PopWarningManage).gameObject.SetActive(true);
         Parts(manage);
@@ -65,13 +66,6 @@ public class MenuJobsTests
     {
         GameObject go = new GameObject(name);
         UnityEngine.Object.DontDestroyOnLoad(go);
-        return go;
-    }
-
-    static GameObject Inactive(string name)
-    {
-        GameObject go = new GameObject(name);
-        go.SetActive(false);
         return go;
     }
 
@@ -133,11 +127,11 @@ public class MenuJobsTests
         GameWorld world = NewProfile();
         Kept("GameLauncher");
         Application.LoadLevel("Level1-2");
-        GameObject hud = Inactive("HUD");
+        GameObject hud = Hidden("HUD");
         hud.AddComponent<UIRoot>();
         InGameHUD parts = hud.AddComponent<InGameHUD>();
-        parts.PlayerWinPopup = Parts(Inactive("WinPopup").AddComponent<PopupWin>());
-        parts.PlayerWinPopup.resultManage = Inactive("Result");
+        parts.PlayerWinPopup = Parts(Hidden("WinPopup").AddComponent<PopupWin>());
+        parts.PlayerWinPopup.resultManage = Hidden("Result");
         Parts(parts.PlayerWinPopup.resultManage.AddComponent<ResultManage>());
         Parts(parts);
         Parts(parts.mComboManage);
@@ -189,7 +183,7 @@ public class MenuJobsTests
         Level(false);
         InGameHUD hud = InGameHUD.GetInstance();
         hud.PauseButton.AddComponent<UIButtonSkill>().ButtonType = ESkillButtonType.PAUSE;
-        UIPauseMenu menu = Parts(Inactive("PauseMenu").AddComponent<UIPauseMenu>());
+        UIPauseMenu menu = Parts(Hidden("PauseMenu").AddComponent<UIPauseMenu>());
         PopWarningManage warning = UIMessageBox.GetInstance().PopWarningManage;
 
         Click(hud.PauseButton);
@@ -256,11 +250,11 @@ public class MenuJobsTests
     // The menu scene's page switch with blank pages; the test adds what its page shows.
     static PageSwitch MultiScenes()
     {
-        GameObject go = Inactive("PageSwitch");
+        GameObject go = Hidden("PageSwitch");
         PageSwitch pages = go.AddComponent<PageSwitch>();
-        pages.TeamPage = Inactive("Team").AddComponent<TeamSwitchManage>();
-        pages.UpgradePage = Inactive("Upgrade").AddComponent<UpgradeSwitchManage>();
-        pages.SettlePage = Inactive("Settle").AddComponent<SwitchMange>();
+        pages.TeamPage = Hidden("Team").AddComponent<TeamSwitchManage>();
+        pages.UpgradePage = Hidden("Upgrade").AddComponent<UpgradeSwitchManage>();
+        pages.SettlePage = Hidden("Settle").AddComponent<SwitchMange>();
         pages.BackGround = Parts(Under<SwitchMange>(pages, "BackGround"));
         return pages;
     }
@@ -270,7 +264,7 @@ public class MenuJobsTests
     {
         Level(false);
         Resources.RegisterPrefab("Enemy/Soldier", typeof(Animator), typeof(CharacterController));
-        GameObject go = Inactive("TutorialSpawner");
+        GameObject go = Hidden("TutorialSpawner");
         TutorialEnemySpawner spawner = go.AddComponent<TutorialEnemySpawner>();
         spawner.mSpawnPoint = go.AddComponent<EnemySpawnPoint>();
         go.SetActive(true);
@@ -318,7 +312,7 @@ public class MenuJobsTests
         share.AssistantShow = new GameObject("Show");
         share.SlotLabel = new GameObject("Slots");
         share.mGridManage = Parts(Under<GridManage>(pages.AssistantQueue, "Grid"));
-        share.mGridManage.ItemPrefab = Inactive("Card");
+        share.mGridManage.ItemPrefab = Hidden("Card");
         Parts(share.mGridManage.ItemPrefab.AddComponent<RoleItemManage>());
         UIUpgrade upgrade = Parts(Under<UIUpgrade>(page, "UIUpgrade"));
         upgrade.DecorateCheckBox.isChecked = upgrade.HatCheckBox.isChecked = false;
@@ -338,7 +332,7 @@ public class MenuJobsTests
         list.UpgradeButton = Under<Transform>(upgrade, "Upgrade").gameObject;
         list.mUIUpgrade = upgrade;
         upgrade.weaponSlot.SlotEquipment = list.mSlotEquipment;
-        list.Item = Inactive("Row");
+        list.Item = Hidden("Row");
         ZombieDragDropItem row = Parts(list.Item.AddComponent<ZombieDragDropItem>());
         row.GoodsItemManage = list.Item.AddComponent<EquipmentGoodsItem>();
         row.GoodsItemManage.SlotEquipment = list.mSlotEquipment;
@@ -381,7 +375,7 @@ public class MenuJobsTests
     {
         GameWorld world = NewProfile();
         GameApp.GetInstance().UUID = "device-7";
-        GameObject page = Inactive("Options");
+        GameObject page = Hidden("Options");
         StartMenuManage menu = page.AddComponent<StartMenuManage>();
         menu.OptionManage = Parts(page.AddComponent<OptionManage>());
         Parts(menu).AchievermentGrid.AddComponent<UIGrid>();
@@ -445,7 +439,7 @@ public class MenuJobsTests
         world.InitLocalPlayer();
         PageSwitch pages = MultiScenes();
         pages.SkillPage = Parts(Under<SkillSwitchManage>(pages, "Skill"));
-        SkillPopup popup = Parts(Inactive("Popup").AddComponent<SkillPopup>());
+        SkillPopup popup = Parts(Hidden("Popup").AddComponent<SkillPopup>());
         Parts(popup.upgradeButton.AddComponent<ButtonHighLight>());
         UISkillButtonScript command = SkillButton(pages.SkillPage.skillTreeManage, SkillTree.ECharacterSkillType.Skill_Command, popup);
         UISkillButtonScript spray = SkillButton(pages.SkillPage.skillTreeManage, SkillTree.ECharacterSkillType.Skill_Spray, popup);

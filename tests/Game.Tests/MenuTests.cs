@@ -4,20 +4,10 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class MenuTests
 {
-    static GameObject Hidden(string name, Component parent = null)
-    {
-        GameObject go = new GameObject(name);
-        go.SetActive(false);
-        if (parent != null)
-        {
-            go.transform.parent = parent.transform;
-        }
-        return go;
-    }
-
     // Fills the component's empty fields as the scene's inspector would: a child object for each
     // object or widget (three for an array), and while depth is left the project's own parts,
     // filled in turn.

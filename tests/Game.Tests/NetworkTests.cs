@@ -3,6 +3,7 @@ using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class NetworkTests
 {
@@ -158,13 +159,6 @@ public class NetworkTests
 	{
 		GameObject go = new GameObject(name);
 		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static GameObject Hidden(string name)
-	{
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
 		return go;
 	}
 

@@ -3,6 +3,7 @@ using System.IO;
 using System.Threading;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // Online rooms from the lobby: a player's own room, the robots' start, the kill texts.
 public class RoomTests : System.IDisposable
@@ -61,13 +62,6 @@ public class RoomTests : System.IDisposable
 			field.SetValue(component, type == typeof(GameObject) ? child : type == typeof(GameObject[]) ? new GameObject[] { child, child } : (object)child.AddComponent(type));
 		}
 		return component;
-	}
-
-	static GameObject Hidden(string name)
-	{
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		return go;
 	}
 
 	// The frames as MainScript runs them (the engine's frame, then the received packets), with
