@@ -21,9 +21,7 @@ public class BattleJobsTests : IDisposable
     {
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
-        FieldInfo settings = typeof(ServerSettings).GetField("sValues", BindingFlags.NonPublic | BindingFlags.Static);
-        ServerSettings.Get("GameServerPort");
-        ((Dictionary<string, string>)settings.GetValue(null))["GameServerPort"] = ((IPEndPoint)listener.LocalEndpoint).Port.ToString();
+        SetGameServerPort(((IPEndPoint)listener.LocalEndpoint).Port);
         return listener;
     }
 
@@ -165,34 +163,17 @@ public class BattleJobsTests : IDisposable
     internal static LocalPlayer Level(ESkillType chainSkill = ESkillType.Infect, bool catchFlag = false)
     {
         Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "BattleJobsTests");
-        GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
-        CreatureParameter param = Serialized(config.AddComponent<CreatureParameter>(), 0);
-        param.mCreatureParams = new CreatureParam[(int)ECreatureType.SURVIVAL_ARCHMAGE + 1];
-        for (int i = 0; i < param.mCreatureParams.Length; i++)
+        CreatureParameter param = Config();
+        foreach (CreatureParam c in param.mCreatureParams)
         {
-            float[] p = new float[(int)EParamName.PARAM_NUM];
-            p[(int)EParamName.HP] = 100;
-            p[(int)EParamName.ATTACK] = 10;
-            p[(int)EParamName.ATTACK_SPEED] = 10;
-            p[(int)EParamName.ATTACK_RANGE] = 20;
-            p[(int)EParamName.DETECT_RANGE] = 30;
-            p[(int)EParamName.STUN] = 1;
-            param.mCreatureParams[i] = new CreatureParam { mParams = p };
+            c.mParams[(int)EParamName.ATTACK_RANGE] = 20;
+            c.mParams[(int)EParamName.STUN] = 1;
         }
-        param.m_Experiences = new Experience[CreatureParameter.MAX_LEVEL];
-        for (int i = 0; i < param.m_Experiences.Length; i++)
-        {
-            param.m_Experiences[i] = new Experience();
-        }
-        param.ComboConfig.ComboSlotIncreaseEveryHit = 1;
-        param.ComboConfig.ComboSlotMax = 3;
-        FightConfig fight = Serialized(config.AddComponent<FightConfig>(), 0);
+        FightConfig fight = param.GetComponent<FightConfig>();
         fight.HP = 100;
         fight.MoveSpeed = 6;
         fight.AutoTargetAngle = 90;
         fight.AutoTargetRadius = 5;
-        Serialized(config.AddComponent<OnlineParameters>(), 0);
-        Serialized(config.AddComponent<LevelIfoSetting>(), 0).EnemyTypesSet = new EnemyTypesSet[] { new EnemyTypesSet { MinLevel = 1, MaxLevel = 25 } };
         GameApp.GetInstance().Init();
         if (catchFlag)
         {

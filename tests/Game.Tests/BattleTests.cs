@@ -11,35 +11,20 @@ public class BattleTests
     // hp, 10 attack, melee range 3 and follows the growth columns given.
     static GameWorld NewWorld()
     {
-        GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
-        CreatureParameter param = Serialized(config.AddComponent<CreatureParameter>(), 0);
-        param.mCreatureParams = new CreatureParam[(int)ECreatureType.SURVIVAL_ARCHMAGE + 1];
-        for (int i = 0; i < param.mCreatureParams.Length; i++)
+        CreatureParameter param = Config();
+        foreach (CreatureParam c in param.mCreatureParams)
         {
-            float[] p = new float[(int)EParamName.PARAM_NUM];
-            p[(int)EParamName.HP] = 100;
-            p[(int)EParamName.ATTACK] = 10;
-            p[(int)EParamName.ATTACK_SPEED] = 10;
-            p[(int)EParamName.MOVE_SPEED] = 5;
-            p[(int)EParamName.MELEE_ATTACK_RANGE] = 3;
-            p[(int)EParamName.ATTACK_RANGE] = 3;
-            p[(int)EParamName.DETECT_RANGE] = 30;
-            p[(int)EParamName.HATRED_SCALE] = 1;
-            p[(int)EParamName.HP_UPGRADE] = 10;
-            param.mCreatureParams[i] = new CreatureParam { mParams = p };
+            c.mParams[(int)EParamName.MOVE_SPEED] = 5;
+            c.mParams[(int)EParamName.MELEE_ATTACK_RANGE] = 3;
+            c.mParams[(int)EParamName.ATTACK_RANGE] = 3;
+            c.mParams[(int)EParamName.HATRED_SCALE] = 1;
+            c.mParams[(int)EParamName.HP_UPGRADE] = 10;
         }
-        param.m_Experiences = new Experience[CreatureParameter.MAX_LEVEL];
         for (int i = 0; i < param.m_Experiences.Length; i++)
         {
-            param.m_Experiences[i] = new Experience();
             param.m_Experiences[i].m_ExperienceColumn[0] = 10;
             param.m_Experiences[i].m_ExperienceColumn[1] = i * 100;
         }
-        param.ComboConfig.ComboSlotIncreaseEveryHit = 1;
-        param.ComboConfig.ComboSlotMax = 3;
-        Serialized(config.AddComponent<FightConfig>(), 0);
-        Serialized(config.AddComponent<OnlineParameters>(), 0);
-        Serialized(config.AddComponent<LevelIfoSetting>(), 0).EnemyTypesSet = new EnemyTypesSet[] { new EnemyTypesSet { MinLevel = 1, MaxLevel = 25 } };
         GameApp.GetInstance().Init();
         ObjectPool.sGetInstance().Init();
         new GameObject("GameAudio").AddComponent<AudioManager>();

@@ -123,38 +123,6 @@ public class NetworkTests
 		Assert.Equal(45, victim.Hp);
 	}
 
-	// A menu component as its prefab holds it: each empty public field gets a child object that
-	// carries what the field names (a widget, another component, filled the same way to the depth
-	// given, a plain object, or one with a label for a field that names a label); component lists
-	// are empty.
-	static T Fill<T>(T component, int depth = 0) where T : Component
-	{
-		foreach (System.Reflection.FieldInfo field in component.GetType().GetFields())
-		{
-			System.Type type = field.FieldType;
-			if (field.IsStatic || (field.GetValue(component) != null && type != typeof(GameObject[])))
-			{
-				continue;
-			}
-			if (type.IsArray && typeof(Component).IsAssignableFrom(type.GetElementType()))
-			{
-				field.SetValue(component, System.Array.CreateInstance(type.GetElementType(), 0));
-			}
-			if (!(type == typeof(GameObject) || type == typeof(GameObject[]) || typeof(Component).IsAssignableFrom(type)))
-			{
-				continue;
-			}
-			GameObject child = new GameObject(field.Name);
-			child.transform.parent = component.transform;
-			if (type == typeof(GameObject) && field.Name.Contains("Label"))
-			{
-				child.AddComponent<UILabel>();
-			}
-			field.SetValue(component, type == typeof(GameObject) ? child : type == typeof(GameObject[]) ? new GameObject[] { child, child } : (object)(depth > 0 ? Fill(child.AddComponent(type), depth - 1) : child.AddComponent(type)));
-		}
-		return component;
-	}
-
 	static GameObject Child(GameObject parent, string name)
 	{
 		GameObject go = new GameObject(name);
@@ -177,7 +145,6 @@ public class NetworkTests
 		public UIMsg message;
 		public UIMsgButton ok;
 		public RemotePlayer other;
-		System.Reflection.FieldInfo settings = typeof(ServerSettings).GetField("sValues", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
 
 		public Online() : this(false, Mode.CatchFlag)
 		{
@@ -215,35 +182,11 @@ public class NetworkTests
 			GameApp.GetInstance().GetGlobalState().UnlockLevel = true; // multiplayer bought, by the test's own call
 			new GameObject("LoadingNet").AddComponent<UILoadingNet>();
 			new GameObject("GameAudio").AddComponent<AudioManager>();
-			ServerSettings.Get("GameServerPort");
-			((System.Collections.Generic.Dictionary<string, string>)settings.GetValue(null))["GameServerPort"] = server.Port.ToString();
+			SetGameServerPort(server.Port);
 			robot = new Robot(hosting ? 1 : 0, "127.0.0.1", server.Port);
 			// The menu: pages, and the online panel with its room list (rows made from a room
 			// template) and the joined room's player list.
-			GameObject pageRoot = Hidden("PageSwitch");
-			PageSwitch pages = pageRoot.AddComponent<PageSwitch>();
-			pages.TeamPage = Hidden("Team").AddComponent<TeamSwitchManage>();
-			pages.UpgradePage = Hidden("Upgrade").AddComponent<UpgradeSwitchManage>();
-			pages.MultiPlayerPage = Hidden("Multi").AddComponent<SwitchMange>();
-			pageRoot.SetActive(true);
-			UIRoom template = Fill(Hidden("Room").AddComponent<UIRoom>());
-			for (int i = 0; i < 4; i++)
-			{
-				new GameObject("p" + i).transform.parent = template.m_playerNum.transform;
-			}
-			GameObject rooms = Hidden("RoomList");
-			Fill(rooms.AddComponent<MultiPlayerManage>()).Item = template.gameObject;
-			roomList = Fill(rooms.AddComponent<UIRoomList>());
-			rooms.SetActive(true);
-			GameObject players = Hidden("PlayerList");
-			playerList = players.AddComponent<UIPlayerList>();
-			playerList.m_playerInfoA = Fill(Hidden("A").AddComponent<UIPlayer>()).gameObject;
-			playerList.m_playerInfoB = Fill(Hidden("B").AddComponent<UIPlayer>()).gameObject;
-			Fill(playerList);
-			UITeam team = new GameObject("Team").AddComponent<UITeam>();
-			team.m_roomList = roomList;
-			team.m_playerList = players;
-			Fill(team);
+			PageSwitch pages = OnlineMenu(out roomList, out playerList, null);
 			NetworkSwitch networkSwitch = new GameObject("Online").AddComponent<NetworkSwitch>();
 			pages.StartPage = Hidden("Start").AddComponent<StartSwitchManage>();
 			// The message boxes: the warning popup and the one that asks, with its OK button.

@@ -8,7 +8,6 @@ using static Scene;
 // Online rooms from the lobby: a player's own room, the robots' start, the kill texts.
 public class RoomTests : System.IDisposable
 {
-	static readonly System.Reflection.FieldInfo sSettings = typeof(ServerSettings).GetField("sValues", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
 	GameServer mServer;
 	List<Robot> mRobots = new List<Robot>();
 	UIRoomList mRoomList;
@@ -32,8 +31,7 @@ public class RoomTests : System.IDisposable
 		GameApp.GetInstance().UUID = "device-1";
 		GameApp.GetInstance().GetUserState().SetRoleName("Ann");
 		mServer = GameServer.Start(0);
-		ServerSettings.Get("GameServerPort");
-		((Dictionary<string, string>)sSettings.GetValue(null))["GameServerPort"] = mServer.Port.ToString();
+		SetGameServerPort(mServer.Port);
 	}
 
 	public void Dispose()
@@ -44,24 +42,6 @@ public class RoomTests : System.IDisposable
 			robot.network.Close();
 		}
 		mServer.Stop();
-	}
-
-	// A menu component as its prefab holds it: each empty public field gets a child object that
-	// carries what the field names (a widget, another component or a plain object).
-	static T Fill<T>(T component) where T : Component
-	{
-		foreach (System.Reflection.FieldInfo field in typeof(T).GetFields())
-		{
-			System.Type type = field.FieldType;
-			if (field.IsStatic || (field.GetValue(component) != null && type != typeof(GameObject[])) || !(type == typeof(GameObject) || type == typeof(GameObject[]) || typeof(Component).IsAssignableFrom(type)))
-			{
-				continue;
-			}
-			GameObject child = new GameObject(field.Name);
-			child.transform.parent = component.transform;
-			field.SetValue(component, type == typeof(GameObject) ? child : type == typeof(GameObject[]) ? new GameObject[] { child, child } : (object)child.AddComponent(type));
-		}
-		return component;
 	}
 
 	// The frames as MainScript runs them (the engine's frame, then the received packets), with
@@ -93,32 +73,8 @@ public class RoomTests : System.IDisposable
 		SceneConfig.GetSceneConfig().SetDownloadStatus((int)SeparateLevel.lv1, SceneConfig.DATA_NORMAL);
 		GameApp.GetInstance().GetGlobalState().UnlockLevel = true; // multiplayer bought, by the test's own call
 		new GameObject("LoadingNet").AddComponent<UILoadingNet>();
-		GameObject pageRoot = Hidden("PageSwitch");
-		PageSwitch pages = pageRoot.AddComponent<PageSwitch>();
-		pages.TeamPage = Hidden("Team").AddComponent<TeamSwitchManage>();
-		pages.UpgradePage = Hidden("Upgrade").AddComponent<UpgradeSwitchManage>();
-		pages.MultiPlayerPage = Hidden("Multi").AddComponent<SwitchMange>();
-		pageRoot.SetActive(true);
-		UIRoom template = Fill(Hidden("Room").AddComponent<UIRoom>());
-		for (int i = 0; i < 4; i++)
-		{
-			new GameObject("p" + i).transform.parent = template.m_playerNum.transform;
-		}
-		GameObject rooms = Hidden("RoomList");
-		Fill(rooms.AddComponent<MultiPlayerManage>()).Item = template.gameObject;
-		mRoomList = Fill(rooms.AddComponent<UIRoomList>());
-		rooms.SetActive(true);
-		GameObject players = Hidden("PlayerList");
-		mPlayerList = players.AddComponent<UIPlayerList>();
-		mPlayerList.m_playerInfoA = Fill(Hidden("A").AddComponent<UIPlayer>()).gameObject;
-		mPlayerList.m_playerInfoB = Fill(Hidden("B").AddComponent<UIPlayer>()).gameObject;
-		Fill(mPlayerList);
 		mPanel = Fill(Hidden("CreateRoom").AddComponent<UICreateRoom>());
-		UITeam team = new GameObject("Team").AddComponent<UITeam>();
-		team.m_roomList = mRoomList;
-		team.m_playerList = players;
-		team.m_createRoom = mPanel.gameObject;
-		Fill(team);
+		PageSwitch pages = OnlineMenu(out mRoomList, out mPlayerList, mPanel.gameObject);
 		NetworkSwitch networkSwitch = new GameObject("Online").AddComponent<NetworkSwitch>();
 		Lobby.GetInstance().SetChannelID(-1);
 		pages.HandleMessage(PageMessage.PageMulti_MultiPlayerMode, null);
@@ -191,7 +147,6 @@ public class RoomTests : System.IDisposable
 		// shown) and the kill list.
 		UIMultiplayerPanel panel = new GameObject("MultiplayerPanel").AddComponent<UIMultiplayerPanel>();
 		panel.rebirthCountDow = Fill(Hidden("RebirthCountDown").AddComponent<UIRebirthCountDown>());
-		panel.rebirthCountDow.m_textLabel.AddComponent<UILabel>();
 		panel.m_KillList = Fill(new GameObject("KillList").AddComponent<UIKillList>());
 		UIMultiplayerPanel.sInstance = panel;
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -45,5 +46,106 @@ static class Scene
             go.transform.parent = parent.transform;
         }
         return go;
+    }
+
+    // The game's configuration object as the engine loads it, with plain creature numbers: every
+    // creature has 100 hp, 10 attack and attack speed and sees 30 far; a test adds what its job needs.
+    public static CreatureParameter Config()
+    {
+        GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
+        CreatureParameter param = Serialized(config.AddComponent<CreatureParameter>(), 0);
+        param.mCreatureParams = new CreatureParam[(int)ECreatureType.SURVIVAL_ARCHMAGE + 1];
+        for (int i = 0; i < param.mCreatureParams.Length; i++)
+        {
+            float[] p = new float[(int)EParamName.PARAM_NUM];
+            p[(int)EParamName.HP] = 100;
+            p[(int)EParamName.ATTACK] = 10;
+            p[(int)EParamName.ATTACK_SPEED] = 10;
+            p[(int)EParamName.DETECT_RANGE] = 30;
+            param.mCreatureParams[i] = new CreatureParam { mParams = p };
+        }
+        param.m_Experiences = new Experience[CreatureParameter.MAX_LEVEL];
+        for (int i = 0; i < param.m_Experiences.Length; i++)
+        {
+            param.m_Experiences[i] = new Experience();
+        }
+        param.ComboConfig.ComboSlotIncreaseEveryHit = 1;
+        param.ComboConfig.ComboSlotMax = 3;
+        Serialized(config.AddComponent<FightConfig>(), 0);
+        Serialized(config.AddComponent<OnlineParameters>(), 0);
+        Serialized(config.AddComponent<LevelIfoSetting>(), 0).EnemyTypesSet = new EnemyTypesSet[] { new EnemyTypesSet { MinLevel = 1, MaxLevel = 25 } };
+        return param;
+    }
+
+    // The settings' game server port, for this test only.
+    public static void SetGameServerPort(int port)
+    {
+        ServerSettings.Get("GameServerPort");
+        ((Dictionary<string, string>)typeof(ServerSettings).GetField("sValues", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))["GameServerPort"] = port.ToString();
+    }
+
+    // A menu component as its prefab holds it: each empty public field gets a child object that
+    // carries what the field names (a widget, another component, filled the same way to the depth
+    // given, a plain object, or one with a label for a field that names a label); component lists
+    // are empty.
+    public static T Fill<T>(T component, int depth = 0) where T : Component
+    {
+        foreach (FieldInfo field in component.GetType().GetFields())
+        {
+            Type type = field.FieldType;
+            if (field.IsStatic || (field.GetValue(component) != null && type != typeof(GameObject[])))
+            {
+                continue;
+            }
+            if (type.IsArray && typeof(Component).IsAssignableFrom(type.GetElementType()))
+            {
+                field.SetValue(component, Array.CreateInstance(type.GetElementType(), 0));
+            }
+            if (!(type == typeof(GameObject) || type == typeof(GameObject[]) || typeof(Component).IsAssignableFrom(type)))
+            {
+                continue;
+            }
+            GameObject child = new GameObject(field.Name);
+            child.transform.parent = component.transform;
+            if (type == typeof(GameObject) && field.Name.Contains("Label"))
+            {
+                child.AddComponent<UILabel>();
+            }
+            field.SetValue(component, type == typeof(GameObject) ? child : type == typeof(GameObject[]) ? new GameObject[] { child, child } : (object)(depth > 0 ? Fill(child.AddComponent(type), depth - 1) : child.AddComponent(type)));
+        }
+        return component;
+    }
+
+    // The menu's online panel as the multiplayer page holds it: the pages, the room list (rows
+    // made from a room template), the joined room's player list and the team panel that shows
+    // them, with the create-room panel given (or a blank one).
+    public static PageSwitch OnlineMenu(out UIRoomList roomList, out UIPlayerList playerList, GameObject createRoom)
+    {
+        GameObject pageRoot = Hidden("PageSwitch");
+        PageSwitch pages = pageRoot.AddComponent<PageSwitch>();
+        pages.TeamPage = Hidden("Team").AddComponent<TeamSwitchManage>();
+        pages.UpgradePage = Hidden("Upgrade").AddComponent<UpgradeSwitchManage>();
+        pages.MultiPlayerPage = Hidden("Multi").AddComponent<SwitchMange>();
+        pageRoot.SetActive(true);
+        UIRoom template = Fill(Hidden("Room").AddComponent<UIRoom>());
+        for (int i = 0; i < 4; i++)
+        {
+            new GameObject("p" + i).transform.parent = template.m_playerNum.transform;
+        }
+        GameObject rooms = Hidden("RoomList");
+        Fill(rooms.AddComponent<MultiPlayerManage>()).Item = template.gameObject;
+        roomList = Fill(rooms.AddComponent<UIRoomList>());
+        rooms.SetActive(true);
+        GameObject players = Hidden("PlayerList");
+        playerList = players.AddComponent<UIPlayerList>();
+        playerList.m_playerInfoA = Fill(Hidden("A").AddComponent<UIPlayer>()).gameObject;
+        playerList.m_playerInfoB = Fill(Hidden("B").AddComponent<UIPlayer>()).gameObject;
+        Fill(playerList);
+        UITeam team = new GameObject("Team").AddComponent<UITeam>();
+        team.m_roomList = roomList;
+        team.m_playerList = players;
+        team.m_createRoom = createRoom;
+        Fill(team);
+        return pages;
     }
 }
