@@ -37,7 +37,7 @@ public class BattleJobsTests : IDisposable
         GameObject configs = new GameObject("AllPlayerConfig");
         configs.SetActive(false);
         AllPlayerConfig all = configs.AddComponent<AllPlayerConfig>();
-        all.m_OnlinePlayer = PlayerBody();
+        all.m_OnlinePlayer = PlayerBody("player", 1, "InfectVolume", "PoisonGasVolume");
         all.m_Player_spform1 = all.m_Player_spform2 = all.m_Player_spform3 = new GameObject("form");
         configs.SetActive(true);
         Resources.RegisterPrefab("Loot/ZombieFlag", typeof(ZombieFlag));
@@ -105,29 +105,6 @@ public class BattleJobsTests : IDisposable
         return found;
     }
 
-    static GameObject Body(string name)
-    {
-        GameObject go = new GameObject(name);
-        go.AddComponent<Animator>();
-        go.AddComponent<CharacterController>().center = new Vector3(0, 1, 0);
-        return go;
-    }
-
-    // The player's model with the bones and volumes the code looks up.
-    static GameObject PlayerBody()
-    {
-        GameObject body = Body("player");
-        foreach (string part in new string[] { "HeadName", "Position1", "Position2", "InfectVolume", "PoisonGasVolume", "claw" })
-        {
-            GameObject child = new GameObject(part);
-            child.transform.parent = body.transform;
-            if (part.EndsWith("Volume") || part == "claw")
-                child.AddComponent<SphereCollider>();
-        }
-        body.transform.Find("claw").gameObject.layer = PhysicsLayer.PLAYER_WEAPON;
-        return body;
-    }
-
     // A soldier zombie with the given class and colour team skills joins the local player, as a
     // battle sets up the team (GameWorld.SetupAllCharacters).
     internal static Assistant Recruit(ESkillType teamSkill, ESkillType colorSkill)
@@ -145,7 +122,7 @@ public class BattleJobsTests : IDisposable
 
     internal static Enemy Spawn(ECreatureType type, Vector3 position)
     {
-        GameObject body = Body(type.ToString());
+        GameObject body = Body(type.ToString(), 1);
         body.layer = PhysicsLayer.ENEMY;
         return GameWorld.GetInstance().CreateCreatureWithGameObject(position, Quaternion.identity, type, body) as Enemy;
     }
@@ -251,7 +228,7 @@ public class BattleJobsTests : IDisposable
         new GameObject("GameLogic").AddComponent<GameLogic>();
         GameLogic.GetInstance().Begin();
         LocalPlayer player = world.GetLocalPlayer();
-        player.SetObject(PlayerBody());
+        player.SetObject(PlayerBody("player", 1, "InfectVolume", "PoisonGasVolume"));
         player.Init();
         TopviewCamera.GetInstance().SetupMainCamera(player);
         world.SetupAllCharacters();

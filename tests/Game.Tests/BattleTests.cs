@@ -33,15 +33,6 @@ public class BattleTests
         return GameWorld.GetInstance();
     }
 
-    // A creature object as its prefab would be: an animator and a character controller.
-    static GameObject Body(string name)
-    {
-        GameObject go = new GameObject(name);
-        go.AddComponent<Animator>();
-        go.AddComponent<CharacterController>();
-        return go;
-    }
-
     static T Spawn<T>(ECreatureType type, Vector3 position) where T : GameUnit
     {
         return GameWorld.GetInstance().CreateCreatureWithGameObject(position, Quaternion.identity, type, Body(type.ToString())) as T;
@@ -395,21 +386,6 @@ public class BattleTests
         parts.PlayerDeadPopup.FailSprite = new GameObject("fail");
         hud.SetActive(true);
         HUDManager.GetInstance().Begin();
-    }
-
-    // A player's body as its prefab would be: the head, its assistants' places and the weapon bone.
-    static GameObject PlayerBody(string name)
-    {
-        GameObject body = Body(name);
-        foreach (string part in new string[] { "HeadName", "Position1", "Position2" })
-        {
-            new GameObject(part).transform.parent = body.transform;
-        }
-        GameObject claw = new GameObject("claw");
-        claw.AddComponent<SphereCollider>();
-        claw.layer = PhysicsLayer.PLAYER_WEAPON;
-        claw.transform.parent = body.transform;
-        return body;
     }
 
     // The local player put on the spawn point as PlayerSpawnScript does; the scene holds a camera.

@@ -148,4 +148,36 @@ static class Scene
         Fill(team);
         return pages;
     }
+
+    // A creature object as its prefab would be: an animator and a character controller, its
+    // centre at the height given.
+    public static GameObject Body(string name, float centerHeight = 0)
+    {
+        GameObject go = new GameObject(name);
+        go.AddComponent<Animator>();
+        go.AddComponent<CharacterController>().center = new Vector3(0, centerHeight, 0);
+        return go;
+    }
+
+    // A player's body as its prefab would be: the head, its assistants' places, the volumes given
+    // and the weapon bone.
+    public static GameObject PlayerBody(string name, float centerHeight = 0, params string[] volumes)
+    {
+        GameObject body = Body(name, centerHeight);
+        foreach (string part in new string[] { "HeadName", "Position1", "Position2" })
+        {
+            new GameObject(part).transform.parent = body.transform;
+        }
+        foreach (string volume in volumes)
+        {
+            GameObject child = new GameObject(volume);
+            child.transform.parent = body.transform;
+            child.AddComponent<SphereCollider>();
+        }
+        GameObject claw = new GameObject("claw");
+        claw.AddComponent<SphereCollider>();
+        claw.layer = PhysicsLayer.PLAYER_WEAPON;
+        claw.transform.parent = body.transform;
+        return body;
+    }
 }
