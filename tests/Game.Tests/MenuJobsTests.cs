@@ -61,14 +61,6 @@ public class MenuJobsTests
         return GameWorld.GetInstance();
     }
 
-    // An object of the start scene, kept through the levels.
-    static GameObject Kept(string name)
-    {
-        GameObject go = new GameObject(name);
-        UnityEngine.Object.DontDestroyOnLoad(go);
-        return go;
-    }
-
     // Each object, transform or component that a page script is given and does not hold yet,
     // blank, under the script's object as the page's prefab would hold it; the project's own
     // parts get theirs too before they wake.

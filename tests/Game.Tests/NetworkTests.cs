@@ -70,8 +70,7 @@ public class NetworkTests
 	static void NewProfile()
 	{
 		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "NetworkTests", System.Guid.NewGuid().ToString("N"));
-		GameObject config = new GameObject(GameWorld.CONFIG_OBJECT);
-		GameObject.DontDestroyOnLoad(config);
+		GameObject config = Kept(GameWorld.CONFIG_OBJECT);
 		CreatureParameter param = config.AddComponent<CreatureParameter>();
 		param.m_Experiences = new Experience[CreatureParameter.MAX_LEVEL];
 		for (int i = 0; i < param.m_Experiences.Length; i++)
@@ -169,10 +168,9 @@ public class NetworkTests
 		{
 			NewProfile();
 			// What GameLauncher leaves for every scene: the game logic and the frame driver.
-			GameObject.DontDestroyOnLoad(new GameObject("GameLauncher"));
-			GameObject.DontDestroyOnLoad(new GameObject("GameLogic").AddComponent<GameLogic>().gameObject);
-			GameObject.DontDestroyOnLoad(new GameObject("GameMain").AddComponent<MainScript>().gameObject);
-			GameObject.Find("GameMain").GetComponent<MainScript>().Init();
+			Kept("GameLauncher");
+			Kept("GameLogic").AddComponent<GameLogic>();
+			Kept("GameMain").AddComponent<MainScript>().Init();
 			Resources.RegisterPrefab("UI/AchievementPopup", typeof(UIAchievementPopup));
 			Resources.RegisterPrefab("IAP/IAP", typeof(ZombieIAP));
 			HUDManager.GetInstance().Init();

@@ -180,4 +180,12 @@ static class Scene
         claw.transform.parent = body.transform;
         return body;
     }
+
+    // An object of the start scene, kept through the levels.
+    public static GameObject Kept(string name)
+    {
+        GameObject go = new GameObject(name);
+        UnityEngine.Object.DontDestroyOnLoad(go);
+        return go;
+    }
 }
