@@ -384,8 +384,8 @@ public class ZombieDragDropSurface : EquipBaseItem
                     && Vector3.Distance(qube.transform.position, EquipmentCursor.mInstance.GetEquipmentCursorPosition()) < 1.022F)
                 {
                     mRole.mEquipments.EquipAnAccessory(qube.GoodsItemManage.Type, (int)mEqSlotType-1);
-                    ShowTab();
                     SetIcon(qube.GoodsItemManage.Type);
+                    ShowTab();
 
                     EquipmentListManage.GetInstance().SetEquipmentHighLight(qube.GoodsItemManage);
                     EquipmentCursor.ClearCursor();

@@ -1,11 +1,13 @@
 // Stand-in for NGUI 2.x's UITweener (written from its callers): moves a value from its start to its end
-// over duration seconds while enabled, then stops.
+// over duration seconds while enabled, then stops and sends callWhenFinished(this) to eventReceiver.
 using UnityEngine;
 
 public abstract class UITweener : IgnoreTimeScale
 {
 	public float duration = 1f;
 	public bool ignoreTimeScale = true;
+	public GameObject eventReceiver;
+	public string callWhenFinished;
 
 	float mFactor = 0f;
 	bool mForward = true;
@@ -21,6 +23,7 @@ public abstract class UITweener : IgnoreTimeScale
 		if (finished)
 		{
 			enabled = false;
+			if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished)) eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

@@ -3,7 +3,8 @@ using System.Threading;
 
 /// <summary>
 /// Starts the server stand-ins on 127.0.0.1. The game server listens on the port given as the
-/// first argument (the GameServerPort of src/Resources/ServerSettings.txt by default).
+/// first argument, 9000 by default; this program does not read src/Resources/ServerSettings.txt, so a
+/// GameServerPort changed there is passed here too.
 /// </summary>
 public static class Program
 {

@@ -344,6 +344,31 @@ public class BattleTests
         Assert.All(placed, p => Assert.Equal(1, p.m_Amount));
     }
 
+    [Fact]
+    public void AWavesBannerShowsAsTheWaveBeginsAndHidesWhenItsTweensEnd()
+    {
+        NewWorld();
+        Hud();
+        Resources.RegisterPrefab("Enemy/Priest", typeof(Animator), typeof(CharacterController));
+        UISurvivalHUD banners = Hidden("SurvivalHUD").AddComponent<UISurvivalHUD>();
+        banners.startWaveLocalizeID = "ARENA_SPWAVE";
+        banners.levelFade = banners.levelFadeIn = Hidden("Fade").AddComponent<NextLevelFade>();
+        Fill(banners);
+        // As the prefab sets them, the banner's tweens report their end to the HUD.
+        foreach (UITweener tween in new UITweener[] { banners.startWave.gameObject.AddComponent<TweenPosition>(), banners.startWave.gameObject.AddComponent<TweenScale>() })
+        {
+            tween.eventReceiver = banners.gameObject;
+            tween.callWhenFinished = "OnWaveStart";
+        }
+        banners.gameObject.SetActive(true);
+        Arena(1, new EnemyData(SurvialEnemyType.Priest, 1)).m_SurvivalParameter.m_FirstTimeReward.WaveInterval = 5;
+
+        Run(0.1f, EnemySpawnManager.GetInstance().Update);
+        Assert.True(banners.startWave.gameObject.activeSelf);
+        Run(1f, EnemySpawnManager.GetInstance().Update);
+        Assert.False(banners.startWave.gameObject.activeSelf);
+    }
+
     // A page script on its object with its parts, woken once they are in place.
     static T Built<T>(string name) where T : Component
     {

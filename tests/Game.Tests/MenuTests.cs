@@ -283,18 +283,21 @@ public class MenuTests
         Assert.Single(world.GetAssistantRepo());
     }
 
-    // The equipment page of a stored companion wearing a hat, the player owning one of another
-    // type: its slots, the list whose rows are made from a template when a tab is opened, the
+    // The equipment page of a stored companion wearing a hat, the player owning one each of the
+    // types given: its tabs (one radio group, the weapons' checked at the start), its slots, the list whose rows are made from a template when a tab is opened, the
     // detail panel and the drag cursor, all at one place on the screen. The page's companion
     // grid highlights the companion.
-    static UIUpgrade EquipmentPage(EqType worn, EqType owned)
+    static UIUpgrade EquipmentPage(EqType worn, params EqType[] owned)
     {
         PageSwitch pages = NewMenuScene();
         GameWorld world = GameWorld.GetInstance();
         SerializedAssistant companion = world.CreateSerializedAssistant(ECreatureType.SOLDIER_ZOMBIE);
         companion.mEquipments.mAccessory[2] = worn;
         world.AddAssistantRepo(companion);
-        world.WorldEconomic.SetAccessoryNum(owned, 1);
+        foreach (EqType type in owned)
+        {
+            world.WorldEconomic.SetAccessoryNum(type, 1);
+        }
         SlotEquipment detail = Fill(Hidden("SlotEquipment", pages.UpgradePage).AddComponent<SlotEquipment>());
         detail.mEquipPropertyShow.SellButton.AddComponent<UILabel>();
         detail.gameObject.SetActive(true);
@@ -304,7 +307,8 @@ public class MenuTests
         Fill(upgrade);
         foreach (UICheckbox tab in new UICheckbox[] { upgrade.WeaponCheckBox, upgrade.DecorateCheckBox, upgrade.HatCheckBox })
         {
-            tab.isChecked = false;
+            tab.radioButtonRoot = upgrade.transform;
+            tab.startsChecked = tab == upgrade.WeaponCheckBox;
             tab.eventReceiver = upgrade.gameObject;
         }
         upgrade.gameObject.SetActive(true);
@@ -341,9 +345,15 @@ public class MenuTests
     [Fact]
     public void ReleasingTheHatSlotOverAnotherHatsRowSwapsTheHats()
     {
-        UIUpgrade page = EquipmentPage(EqType.horn, EqType.knight);
+        UIUpgrade page = EquipmentPage(EqType.horn, EqType.knight, EqType.BRONZE_LV1);
+        Transform rows = EquipmentListManage.GetInstance().transform;
+        // The tabs' clicks list the accessories, then the hats.
+        page.DecorateCheckBox.SendMessage("OnClick");
+        Assert.Equal("BRONZE_LV1", rows.GetChild(0).name);
         page.HatCheckBox.SendMessage("OnClick");
-        GameObject knight = EquipmentListManage.GetInstance().transform.GetChild(0).gameObject;
+        Assert.False(page.DecorateCheckBox.isChecked);
+        GameObject knight = rows.GetChild(0).gameObject;
+        Assert.Equal("knight", knight.name);
 
         // The finger takes the horn off the hat slot and lets it go over the knight's row.
         UICamera.Notify(page.HatSlot.gameObject, "OnPress", true);
@@ -351,6 +361,7 @@ public class MenuTests
         UICamera.Notify(page.HatSlot.gameObject, "OnPress", false);
 
         Assert.Equal(EqType.knight, RoleBase.HighRole.mEquipments.mAccessory[2]);
+        Assert.Equal(GameWorld.GetIcon(EqType.knight), page.HatSlot.Icon.spriteName);
         Assert.Equal(1, Economic.GetInstance().GetAccessoryNum(EqType.horn));
         Assert.Equal(0, Economic.GetInstance().GetAccessoryNum(EqType.knight));
     }
