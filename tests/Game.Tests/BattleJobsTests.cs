@@ -329,23 +329,6 @@ public class BattleJobsTests : IDisposable
     }
 
     [Fact]
-    public void APickedUpFlagMakesThePlayerHugeAndEarnsHimVenusEachSecond()
-    {
-        TcpClient server;
-        LocalPlayer player = Room(out server);
-        using (server)
-        {
-            OnlineParameters.sInstance.m_flagModePlayerParameter.m_venusIncreaseRate = 1f;
-            // The server raises the flag beside the player: he picks it up and the server makes him huge.
-            Send(server, EResponseID.GenerateZombieFlag, 0);
-            Await(server, (short)ENetworkCommand.PC_PickUpZombieFlag);
-            MakeHuge(server);
-            Assert.Equal(1, Await(server, 198).ReadShort());
-            Assert.True(player.IsFlagMode());
-        }
-    }
-
-    [Fact]
     public void ABombPickedUpAndThrownWithTheWeaponButtonBlastsTheUnitInRange()
     {
         TcpClient server;

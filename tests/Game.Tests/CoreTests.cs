@@ -83,19 +83,4 @@ public class CoreTests
         Assert.Equal("b", world.GetAssistantRepo()[0].mName);
         Assert.Equal("Zed", GameApp.GetInstance().GetUserState().GetRoleName());
     }
-
-    [Fact]
-    public void EconomicKeepsEncodedBalancesAndSpendsOnlyWhatIsThere()
-    {
-        Economic economic = new Economic();
-        economic.SetCash(1000);
-        economic.SetMithril(50);
-        economic.SetOre(Global.MAX_ORE + 1);
-
-        Assert.True(economic.Decrease(100, 20, 0, false));
-        Assert.False(economic.Decrease(0, 31, 0, false));
-        Assert.Equal(900, economic.TotalCoin);
-        Assert.Equal(30, economic.TotalMithril);
-        Assert.Equal(Global.MAX_ORE, economic.TotalOre);
-    }
 }

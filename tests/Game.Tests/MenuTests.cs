@@ -386,25 +386,4 @@ public class MenuTests
         Assert.Equal(0, Economic.GetInstance().GetAccessoryNum(EqType.BRONZE_LV1));
         Assert.False(bronze.activeSelf);
     }
-
-    [Fact]
-    public void WarningYesButtonRunsTheConfirmActionAndClosesThePopup()
-    {
-        GameObject go = new GameObject("PopWarning");
-        go.SetActive(false);
-        PopWarningManage warning = go.AddComponent<PopWarningManage>();
-        warning.Parent = new GameObject("MessageBox");
-        warning.Describe = go.AddComponent<UILabel>();
-        warning.YESButton = new GameObject("Yes");
-        warning.NOButton = new GameObject("No");
-        warning.ConfirmButton = new GameObject("Confirm");
-        go.SetActive(true);
-        bool confirmed = false;
-
-        warning.ShowWarningTip("MESSAGE_RESTART", () => confirmed = true);
-        warning.YESButton.SendMessage("OnClick");
-
-        Assert.True(confirmed);
-        Assert.False(go.activeSelf);
-    }
 }

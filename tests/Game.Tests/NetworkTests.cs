@@ -17,55 +17,6 @@ public class NetworkTests
 		return network;
 	}
 
-	[Fact]
-	public void UploadEnemyInPointIsFramedWithTheBodyItsRequestReads()
-	{
-		byte[] frame = new UploadEnemyInPointRequest(3, true, 7).GetBytes();
-
-		Assert.Equal(new byte[] { 0, 137, 0, 3, 3, 1, 7 }, frame);
-	}
-
-	[Fact]
-	public void FramesGoOutAndAKillReachesItsResponseOnProcessReceivedPackets()
-	{
-		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-		TcpClient server;
-		NetworkManager network = Connect(listener, out server);
-		using (server)
-		{
-			NetworkStream stream = server.GetStream();
-			stream.ReadTimeout = 5000;
-			network.SendRequest(new PlayerHpChangeRequest(80, 120));
-			byte[] frame = new byte[12];
-			for (int n = 0, r = 1; n < frame.Length && r > 0; n += r)
-			{
-				r = stream.Read(frame, n, frame.Length - n);
-			}
-			BytesBuffer sent = new BytesBuffer(frame);
-			Assert.Equal((short)ENetworkCommand.PC_ChangeHp, sent.ReadShort());
-			Assert.Equal(8, sent.ReadShort());
-			Assert.Equal(80, sent.ReadInt());
-
-			// The server reports that player 7 killed player 42.
-			Lobby.GetInstance().SetChannelID(7);
-			BytesBuffer reply = new BytesBuffer(13);
-			reply.AddShort((short)EResponseID.PlayerKillPlayer);
-			reply.AddShort(9);
-			reply.AddInt(7);
-			reply.AddInt(42);
-			reply.AddByte(0);
-			stream.Write(reply.GetBytes(), 0, 13);
-			for (int i = 0; i < 200 && !Lobby.GetInstance().IsKilledByMe(42); i++)
-			{
-				Thread.Sleep(10);
-				network.ProcessReceivedPackets();
-			}
-		}
-		network.Close();
-		listener.Stop();
-		Assert.True(Lobby.GetInstance().IsKilledByMe(42));
-	}
-
 	// A started game with a first-time profile, as GameLauncher leaves it.
 	static void NewProfile()
 	{

@@ -170,13 +170,10 @@ public class RoomTests : System.IDisposable
 	}
 
 	[Fact]
-	public void RobotsStartedFromTheHostLogInAndCreateOrJoinRooms()
+	public void RobotsStartedFromTheHostFillARoomOnTheGameServer()
 	{
 		StartGame();
 		string data = Path.Combine(Path.GetTempPath(), "RoomTests", System.Guid.NewGuid().ToString("N"));
-		StringWriter log = new StringWriter();
-		TextWriter stdout = System.Console.Out;
-		System.Console.SetOut(log);
 		try
 		{
 			// dotnet run --project host -- --robots 2, for 15 s of frames.
@@ -185,13 +182,15 @@ public class RoomTests : System.IDisposable
 		}
 		finally
 		{
-			System.Console.SetOut(stdout);
 			Directory.Delete(data, true);
 		}
-		string output = log.ToString();
-		Assert.Contains("Robot0 logged in as player", output);
-		Assert.Contains("Robot1 logged in as player", output);
-		Assert.Contains("Robot0 created room", output);
-		Assert.Contains("Robot1 joined room", output);
+
+		// The game server holds Robot0's room with the other robot in it, as the room list shows
+		// to a player who logs in (named, as the host's first-time profile is not).
+		GameApp.GetInstance().GetUserState().SetRoleName("Ann");
+		EnterLobby();
+		Pump(() => mRoomList.GetCurRoom() != null);
+		Assert.Equal("Robot0's room", mRoomList.GetCurRoom().getRoomName());
+		Assert.Equal(2, mRoomList.GetCurRoom().getJoinedPlayer());
 	}
 }

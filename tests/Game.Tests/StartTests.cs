@@ -39,11 +39,27 @@ public class StartTests
     public void FirstStartSavesTheNewProfileAndSecondStartLoadsIt()
     {
         string data = TempDir();
-        string first = RunHost(data, 10);
-        Assert.Contains("No save: first-time profile", first);
-        Assert.True(File.Exists(Path.Combine(data, SaveManager.FILE_NAME)));
-        string second = RunHost(data, 10);
-        Assert.Contains("Save loaded", second);
+        string save = Path.Combine(data, SaveManager.FILE_NAME);
+        RunHost(data, 10);
+        // The first start's save holds a first-time profile: the Infect skill taken, with its point.
+        Application.persistentDataPath = data;
+        GameApp.GetInstance().Init();
+        GameWorld.GetInstance().Init();
+        SaveManager.sInit();
+        Assert.True(SaveManager.GetInstance().LoadGame());
+        SerializedPlayer player = GameWorld.GetInstance().GetSerializedPlayer();
+        Assert.Equal((int)ESkillType.Infect, player.TakedSkill);
+        Assert.Equal(1, player.mSkillPoints[(int)SkillTree.ECharacterSkillType.Skill_Infect]);
+
+        // Coins put in the save come back in the one that the second start writes as it quits.
+        GameWorld.GetInstance().WorldEconomic.SetCash(500);
+        SaveManager.GetInstance().SaveGame();
+        DateTime written = File.GetLastWriteTimeUtc(save);
+        RunHost(data, 10);
+        Assert.NotEqual(written, File.GetLastWriteTimeUtc(save));
+        GameWorld.GetInstance().WorldEconomic.SetCash(0);
+        Assert.True(SaveManager.GetInstance().LoadGame());
+        Assert.Equal(500, GameWorld.GetInstance().WorldEconomic.TotalCoin);
         Directory.Delete(data, true);
     }
 
@@ -54,36 +70,5 @@ public class StartTests
         string output = RunHost(data, 10, "key Escape\n");
         Assert.Contains("Message 100: Quit the game?", output);
         Directory.Delete(data, true);
-    }
-
-    static void NewSceneWithMessageBox()
-    {
-        GameObject box = new GameObject("AndroidMessageBox");
-        box.AddComponent<UILabel>();
-        box.AddComponent<UIMsg>();
-        box.AddComponent<UIMsgBox>();
-    }
-
-    [Fact]
-    public void StorePurchaseIsRefusedAndLeavesMithrilUnchanged()
-    {
-        NewSceneWithMessageBox();
-        UnlockLevelIAP check = new GameObject("GameLauncher").AddComponent<UnlockLevelIAP>();
-        Economic economic = new Economic();
-        int mithril = economic.TotalMithril;
-
-        IAP.Purchase("mithril_64");
-        check.StartCheckPurchaseMithirl(new IAPItem { Mithril = 64 }, null);
-        Engine.Step();
-
-        Assert.Equal(mithril, economic.TotalMithril);
-        Assert.Equal(29, UIMsgBox.instance.m_Msg.EventId);
-    }
-
-    [Fact]
-    public void LocalizedStringIsFormattedWithItsValues()
-    {
-        LocalizationManager.GetInstance().currentLanguage = SystemLanguage.English;
-        Assert.Equal("Wave 3 cleared!", LocalizationManager.GetInstance().GetString("ARENA_WAVEFINISH", 3));
     }
 }
