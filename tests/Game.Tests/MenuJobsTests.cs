@@ -239,6 +239,86 @@ public class MenuJobsTests
         Assert.True(role.LevelAddIndicate.activeSelf);
     }
 
+    [Fact]
+    public void KillsReachingAnAchievementsGoalPayItsMoneyOnceShowItsPopupAndAreSaved()
+    {
+        GameWorld world = Level(true);
+        // The language that the launcher sets.
+        LocalizationManager.GetInstance().currentLanguage = SystemLanguage.Chinese;
+        // Earlier battles left 99 kills; the first kill achievement asks for 100.
+        Achievement.AchievermentScoreDic[EAchievermentType.FIRST_BLOOD] = 99;
+        int coins = world.WorldEconomic.TotalCoin;
+        DamageProperty dp = DamageProperty.ShareProperty();
+        dp.damage = 1000;
+        // The HUD's floating text template, one prefab for every kind of text.
+        Resources.RegisterPrefab("UI/ScreenText", typeof(UILabel), typeof(UIScreenText));
+        InGameHUD.GetInstance().ScreenText = new GameObject[(int)HUDManager.EScreen2DText.WEAPON + 1];
+        Array.Fill(InGameHUD.GetInstance().ScreenText, (GameObject)Resources.Load("UI/ScreenText"));
+
+        // The player fells the hundredth soldier, then one more past the goal.
+        BattleJobsTests.Spawn(ECreatureType.SOLDIER_ENEMY, new Vector3(2, 0, 0)).OnHit(LocalPlayer.GetInstance(), dp);
+        BattleJobsTests.Spawn(ECreatureType.SOLDIER_ENEMY, new Vector3(2, 0, 0)).OnHit(LocalPlayer.GetInstance(), dp);
+        Engine.Step();
+
+        Assert.Equal(coins + 200, world.WorldEconomic.TotalCoin);
+        UIAchievementPopup popup = UnityEngine.Object.FindObjectsOfType<UIAchievementPopup>()[0];
+        Assert.True(popup.gameObject.activeSelf);
+        Assert.Equal("Achievement unlocked: First Victory +200", popup.AchievementLabel.text);
+        // The popup goes after its time, not to come back; the won level saves the count, kept at the goal.
+        PopupWin win = InGameHUD.GetInstance().PlayerWinPopup;
+        for (int i = 0; i < 300 && !win.resultManage.activeSelf; i++)
+            Engine.Step();
+        Assert.False(popup.gameObject.activeSelf);
+        Achievement.AchievermentScoreDic[EAchievermentType.FIRST_BLOOD] = 0;
+        Assert.True(SaveManager.GetInstance().LoadGame());
+        Assert.Equal(100, Achievement.AchievermentScoreDic[EAchievermentType.FIRST_BLOOD]);
+    }
+
+    [Fact]
+    public void DeadCompanionOnTheTeamPageIsReadyAfterItsWaitOrAtOnceForItsCostIfTheCoinsSuffice()
+    {
+        GameWorld world = NewProfile();
+        // A fallen companion waits 10 minutes for each level; each minute left costs 5 coins.
+        CreatureParameter.GetInstance().MoneySet.assistantReviveCost = new AssistantReviveCost { LevelAddTime = 10, TimeToMithrilRate = 5 };
+        // Both companions of level 1 fell in battle, 11 and 4.5 minutes ago.
+        for (int i = 0; i < 2; i++)
+        {
+            world.GetAssistantFightingList()[i] = world.CreateSerializedAssistant(ECreatureType.SOLDIER_ZOMBIE);
+            world.GetAssistantFightingList()[i].isReadyToFight = false;
+            world.GetAssistantFightingList()[i].mReviveTimeMange.deathTime = DateTime.Now.AddMinutes(i == 0 ? -11 : -4.5);
+        }
+        // The team page's fighting slots, each card with its revive bar.
+        GameObject page = Hidden("Team");
+        InstantReviveBar[] bars = new InstantReviveBar[2];
+        for (int i = 0; i < 2; i++)
+        {
+            TeamTitleRoleManage slot = Under<TeamTitleRoleManage>(page.transform, "Slot" + i);
+            slot.mSlot = (EFightSlot)i;
+            bars[i] = slot.m_ReviveBar = Under<InstantReviveBar>(slot, "ReviveBar");
+            bars[i].m_RoleBase = slot;
+            Parts(Parts(slot).m_ReviveBar);
+        }
+        page.SetActive(true);
+        Engine.Step();
+        Assert.True(world.GetAssistantFighting(0).isReadyToFight);
+        Assert.StartsWith("05:", bars[1].timeRemaining.text);
+
+        // Reviving the other at once costs (5 + 1) * 5 = 30 coins: refused with 20.
+        world.WorldEconomic.SetCash(20);
+        PopWarningManage warning = UIMessageBox.GetInstance().PopWarningManage;
+        bars[1].SendMessage("TryReviveAssistant");
+        Click(warning.YESButton);
+        Assert.False(world.GetAssistantFighting(1).isReadyToFight);
+        Assert.Equal(20, world.WorldEconomic.TotalCoin);
+        world.WorldEconomic.SetCash(50);
+        bars[1].SendMessage("TryReviveAssistant");
+        Click(warning.YESButton);
+        Assert.True(world.GetAssistantFighting(1).isReadyToFight);
+        Assert.False(bars[1].gameObject.activeSelf);
+        // The first revive also earns its achievement's coins.
+        Assert.Equal(20 + Achievement.AchievermentMoney[EAchievermentType.UNDEAD], world.WorldEconomic.TotalCoin);
+    }
+
     // The menu scene's page switch with blank pages; the test adds what its page shows.
     static PageSwitch MultiScenes()
     {

@@ -188,6 +188,44 @@ public class MenuTests
     }
 
     [Fact]
+    public void TransformWithAPotionInStockTurnsTheCompanionIntoItsOtherTypeAndSpendsThePotion()
+    {
+        PageSwitch pages = NewMenuScene();
+        Economic economic = GameWorld.GetInstance().WorldEconomic;
+        economic.SetMedicineNum(MedicinalType.BOTTLE_TRANSFORM, 2);
+        SerializedAssistant companion = GameWorld.GetInstance().CreateSerializedAssistant(ECreatureType.SOLDIER_ZOMBIE);
+        GameWorld.GetInstance().AddAssistantRepo(companion);
+        pages.TransformPage = Fill(Hidden("Transform").AddComponent<UITransform>());
+        foreach (GameObject skill in pages.TransformPage.leftRoleSkills.Concat(pages.TransformPage.rightRoleSkills))
+        {
+            skill.AddComponent<UISkillIcon>();
+        }
+        GameObject box = new GameObject("MessageBox");
+        UIMsg message = Fill(box.AddComponent<UIMsg>());
+        box.AddComponent<UIMsgBox>();
+        UIMsgButton ok = new GameObject("OK").AddComponent<UIMsgButton>();
+        ok.m_UIMsg = message;
+
+        // The soldier, highlighted on the team page, is transformed; the message's OK confirms.
+        Open(pages, PageMessage.PageTeam);
+        pages.HandleMessage(PageMessage.PageTransform, null);
+        pages.TransformPage.transformButton.SendMessage("OnClick");
+        ok.SendMessage("OnClick");
+        Assert.Equal((byte)ECreatureType.ZEALOT_ZOMBIE, companion.mType);
+        Assert.Equal(1, economic.GetMedicineNum(MedicinalType.BOTTLE_TRANSFORM));
+        Assert.Equal("1", pages.TransformPage.medicineLeftNum.text);
+        // A zealot has no other type: pressed again, the button asks nothing and spends nothing.
+        ok.SendMessage("OnClick");
+        pages.TransformPage.transformButton.SendMessage("OnClick");
+        Assert.False(UIMsgBox.instance.IsMessageShow());
+        Assert.Equal(1, economic.GetMedicineNum(MedicinalType.BOTTLE_TRANSFORM));
+        // A type's first transform is saved at once.
+        GameWorld.GetInstance().GetAssistantRepo().Clear();
+        Assert.True(SaveManager.GetInstance().LoadGame());
+        Assert.Equal((byte)ECreatureType.ZEALOT_ZOMBIE, GameWorld.GetInstance().GetAssistantRepo()[0].mType);
+    }
+
+    [Fact]
     public void JoinButtonPutsTheHighlightedStoredCompanionInAFightingSlotAndStoresTheOneItReplaces()
     {
         PageSwitch pages = NewMenuScene();
