@@ -67,6 +67,11 @@ public static class Program
         Resources.RegisterPrefab("IAP/MithrilRewards", typeof(MithrilRewardsScript));
         Resources.RegisterPrefab("UI/MessageBox", typeof(UIMessageBox));
         Resources.RegisterPrefab("UI/AndroidMessageBox", typeof(UIAndroidQuitMsgBox), typeof(UILabel), typeof(UIMsg), typeof(UIMsgBox));
+        // The box's OK button, which reports to its message.
+        GameObject box = (GameObject)Resources.Load("UI/AndroidMessageBox");
+        GameObject ok = new GameObject("OK");
+        ok.transform.parent = box.transform;
+        ok.AddComponent<UIMsgButton>().m_UIMsg = box.GetComponent<UIMsg>();
         Resources.RegisterPrefab("MinoLor/DownloadContent", typeof(DownloadContent));
     }
 

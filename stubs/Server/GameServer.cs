@@ -795,9 +795,11 @@ public class GameServer
 		room.venus.Clear();
 	}
 
+	// Every player that has logged in, by score: the rank page lists the ranks only with the
+	// asker's own line, so a player yet to finish a game is ranked too.
 	void SendRank(Client c)
 	{
-		List<Stats> ranks = mStats.Values.Where(s => s.win + s.lose + s.offline > 0).OrderByDescending(s => s.score).ToList();
+		List<Stats> ranks = mStats.Values.OrderByDescending(s => s.score).ToList();
 		Stats mine = mStats.ContainsKey(c.uuid ?? "") ? mStats[c.uuid] : null;
 		int myRank = ranks.IndexOf(mine) + 1;
 		Send(c, EResponseID.GetRank, Body(w =>

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -133,6 +134,39 @@ public class RoomTests : System.IDisposable
 
 		Assert.Equal(Mode.FreeForAll, GameApp.GetInstance().GetGameMode().ModePlay);
 		Assert.Equal("Ann's room", mPlayerList.m_roomName.text);
+	}
+
+	[Fact]
+	public void TheRankPageListsTheRanksTheServerAnswersAndTheOldRowsGoWhenItOpensAgain()
+	{
+		StartGame();
+		Robot robot = new Robot(0, "127.0.0.1", mServer.Port);
+		mRobots.Add(robot);
+		Pump(() => robot.channelID > 0);
+		EnterLobby();
+		// The rank page: its rows' grid in a draggable panel, the row template and the player's own line.
+		UILeaderbard board = Fill(UITeam.m_instance.m_leaderboard.AddComponent<UILeaderbard>());
+		board.gameObject.AddComponent<UIPanel>();
+		board.gameObject.AddComponent<UIDraggablePanel>();
+		Fill(board.rankItem.AddComponent<UIRank>());
+		UIRank mine = Fill(board.mineRank.AddComponent<UIRank>());
+
+		// A double tap on the leaderboard button, then back to the rooms and to the ranks again.
+		UICamera.Notify(mRoomList.m_leaderboardBtn, "OnClick", null);
+		UICamera.Notify(mRoomList.m_leaderboardBtn, "OnClick", null);
+		Pump(() => mine.name.text == "Ann");
+		Assert.False(mRoomList.gameObject.activeSelf);
+		GameObject row = board.grid.transform.GetChild(0).gameObject;
+		UICamera.Notify(board.backButton, "OnClick", null);
+		UICamera.Notify(mRoomList.m_leaderboardBtn, "OnClick", null);
+		Pump(() => row == null);
+		Engine.Step();
+
+		// Neither has played yet: both at score 0, in the order they logged in.
+		UIRank[] rows = board.grid.GetComponentsInChildren<UIRank>();
+		Assert.Equal(new[] { "Robot0", "Ann" }, rows.Select(r => r.name.text));
+		Assert.Equal(new[] { "1", "2" }, rows.Select(r => r.randId.text));
+		Assert.Equal("2", mine.randId.text);
 	}
 
 	[Fact]

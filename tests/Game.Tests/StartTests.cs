@@ -48,11 +48,21 @@ public class StartTests
     }
 
     [Fact]
-    public void EscapeOpensTheQuitConfirmation()
+    public void EscapeOpensTheQuitConfirmationWhoseOkSavesTheProfileAndQuits()
     {
         string data = TempDir();
-        string output = RunHost(data, 10, "key Escape\n");
+        // A second Escape by mistake leaves the open confirmation as it is. The frames would run
+        // on for good: the save that the end of the program writes comes only if OK quits.
+        string output = RunHost(data, int.MaxValue, "key Escape\nkey Escape\nclick AndroidMessageBox/OK\n");
         Assert.Contains("Message 100: Quit the game?", output);
+
+        // The save holds this run's profile: a new one, played once.
+        Application.persistentDataPath = data;
+        SaveManager.sInit();
+        GameApp.GetInstance().Init();
+        GameWorld.GetInstance().Init();
+        Assert.True(SaveManager.GetInstance().LoadGame());
+        Assert.True(GameApp.GetInstance().GetGlobalState().GamePlayed);
         Directory.Delete(data, true);
     }
 
