@@ -69,17 +69,6 @@ public class BattleJobsTests : IDisposable
         server.GetStream().Write(frame.GetBytes(), 0, 4 + body.Length);
     }
 
-    // Runs frames, the received packets handled as MainScript does each frame, until done.
-    static void Pump(Func<bool> done)
-    {
-        for (int i = 0; i < 300 && !done(); i++)
-        {
-            Engine.Step();
-            GameApp.GetInstance().GetNetworkManager().ProcessReceivedPackets();
-            System.Threading.Thread.Sleep(5);
-        }
-    }
-
     // The body of the next frame of the given id that the game sends.
     static BytesBuffer Await(TcpClient server, short id)
     {
@@ -179,11 +168,11 @@ public class BattleJobsTests : IDisposable
         hud.SetActive(false);
         hud.AddComponent<UIRoot>();
         InGameHUD parts = hud.AddComponent<InGameHUD>();
-        Parts(parts);
-        Parts(parts.mComboManage);
+        Fill(parts);
+        Fill(parts.mComboManage);
         parts.BuffIcon.AddComponent<UILabel>();
         parts.RemotePlayerName.AddComponent<UILabel>();
-        Parts(parts.MoveStick.AddComponent<MoveStick>());
+        Fill(parts.MoveStick.AddComponent<MoveStick>());
         parts.RestartPopup.gameObject.SetActive(false);
         GameObject weaponButton = new GameObject("ChangeWeapon");
         weaponButton.transform.parent = hud.transform;

@@ -282,10 +282,10 @@ public class BattleTests
         Resources.RegisterPrefab("Enemy/Priest", typeof(Animator), typeof(CharacterController));
         Resources.RegisterPrefab("UI/SurvivalResult", typeof(UISurvivalResult));
         UISurvivalResult page = (Resources.Load("UI/SurvivalResult") as GameObject).GetComponent<UISurvivalResult>();
-        Parts(page);
+        Fill(page);
         foreach (GameObject card in new GameObject[] { page.waveReward, page.waveBonus, page.waveBonus2 })
         {
-            Parts(card.AddComponent<UISurvivalReward>());
+            Fill(card.AddComponent<UISurvivalReward>());
         }
         InfinityLevel arena = Arena(1, new EnemyData(SurvialEnemyType.Priest, 1));
         arena.m_SurvivalParameter.m_WaveCountReward = new WaveCountReward { InitWaveCount = 1, WaveInterval = 1, InitMirthrilCount = 10 };
@@ -375,7 +375,7 @@ public class BattleTests
         GameObject go = new GameObject(name);
         go.SetActive(false);
         T script = go.AddComponent<T>();
-        Parts(script);
+        Fill(script);
         go.SetActive(true);
         return script;
     }
@@ -387,8 +387,8 @@ public class BattleTests
         hud.SetActive(false);
         hud.AddComponent<UIRoot>();
         InGameHUD parts = hud.AddComponent<InGameHUD>();
-        Parts(parts);
-        Parts(parts.mComboManage);
+        Fill(parts);
+        Fill(parts.mComboManage);
         parts.BuffIcon.AddComponent<UILabel>();
         parts.MoveStick.AddComponent<MoveStick>();
         parts.BombIcon.transform.parent = hud.transform;
@@ -572,6 +572,11 @@ public class BattleTests
         PopWarningManage warning = UIMessageBox.GetInstance().PopWarningManage = Built<PopWarningManage>("PopWarning");
         UIUpgrade upgrade = Built<UIUpgrade>("Upgrade");
         EquipmentListManage page = Built<EquipmentListManage>("Equipment");
+        // The rows are the list's only children; its other parts sit beside it.
+        while (page.transform.childCount > 0)
+        {
+            page.transform.GetChild(0).parent = null;
+        }
         page.mUIUpgrade = upgrade;
         page.Item = Built<EquipmentGoodsItem>("Item").gameObject;
         RoleItemManage role = Built<RoleItemManage>("Role");

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static Scene;
@@ -41,7 +40,7 @@ public class MenuJobsTests
         GameWorld.GetInstance().Init();
         GameWorld.GetInstance().FirstTimeGameLoad();
         GameWorld.GetInstance().InitLocalPlayer();
-        UIAchievementPopup popup = Parts(((GameObject)Resources.Load("UI/AchievementPopup")).GetComponent<UIAchievementPopup>());
+        UIAchievementPopup popup = Fill(((GameObject)Resources.Load("UI/AchievementPopup")).GetComponent<UIAchievementPopup>());
         popup.AchievementLabel.font = popup.AchievementLabel.gameObject.AddComponent<UIFont>();
         HUDManager.GetInstance().Init();
         GameScene.GetInstance().Init();
@@ -55,47 +54,10 @@ public class MenuJobsTests
         UIMessageBox manage = messageBox.AddComponent<UIMessageBox>();
         manage.PopWarningManage = Hidden("PopWarning").AddComponent<PopWarningManage>();
         manage.PopWarningManage.transform.parent = messageBox.transform;
-        Parts(manage.PopWarningManage).gameObject.SetActive(true);
-        Parts(manage);
+        Fill(manage.PopWarningManage).gameObject.SetActive(true);
+        Fill(manage);
         messageBox.SetActive(true);
         return GameWorld.GetInstance();
-    }
-
-    // Each object, transform or component that a page script is given and does not hold yet,
-    // blank, under the script's object as the page's prefab would hold it; the project's own
-    // parts get theirs too before they wake.
-    static T Parts<T>(T script, int depth = 0) where T : Component
-    {
-        foreach (FieldInfo f in script.GetType().GetFields())
-        {
-            if (f.GetValue(script) != null || f.IsStatic || f.IsDefined(typeof(NonSerializedAttribute), false))
-                continue;
-            if (f.FieldType.IsArray && typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType.GetElementType()))
-            {
-                f.SetValue(script, Array.CreateInstance(f.FieldType.GetElementType(), 0));
-                continue;
-            }
-            GameObject part = new GameObject(f.Name);
-            part.transform.parent = script.transform;
-            if (f.FieldType == typeof(GameObject))
-                f.SetValue(script, part);
-            else if (f.FieldType == typeof(Transform))
-                f.SetValue(script, part.transform);
-            else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
-            {
-                bool own = f.FieldType.Assembly == typeof(GameWorld).Assembly && depth < 2;
-                part.SetActive(!own);
-                f.SetValue(script, part.AddComponent(f.FieldType));
-                if (own)
-                {
-                    Parts((Component)f.GetValue(script), depth + 1);
-                    part.SetActive(true);
-                }
-            }
-            else
-                UnityEngine.Object.DestroyImmediate(part);
-        }
-        return script;
     }
 
     static T Under<T>(Component parent, string name) where T : Component
@@ -122,22 +84,22 @@ public class MenuJobsTests
         GameObject hud = Hidden("HUD");
         hud.AddComponent<UIRoot>();
         InGameHUD parts = hud.AddComponent<InGameHUD>();
-        parts.PlayerWinPopup = Parts(Hidden("WinPopup").AddComponent<PopupWin>());
+        parts.PlayerWinPopup = Fill(Hidden("WinPopup").AddComponent<PopupWin>());
         parts.PlayerWinPopup.resultManage = Hidden("Result");
-        Parts(parts.PlayerWinPopup.resultManage.AddComponent<ResultManage>());
-        Parts(parts);
-        Parts(parts.mComboManage);
+        Fill(parts.PlayerWinPopup.resultManage.AddComponent<ResultManage>());
+        Fill(parts);
+        Fill(parts.mComboManage);
         parts.BuffIcon.AddComponent<UILabel>();
         parts.MoveStick.AddComponent<MoveStick>();
         // The bomb icon sits under a parent of its own, which the player hides.
         parts.BombIcon.transform.parent = new GameObject("Bomb").transform;
         parts.BombIcon.transform.parent.parent = hud.transform;
-        Parts(parts.PlayerSkillButton.AddComponent<UIButtonSkill>());
+        Fill(parts.PlayerSkillButton.AddComponent<UIButtonSkill>());
         parts.AssistantPortrait = new GameObject[] { new GameObject("a1"), new GameObject("a2") };
         foreach (GameObject portrait in new GameObject[] { parts.PlayerPortrait, parts.AssistantPortrait[0], parts.AssistantPortrait[1] })
             portrait.AddComponent<UIDangerous>().tweenScale = portrait.AddComponent<TweenScale>();
-        Parts(parts.RestartPopup).gameObject.SetActive(false);
-        Parts(parts.PlayerDeadPopup);
+        Fill(parts.RestartPopup).gameObject.SetActive(false);
+        Fill(parts.PlayerDeadPopup);
         hud.SetActive(true);
         GameObject camera = new GameObject("Main Camera");
         camera.tag = "MainCamera";
@@ -175,7 +137,7 @@ public class MenuJobsTests
         Level(false);
         InGameHUD hud = InGameHUD.GetInstance();
         hud.PauseButton.AddComponent<UIButtonSkill>().ButtonType = ESkillButtonType.PAUSE;
-        UIPauseMenu menu = Parts(Hidden("PauseMenu").AddComponent<UIPauseMenu>());
+        UIPauseMenu menu = Fill(Hidden("PauseMenu").AddComponent<UIPauseMenu>());
         PopWarningManage warning = UIMessageBox.GetInstance().PopWarningManage;
 
         Click(hud.PauseButton);
@@ -226,7 +188,7 @@ public class MenuJobsTests
         Assert.Equal("Loading", Application.loadedLevelName);
         Application.LoadLevel("MultiScenes");
         PageSwitch pages = MultiScenes();
-        SettlementRole role = Parts(pages.SettlePage.gameObject.AddComponent<SettlementRole>());
+        SettlementRole role = Fill(pages.SettlePage.gameObject.AddComponent<SettlementRole>());
         role.Level.gameObject.AddComponent<TweenScale>();
         pages.gameObject.SetActive(true);
         Engine.Step();
@@ -247,7 +209,7 @@ public class MenuJobsTests
         pages.TeamPage = Hidden("Team").AddComponent<TeamSwitchManage>();
         pages.UpgradePage = Hidden("Upgrade").AddComponent<UpgradeSwitchManage>();
         pages.SettlePage = Hidden("Settle").AddComponent<SwitchMange>();
-        pages.BackGround = Parts(Under<SwitchMange>(pages, "BackGround"));
+        pages.BackGround = Fill(Under<SwitchMange>(pages, "BackGround"));
         return pages;
     }
 
@@ -293,20 +255,20 @@ public class MenuJobsTests
         world.WorldEconomic.SetOre(25);
 
         PageSwitch pages = MultiScenes();
-        UpgradeSwitchManage page = Parts(pages.UpgradePage);
+        UpgradeSwitchManage page = Fill(pages.UpgradePage);
         pages.AssistantQueue = Under<AssistantQueueSwitchManage>(pages, "Queue");
         pages.AssistantQueue.gameObject.SetActive(false);
-        pages.TeamCompare = Parts(Under<TeamCompare>(pages, "Compare"));
+        pages.TeamCompare = Fill(Under<TeamCompare>(pages, "Compare"));
         pages.TeamCompare.SellButton.AddComponent<UILabel>();
         pages.BuffButton = new GameObject("Buff");
         PageSwitch.ShareObjects share = pages.TeamUpgradeShare;
         share.AssistantQueueItem = new GameObject("QueueItem");
         share.AssistantShow = new GameObject("Show");
         share.SlotLabel = new GameObject("Slots");
-        share.mGridManage = Parts(Under<GridManage>(pages.AssistantQueue, "Grid"));
+        share.mGridManage = Fill(Under<GridManage>(pages.AssistantQueue, "Grid"));
         share.mGridManage.ItemPrefab = Hidden("Card");
-        Parts(share.mGridManage.ItemPrefab.AddComponent<RoleItemManage>());
-        UIUpgrade upgrade = Parts(Under<UIUpgrade>(page, "UIUpgrade"));
+        Fill(share.mGridManage.ItemPrefab.AddComponent<RoleItemManage>());
+        UIUpgrade upgrade = Fill(Under<UIUpgrade>(page, "UIUpgrade"));
         upgrade.DecorateCheckBox.isChecked = upgrade.HatCheckBox.isChecked = false;
         upgrade.weaponSlot.mEqSlotType = EqSlotType.EqSlotWeapon;
         upgrade.weaponSlot.gameObject.AddComponent<BoxCollider>();
@@ -314,7 +276,7 @@ public class MenuJobsTests
         // The rows are the list's only children; its other parts sit beside it.
         list.mUIGrid = list.gameObject.AddComponent<UIGrid>();
         list.mUIPanel = Under<UIPanel>(upgrade, "Panel");
-        list.mSlotEquipment = Parts(Under<SlotEquipment>(upgrade, "Detail"));
+        list.mSlotEquipment = Fill(Under<SlotEquipment>(upgrade, "Detail"), 2);
         EquipPropertyShow detail = list.mSlotEquipment.mEquipPropertyShow;
         detail.SellButton.AddComponent<UILabel>();
         detail.Stars = new GameObject[EqStarsProperty.STARS_MAX];
@@ -325,12 +287,12 @@ public class MenuJobsTests
         list.mUIUpgrade = upgrade;
         upgrade.weaponSlot.SlotEquipment = list.mSlotEquipment;
         list.Item = Hidden("Row");
-        ZombieDragDropItem row = Parts(list.Item.AddComponent<ZombieDragDropItem>());
+        ZombieDragDropItem row = Fill(list.Item.AddComponent<ZombieDragDropItem>());
         row.GoodsItemManage = list.Item.AddComponent<EquipmentGoodsItem>();
         row.GoodsItemManage.SlotEquipment = list.mSlotEquipment;
-        Parts(row.GoodsItemManage);
+        Fill(row.GoodsItemManage);
         row.draggablePanel = null;
-        Parts(Under<EquipmentCursor>(pages, "Cursor"));
+        Fill(Under<EquipmentCursor>(pages, "Cursor"));
         pages.gameObject.SetActive(true);
         Engine.Step();
 
@@ -369,9 +331,9 @@ public class MenuJobsTests
         GameApp.GetInstance().UUID = "device-7";
         GameObject page = Hidden("Options");
         StartMenuManage menu = page.AddComponent<StartMenuManage>();
-        menu.OptionManage = Parts(page.AddComponent<OptionManage>());
-        Parts(menu).AchievermentGrid.AddComponent<UIGrid>();
-        Parts(menu.ItemPrefab.AddComponent<AchievermentItemManage>());
+        menu.OptionManage = Fill(page.AddComponent<OptionManage>());
+        Fill(menu).AchievermentGrid.AddComponent<UIGrid>();
+        Fill(menu.ItemPrefab.AddComponent<AchievermentItemManage>());
         page.SetActive(true);
         UILabel id = new GameObject("ID").AddComponent<UILabel>();
         id.gameObject.AddComponent<UIUUID>();
@@ -415,7 +377,7 @@ public class MenuJobsTests
         Assert.False(GameApp.GetInstance().GetGlobalState().UnlockLevel);
         Assert.Null(GameApp.GetInstance().GetNetworkManager());
 
-        UIVipPack pack = Parts(new GameObject("VipPack").AddComponent<UIVipPack>());
+        UIVipPack pack = Fill(new GameObject("VipPack").AddComponent<UIVipPack>());
         Engine.Step();
         Click(pack.m_goldpackage);
         Engine.Step();
@@ -430,9 +392,9 @@ public class MenuJobsTests
         world.GetSerializedPlayer().mTotalPointNum = 2;
         world.InitLocalPlayer();
         PageSwitch pages = MultiScenes();
-        pages.SkillPage = Parts(Under<SkillSwitchManage>(pages, "Skill"));
-        SkillPopup popup = Parts(Hidden("Popup").AddComponent<SkillPopup>());
-        Parts(popup.upgradeButton.AddComponent<ButtonHighLight>());
+        pages.SkillPage = Fill(Under<SkillSwitchManage>(pages, "Skill"));
+        SkillPopup popup = Fill(Hidden("Popup").AddComponent<SkillPopup>());
+        Fill(popup.upgradeButton.AddComponent<ButtonHighLight>());
         UISkillButtonScript command = SkillButton(pages.SkillPage.skillTreeManage, SkillTree.ECharacterSkillType.Skill_Command, popup);
         UISkillButtonScript spray = SkillButton(pages.SkillPage.skillTreeManage, SkillTree.ECharacterSkillType.Skill_Spray, popup);
         UILabel total = new GameObject("Total").AddComponent<UILabel>();
@@ -455,7 +417,7 @@ public class MenuJobsTests
         UISkillButtonScript button = Under<UISkillButtonScript>(tree, type.ToString());
         button.m_SkillType = type;
         button.Popup = popup;
-        Parts(button);
+        Fill(button);
         button.LevelInfo.skillLevelStar = new GameObject[] { new GameObject("1"), new GameObject("2"), new GameObject("3") };
         return button;
     }

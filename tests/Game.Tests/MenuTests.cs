@@ -1,45 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static Scene;
 
 public class MenuTests
 {
-    // Fills the component's empty fields as the scene's inspector would: a child object for each
-    // object or widget (three for an array), and while depth is left the project's own parts,
-    // filled in turn.
-    static T Fill<T>(T component, int depth = 1) where T : Component
-    {
-        foreach (FieldInfo field in component.GetType().GetFields())
-        {
-            Type type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
-            bool part = type.Assembly == typeof(GameWorld).Assembly;
-            object value = field.GetValue(component);
-            bool empty = value == null || (value is Array && ((Array)value).Length == 0);
-            if (field.IsStatic || !empty || field.IsDefined(typeof(NonSerializedAttribute)) || (part && depth == 0) || !(type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
-            {
-                continue;
-            }
-            Array parts = Array.CreateInstance(type, field.FieldType.IsArray ? 3 : 1);
-            for (int i = 0; i < parts.Length; i++)
-            {
-                GameObject child = new GameObject(field.Name);
-                child.transform.parent = component.transform;
-                Component filled = type == typeof(GameObject) ? null : type == typeof(Transform) ? child.transform : child.AddComponent(type);
-                if (part)
-                {
-                    Fill(filled, depth - 1);
-                }
-                parts.SetValue(filled != null ? filled : (object)child, i);
-            }
-            field.SetValue(component, field.FieldType.IsArray ? parts : parts.GetValue(0));
-        }
-        return component;
-    }
-
     // A first-start profile (its save in a temporary folder) and the menu scene's page switch with
     // the pages that every page shares; a test adds the pages its job shows, then calls Open.
     static PageSwitch NewMenuScene()

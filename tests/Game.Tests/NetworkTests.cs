@@ -152,33 +152,19 @@ public class NetworkTests
 			{
 				pages.HandleMessage(PageMessage.PageMulti_MultiPlayerMode, null);
 				networkSwitch.SendMessage("OnClick");
-				Pump(() => Lobby.GetInstance().GetChannelID() > 0);
+				Pump(() => Lobby.GetInstance().GetChannelID() > 0, robot);
 				GameApp.GetInstance().GetNetworkManager().SendRequest(new CreateRoomRequest("Ann's room", -1, 2, false, (int)mode, 0, 1, 500, 0, 11, string.Empty, 0, 0, 10, 0, 0, 0));
 				GameApp.GetInstance().GetGameMode().ModePlay = mode; // the mode the panel was set to
-				Pump(() => playerList.m_playerInfoB.activeSelf);
+				Pump(() => playerList.m_playerInfoB.activeSelf, robot);
 				UICamera.Notify(playerList.m_startGame, "OnClick", null);
 				return;
 			}
-			Pump(() => robot.GetState() == robot.masterInRoomState);
+			Pump(() => robot.GetState() == robot.masterInRoomState, robot);
 			pages.HandleMessage(PageMessage.PageMulti_MultiPlayerMode, null);
 			networkSwitch.SendMessage("OnClick");
-			Pump(() => roomList.GetCurRoom() != null);
+			Pump(() => roomList.GetCurRoom() != null, robot);
 			UICamera.Notify(roomList.m_join, "OnClick", null);
-			Pump(() => playerList.m_playerInfoB.activeSelf);
-		}
-
-		// The client's frames (MainScript takes in the received packets), with the robot beside
-		// it, until done or 20 s have passed.
-		public void Pump(System.Func<bool> done)
-		{
-			System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
-			while (!done() && watch.Elapsed.TotalSeconds < 20)
-			{
-				Engine.Step();
-				robot.Loop();
-				Thread.Sleep(1);
-			}
-			Assert.True(done());
+			Pump(() => playerList.m_playerInfoB.activeSelf, robot);
 		}
 
 		// Once the game is started, the client goes to the battle level, which is built here as
@@ -187,12 +173,13 @@ public class NetworkTests
 		// player's spawn point, whose Awake starts the battle.
 		public void EnterBattle()
 		{
-			Pump(() => Application.loadedLevelName == "Loading");
+			Pump(() => Application.loadedLevelName == "Loading", robot);
 			GameObject hud = Hidden("HUD");
 			InGameHUD parts = hud.AddComponent<InGameHUD>();
 			parts.MultiplayerPanel = Child(hud, "MultiplayerPanel");
 			panel = Fill(parts.MultiplayerPanel.AddComponent<UIMultiplayerPanel>(), 1);
 			panel.mpInGameMessage.gameObject.AddComponent<UILabel>();
+			panel.matchTimer.gameObject.AddComponent<UILabel>();
 			panel.ZombieFlagHint.SetActive(false);
 			panel.matchResult.SetActive(false);
 			parts.BuffIcon = Child(hud, "BuffIcon");
@@ -297,13 +284,13 @@ public class NetworkTests
 		{
 			online.EnterBattle();
 			UILabel message = online.panel.mpInGameMessage.GetComponent<UILabel>();
-			online.Pump(() => TimeManager.GetInstance().IsSyncStarted());
+			Pump(() => TimeManager.GetInstance().IsSyncStarted(), online.robot);
 			Assert.Equal(LocalizationManager.GetInstance().GetString("BUTTON_WAIT"), message.text);
 			Assert.False(LocalPlayer.GetInstance().mCheckHitTimers.ContainsKey(online.other));
 
-			online.Pump(() => message.text != LocalizationManager.GetInstance().GetString("BUTTON_WAIT"));
+			Pump(() => message.text != LocalizationManager.GetInstance().GetString("BUTTON_WAIT"), online.robot);
 			Assert.True(message.gameObject.activeSelf);
-			online.Pump(() => LocalPlayer.GetInstance().mCheckHitTimers.ContainsKey(online.other));
+			Pump(() => LocalPlayer.GetInstance().mCheckHitTimers.ContainsKey(online.other), online.robot);
 			Assert.True(online.other.mCheckHitTimers.ContainsKey(LocalPlayer.GetInstance()));
 			Assert.False(message.gameObject.activeSelf);
 		}
@@ -315,7 +302,7 @@ public class NetworkTests
 		using (Online online = new Online())
 		{
 			online.EnterBattle();
-			online.Pump(() => TimeManager.GetInstance().NetworkTimeSynchronized);
+			Pump(() => TimeManager.GetInstance().NetworkTimeSynchronized, online.robot);
 			// The robot's player as its own client sends it: its body walked to (6, 0, 8).
 			Player walker = new Player();
 			walker.SetObject(new GameObject("RobotBody"));
@@ -323,7 +310,7 @@ public class NetworkTests
 			walker.SetPosition(new Vector3(6, 0, 8));
 			online.robot.network.SendRequest(new SendTransformStateRequest(walker));
 
-			online.Pump(() => Vector3.Distance(online.other.GetPosition(), new Vector3(6, 0, 8)) < 0.1f);
+			Pump(() => Vector3.Distance(online.other.GetPosition(), new Vector3(6, 0, 8)) < 0.1f, online.robot);
 		}
 	}
 
@@ -341,10 +328,10 @@ public class NetworkTests
 			request.TargetPosition = online.other.GetPosition() + new Vector3(4, 0, 0);
 			online.robot.network.SendRequest(request);
 
-			online.Pump(() => BombSlotManager.sInstance.GetBombById(-1).GetObject() != null);
+			Pump(() => BombSlotManager.sInstance.GetBombById(-1).GetObject() != null, online.robot);
 			Bomb bomb = BombSlotManager.sInstance.GetBombById(-1);
 			Assert.Equal(DamageType.Damage_Stun, bomb.mDamageType);
-			online.Pump(() => Mathf.Abs(bomb.GetPosition().x - request.TargetPosition.x) < 0.1f && Mathf.Abs(bomb.GetPosition().z - request.TargetPosition.z) < 0.1f);
+			Pump(() => Mathf.Abs(bomb.GetPosition().x - request.TargetPosition.x) < 0.1f && Mathf.Abs(bomb.GetPosition().z - request.TargetPosition.z) < 0.1f, online.robot);
 		}
 	}
 
@@ -354,7 +341,7 @@ public class NetworkTests
 		using (Online online = new Online())
 		{
 			online.server.Stop();
-			online.Pump(() => online.message.gameObject.activeSelf);
+			Pump(() => online.message.gameObject.activeSelf, online.robot);
 			Assert.Equal(LocalizationManager.GetInstance().GetString("MSG_DISCONNECTION"), online.message.m_Information.text);
 
 			online.ok.SendMessage("OnClick");
@@ -371,9 +358,9 @@ public class NetworkTests
 		using (Online online = new Online())
 		{
 			online.robot.maxPlayer = 3; // the robot's room is not started
-			online.Pump(() => online.robot.joinedPlayer == 2);
+			Pump(() => online.robot.joinedPlayer == 2, online.robot);
 			UICamera.Notify(online.playerList.m_cancel, "OnClick", null);
-			online.Pump(() => online.robot.joinedPlayer == 1);
+			Pump(() => online.robot.joinedPlayer == 1, online.robot);
 			Assert.Equal(-1, Lobby.GetInstance().GetCurrentRoomID());
 			Assert.True(online.roomList.gameObject.activeSelf);
 			Assert.False(online.playerList.gameObject.activeSelf);
@@ -386,9 +373,9 @@ public class NetworkTests
 		using (Online online = new Online(true, Mode.CatchFlag))
 		{
 			online.EnterBattle();
-			online.Pump(() => online.panel.ZombieFlagHint.activeSelf);
+			Pump(() => online.panel.ZombieFlagHint.activeSelf, online.robot);
 			LocalPlayer.GetInstance().SetPosition(new Vector3(10, 0, 0));
-			online.Pump(() => Lobby.GetInstance().FlagPlayerID == Lobby.GetInstance().GetChannelID());
+			Pump(() => Lobby.GetInstance().FlagPlayerID == Lobby.GetInstance().GetChannelID(), online.robot);
 			Assert.False(online.panel.ZombieFlagHint.activeSelf);
 			Assert.True(LocalPlayer.GetInstance().mCheckHitTimers.ContainsKey(online.other));
 		}
@@ -401,10 +388,10 @@ public class NetworkTests
 		{
 			online.EnterBattle();
 			online.panel.resultItems = new UIRoundVenus[] { Fill(Child(online.panel.matchResult, "First").AddComponent<UIRoundVenus>()), Fill(Child(online.panel.matchResult, "Second").AddComponent<UIRoundVenus>()) };
-			online.Pump(() => online.panel.ZombieFlagHint.activeSelf);
+			Pump(() => online.panel.ZombieFlagHint.activeSelf, online.robot);
 			LocalPlayer.GetInstance().SetPosition(new Vector3(10, 0, 0));
 			// Huge, the player earns venus as time goes (SendVenusNum) until the server ends the match.
-			online.Pump(() => online.panel.matchResult.activeSelf);
+			Pump(() => online.panel.matchResult.activeSelf, online.robot);
 			Assert.Equal(LocalPlayer.GetInstance().GetDisplayName(), online.panel.resultItems[0].name.text);
 			Assert.True(int.Parse(online.panel.resultItems[0].venus.text) >= 40);
 			Assert.Equal(online.other.GetDisplayName(), online.panel.resultItems[1].name.text);
@@ -421,14 +408,14 @@ public class NetworkTests
 			LocalizationManager.GetInstance().currentLanguage = SystemLanguage.English;
 			online.EnterBattle();
 			LocalPlayer me = LocalPlayer.GetInstance();
-			online.Pump(() => me.mCheckHitTimers.ContainsKey(online.other));
+			Pump(() => me.mCheckHitTimers.ContainsKey(online.other), online.robot);
 			// Away from its spawn point, the robot's player deals the player a deadly blow, as its own
 			// client reports it.
 			me.SetPosition(new Vector3(10, 0, 0));
 			online.robot.network.SendRequest(new PlayerHitPlayerRequest(online.other, me, 500, 255, false, Vector3.zero, new DamageProperty()));
-			online.Pump(() => !me.InPlayingState());
+			Pump(() => !me.InPlayingState(), online.robot);
 			Assert.True(online.panel.rebirthCountDow.gameObject.activeSelf);
-			online.Pump(() => me.InPlayingState());
+			Pump(() => me.InPlayingState(), online.robot);
 			Assert.Contains(online.other.GetDisplayName(), online.panel.rebirthCountDow.m_textLabel.GetComponent<UILabel>().text);
 			Assert.Equal(me.MaxHp, me.Hp);
 			Assert.True(me.IsInvincible);

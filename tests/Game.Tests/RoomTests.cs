@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 using static Scene;
@@ -44,27 +43,6 @@ public class RoomTests : System.IDisposable
 		mServer.Stop();
 	}
 
-	// The frames as MainScript runs them (the engine's frame, then the received packets), with
-	// the robots beside them, until done or 20 s have passed.
-	void Pump(System.Func<bool> done)
-	{
-		System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
-		while (!done() && watch.Elapsed.TotalSeconds < 20)
-		{
-			Engine.Step();
-			if (GameApp.GetInstance().GetNetworkManager() != null)
-			{
-				GameApp.GetInstance().GetNetworkManager().ProcessReceivedPackets();
-			}
-			foreach (Robot robot in mRobots)
-			{
-				robot.Loop();
-			}
-			Thread.Sleep(1);
-		}
-		Assert.True(done());
-	}
-
 	// The online menu (its room list, player list and create-room panel) entered from the
 	// multiplayer page: the player logs in and the room list comes.
 	void EnterLobby()
@@ -79,7 +57,7 @@ public class RoomTests : System.IDisposable
 		Lobby.GetInstance().SetChannelID(-1);
 		pages.HandleMessage(PageMessage.PageMulti_MultiPlayerMode, null);
 		networkSwitch.SendMessage("OnClick");
-		Pump(() => Lobby.GetInstance().GetChannelID() > 0);
+		Pump(() => Lobby.GetInstance().GetChannelID() > 0, mRobots.ToArray());
 	}
 
 	// The create-room panel opened from the room list, the mode checked (free for all or not),
@@ -93,7 +71,7 @@ public class RoomTests : System.IDisposable
 			mPanel.m_freeForAll.SendMessage("OnClick");
 		}
 		UICamera.Notify(mPanel.m_create, "OnClick", null);
-		Pump(() => mPlayerList.gameObject.activeSelf);
+		Pump(() => mPlayerList.gameObject.activeSelf, mRobots.ToArray());
 	}
 
 	[Fact]
@@ -108,13 +86,13 @@ public class RoomTests : System.IDisposable
 		Robot robot = new Robot(1, "127.0.0.1", mServer.Port);
 		mRobots.Add(robot);
 		// The start button comes with the join, which the robot hears in its own next loop.
-		Pump(() => mPlayerList.m_startGame.activeSelf && robot.GetState() == robot.inRoomState);
+		Pump(() => mPlayerList.m_startGame.activeSelf && robot.GetState() == robot.inRoomState, mRobots.ToArray());
 		Assert.Equal(robot.inRoomState, robot.GetState());
 		Assert.Equal("Robot1", GameWorld.GetInstance().GetRemotePlayerByUserID(robot.channelID).GetDisplayName());
 
 		UICamera.Notify(mPlayerList.m_startGame, "OnClick", null);
-		Pump(() => Application.loadedLevelName == "Loading" && robot.GetState() == robot.playingState);
-		Pump(() => robot.timeMgr.NetworkTimeSynchronized);
+		Pump(() => Application.loadedLevelName == "Loading" && robot.GetState() == robot.playingState, mRobots.ToArray());
+		Pump(() => robot.timeMgr.NetworkTimeSynchronized, mRobots.ToArray());
 	}
 
 	[Fact]
@@ -124,9 +102,9 @@ public class RoomTests : System.IDisposable
 		// A robot's catch-flag room stands first in the list, so the list selects it.
 		Robot robot = new Robot(0, "127.0.0.1", mServer.Port);
 		mRobots.Add(robot);
-		Pump(() => robot.GetState() == robot.masterInRoomState);
+		Pump(() => robot.GetState() == robot.masterInRoomState, mRobots.ToArray());
 		EnterLobby();
-		Pump(() => mRoomList.GetCurRoom() != null);
+		Pump(() => mRoomList.GetCurRoom() != null, mRobots.ToArray());
 		Assert.Equal("Robot0's room", Lobby.GetInstance().GetUserName());
 
 		CreateRoom(true);
@@ -189,7 +167,7 @@ public class RoomTests : System.IDisposable
 		// to a player who logs in (named, as the host's first-time profile is not).
 		GameApp.GetInstance().GetUserState().SetRoleName("Ann");
 		EnterLobby();
-		Pump(() => mRoomList.GetCurRoom() != null);
+		Pump(() => mRoomList.GetCurRoom() != null, mRobots.ToArray());
 		Assert.Equal("Robot0's room", mRoomList.GetCurRoom().getRoomName());
 		Assert.Equal(2, mRoomList.GetCurRoom().getJoinedPlayer());
 	}

@@ -23,20 +23,6 @@ static class Scene
         return obj;
     }
 
-    // Each object, transform or component a HUD script is given, blank.
-    public static void Parts(Component script)
-    {
-        foreach (FieldInfo f in script.GetType().GetFields())
-        {
-            if (f.FieldType == typeof(GameObject))
-                f.SetValue(script, new GameObject(f.Name));
-            else if (f.FieldType == typeof(Transform))
-                f.SetValue(script, new GameObject(f.Name).transform);
-            else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
-                f.SetValue(script, new GameObject(f.Name).AddComponent(f.FieldType));
-        }
-    }
-
     public static GameObject Hidden(string name, Component parent = null)
     {
         GameObject go = new GameObject(name);
@@ -84,34 +70,41 @@ static class Scene
         ((Dictionary<string, string>)typeof(ServerSettings).GetField("sValues", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))["GameServerPort"] = port.ToString();
     }
 
-    // A menu component as its prefab holds it: each empty public field gets a child object that
-    // carries what the field names (a widget, another component, filled the same way to the depth
-    // given, a plain object, or one with a label for a field that names a label); component lists
-    // are empty.
-    public static T Fill<T>(T component, int depth = 0) where T : Component
+    // A component as its prefab holds it: each empty public field that the engine serializes gets
+    // a child object that carries what the field names (a plain object, or one with a label for a
+    // field that names a label; its transform; a widget), and a list gets three. The project's own
+    // parts come while depth is left, each filled in turn before it wakes.
+    public static T Fill<T>(T component, int depth = 1) where T : Component
     {
         foreach (FieldInfo field in component.GetType().GetFields())
         {
-            Type type = field.FieldType;
-            if (field.IsStatic || (field.GetValue(component) != null && type != typeof(GameObject[])))
+            Type type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
+            bool own = type.Assembly == typeof(GameWorld).Assembly;
+            object value = field.GetValue(component);
+            if (field.IsStatic || field.IsDefined(typeof(NonSerializedAttribute)) || (value != null && !(value is Array && ((Array)value).Length == 0))
+                || !(type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)) || type.IsAbstract)
             {
                 continue;
             }
-            if (type.IsArray && typeof(Component).IsAssignableFrom(type.GetElementType()))
+            Array parts = Array.CreateInstance(type, !field.FieldType.IsArray ? 1 : own && depth == 0 ? 0 : 3);
+            for (int i = 0; i < parts.Length && (!own || depth > 0); i++)
             {
-                field.SetValue(component, Array.CreateInstance(type.GetElementType(), 0));
+                GameObject child = new GameObject(field.Name);
+                child.transform.parent = component.transform;
+                child.SetActive(!own);
+                if (type == typeof(GameObject) && field.Name.Contains("Label"))
+                {
+                    child.AddComponent<UILabel>();
+                }
+                Component part = type == typeof(GameObject) ? null : type == typeof(Transform) ? child.transform : child.AddComponent(type);
+                parts.SetValue(part != null ? part : (object)child, i);
+                if (own)
+                {
+                    Fill(part, depth - 1);
+                    child.SetActive(true);
+                }
             }
-            if (!(type == typeof(GameObject) || type == typeof(GameObject[]) || typeof(Component).IsAssignableFrom(type)))
-            {
-                continue;
-            }
-            GameObject child = new GameObject(field.Name);
-            child.transform.parent = component.transform;
-            if (type == typeof(GameObject) && field.Name.Contains("Label"))
-            {
-                child.AddComponent<UILabel>();
-            }
-            field.SetValue(component, type == typeof(GameObject) ? child : type == typeof(GameObject[]) ? new GameObject[] { child, child } : (object)(depth > 0 ? Fill(child.AddComponent(type), depth - 1) : child.AddComponent(type)));
+            field.SetValue(component, field.FieldType.IsArray ? parts : parts.GetValue(0));
         }
         return component;
     }
@@ -179,6 +172,27 @@ static class Scene
         claw.layer = PhysicsLayer.PLAYER_WEAPON;
         claw.transform.parent = body.transform;
         return body;
+    }
+
+    // Frames until done or 20 s have passed: the engine's frame, then the received packets handled
+    // as MainScript handles them, with the robots given beside them.
+    public static void Pump(Func<bool> done, params Robot[] robots)
+    {
+        System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+        while (!done() && watch.Elapsed.TotalSeconds < 20)
+        {
+            Engine.Step();
+            if (GameApp.GetInstance().GetNetworkManager() != null)
+            {
+                GameApp.GetInstance().GetNetworkManager().ProcessReceivedPackets();
+            }
+            foreach (Robot robot in robots)
+            {
+                robot.Loop();
+            }
+            System.Threading.Thread.Sleep(1);
+        }
+        Xunit.Assert.True(done());
     }
 
     // An object of the start scene, kept through the levels.
