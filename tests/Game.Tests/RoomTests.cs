@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 using static Scene;
@@ -45,27 +44,6 @@ public class RoomTests : System.IDisposable
 		mServer.Stop();
 	}
 
-	// The frames as MainScript runs them (the engine's frame, then the received packets), with
-	// the robots beside them, until done or 20 s have passed.
-	void Pump(System.Func<bool> done)
-	{
-		System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
-		while (!done() && watch.Elapsed.TotalSeconds < 20)
-		{
-			Engine.Step();
-			if (GameApp.GetInstance().GetNetworkManager() != null)
-			{
-				GameApp.GetInstance().GetNetworkManager().ProcessReceivedPackets();
-			}
-			foreach (Robot robot in mRobots)
-			{
-				robot.Loop();
-			}
-			Thread.Sleep(1);
-		}
-		Assert.True(done());
-	}
-
 	// The online menu (its room list, player list and create-room panel) entered from the
 	// multiplayer page: the player logs in and the room list comes.
 	void EnterLobby()
@@ -80,7 +58,7 @@ public class RoomTests : System.IDisposable
 		Lobby.GetInstance().SetChannelID(-1);
 		pages.HandleMessage(PageMessage.PageMulti_MultiPlayerMode, null);
 		networkSwitch.SendMessage("OnClick");
-		Pump(() => Lobby.GetInstance().GetChannelID() > 0);
+		Pump(() => Lobby.GetInstance().GetChannelID() > 0, mRobots.ToArray());
 	}
 
 	// The create-room panel opened from the room list, the mode checked (free for all or not),
@@ -94,7 +72,7 @@ public class RoomTests : System.IDisposable
 			mPanel.m_freeForAll.SendMessage("OnClick");
 		}
 		UICamera.Notify(mPanel.m_create, "OnClick", null);
-		Pump(() => mPlayerList.gameObject.activeSelf);
+		Pump(() => mPlayerList.gameObject.activeSelf, mRobots.ToArray());
 	}
 
 	[Fact]
@@ -109,13 +87,13 @@ public class RoomTests : System.IDisposable
 		Robot robot = new Robot(1, "127.0.0.1", mServer.Port);
 		mRobots.Add(robot);
 		// The start button comes with the join, which the robot hears in its own next loop.
-		Pump(() => mPlayerList.m_startGame.activeSelf && robot.GetState() == robot.inRoomState);
+		Pump(() => mPlayerList.m_startGame.activeSelf && robot.GetState() == robot.inRoomState, mRobots.ToArray());
 		Assert.Equal(robot.inRoomState, robot.GetState());
 		Assert.Equal("Robot1", GameWorld.GetInstance().GetRemotePlayerByUserID(robot.channelID).GetDisplayName());
 
 		UICamera.Notify(mPlayerList.m_startGame, "OnClick", null);
-		Pump(() => Application.loadedLevelName == "Loading" && robot.GetState() == robot.playingState);
-		Pump(() => robot.timeMgr.NetworkTimeSynchronized);
+		Pump(() => Application.loadedLevelName == "Loading" && robot.GetState() == robot.playingState, mRobots.ToArray());
+		Pump(() => robot.timeMgr.NetworkTimeSynchronized, mRobots.ToArray());
 	}
 
 	[Fact]
@@ -125,9 +103,9 @@ public class RoomTests : System.IDisposable
 		// A robot's catch-flag room stands first in the list, so the list selects it.
 		Robot robot = new Robot(0, "127.0.0.1", mServer.Port);
 		mRobots.Add(robot);
-		Pump(() => robot.GetState() == robot.masterInRoomState);
+		Pump(() => robot.GetState() == robot.masterInRoomState, mRobots.ToArray());
 		EnterLobby();
-		Pump(() => mRoomList.GetCurRoom() != null);
+		Pump(() => mRoomList.GetCurRoom() != null, mRobots.ToArray());
 		Assert.Equal("Robot0's room", Lobby.GetInstance().GetUserName());
 
 		CreateRoom(true);
@@ -142,7 +120,7 @@ public class RoomTests : System.IDisposable
 		StartGame();
 		Robot robot = new Robot(0, "127.0.0.1", mServer.Port);
 		mRobots.Add(robot);
-		Pump(() => robot.channelID > 0);
+		Pump(() => robot.channelID > 0, mRobots.ToArray());
 		EnterLobby();
 		// The rank page: its rows' grid in a draggable panel, the row template and the player's own line.
 		UILeaderbard board = Fill(UITeam.m_instance.m_leaderboard.AddComponent<UILeaderbard>());
@@ -154,12 +132,12 @@ public class RoomTests : System.IDisposable
 		// A double tap on the leaderboard button, then back to the rooms and to the ranks again.
 		UICamera.Notify(mRoomList.m_leaderboardBtn, "OnClick", null);
 		UICamera.Notify(mRoomList.m_leaderboardBtn, "OnClick", null);
-		Pump(() => mine.name.text == "Ann");
+		Pump(() => mine.name.text == "Ann", mRobots.ToArray());
 		Assert.False(mRoomList.gameObject.activeSelf);
 		GameObject row = board.grid.transform.GetChild(0).gameObject;
 		UICamera.Notify(board.backButton, "OnClick", null);
 		UICamera.Notify(mRoomList.m_leaderboardBtn, "OnClick", null);
-		Pump(() => row == null);
+		Pump(() => row == null, mRobots.ToArray());
 		Engine.Step();
 
 		// Neither has played yet: both at score 0, in the order they logged in.
@@ -223,7 +201,7 @@ public class RoomTests : System.IDisposable
 		// to a player who logs in (named, as the host's first-time profile is not).
 		GameApp.GetInstance().GetUserState().SetRoleName("Ann");
 		EnterLobby();
-		Pump(() => mRoomList.GetCurRoom() != null);
+		Pump(() => mRoomList.GetCurRoom() != null, mRobots.ToArray());
 		Assert.Equal("Robot0's room", mRoomList.GetCurRoom().getRoomName());
 		Assert.Equal(2, mRoomList.GetCurRoom().getJoinedPlayer());
 	}
