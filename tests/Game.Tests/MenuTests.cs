@@ -105,16 +105,9 @@ public class MenuTests
         Assert.Equal(NetworkType.Single, GameApp.GetInstance().GetGameMode().TypeOfNetwork);
     }
 
-    [Fact]
-    public void ShopReachedFromATransformWithoutPotionSellsTheTablesGoodsWhileCoinsLast()
+    // The transform page with its skill icons, and the message box whose OK answers its question.
+    static UIMsgButton TransformPage(PageSwitch pages)
     {
-        PageSwitch pages = NewMenuScene();
-        Economic economic = GameWorld.GetInstance().WorldEconomic;
-        economic.SetCash(100);
-        CreatureParameter goods = CreatureParameter.GetInstance();
-        goods.MedicinalSet = new MedicinalProperty[] { new MedicinalProperty { type = MedicinalType.BOTTLE_HP, coin = 60 } };
-        goods.EquipmentSet = new EqProperty[] { new EqProperty(EqType.BIG_SWORD_LV1), new EqProperty(EqType.BRONZE_LV1) { mithril = 7 } };
-        GameWorld.GetInstance().AddAssistantRepo(GameWorld.GetInstance().CreateSerializedAssistant(ECreatureType.SOLDIER_ZOMBIE));
         pages.TransformPage = Fill(Hidden("Transform").AddComponent<UITransform>());
         foreach (GameObject skill in pages.TransformPage.leftRoleSkills.Concat(pages.TransformPage.rightRoleSkills))
         {
@@ -125,6 +118,20 @@ public class MenuTests
         box.AddComponent<UIMsgBox>();
         UIMsgButton ok = new GameObject("OK").AddComponent<UIMsgButton>();
         ok.m_UIMsg = message;
+        return ok;
+    }
+
+    [Fact]
+    public void ShopReachedFromATransformWithoutPotionSellsTheTablesGoodsWhileCoinsLast()
+    {
+        PageSwitch pages = NewMenuScene();
+        Economic economic = GameWorld.GetInstance().WorldEconomic;
+        economic.SetCash(100);
+        CreatureParameter goods = CreatureParameter.GetInstance();
+        goods.MedicinalSet = new MedicinalProperty[] { new MedicinalProperty { type = MedicinalType.BOTTLE_HP, coin = 60 } };
+        goods.EquipmentSet = new EqProperty[] { new EqProperty(EqType.BIG_SWORD_LV1), new EqProperty(EqType.BRONZE_LV1) { mithril = 7 } };
+        GameWorld.GetInstance().AddAssistantRepo(GameWorld.GetInstance().CreateSerializedAssistant(ECreatureType.SOLDIER_ZOMBIE));
+        UIMsgButton ok = TransformPage(pages);
         pages.ShopPage = Hidden("Shop").AddComponent<SwitchMange>();
         MedicinalItemManage medicine = Fill(Hidden("Medicine", pages.ShopPage).AddComponent<MedicinalItemManage>());
         AccessoriesItemManage accessory = Fill(Hidden("Accessory", pages.ShopPage).AddComponent<AccessoriesItemManage>());
@@ -162,16 +169,7 @@ public class MenuTests
         economic.SetMedicineNum(MedicinalType.BOTTLE_TRANSFORM, 2);
         SerializedAssistant companion = GameWorld.GetInstance().CreateSerializedAssistant(ECreatureType.SOLDIER_ZOMBIE);
         GameWorld.GetInstance().AddAssistantRepo(companion);
-        pages.TransformPage = Fill(Hidden("Transform").AddComponent<UITransform>());
-        foreach (GameObject skill in pages.TransformPage.leftRoleSkills.Concat(pages.TransformPage.rightRoleSkills))
-        {
-            skill.AddComponent<UISkillIcon>();
-        }
-        GameObject box = new GameObject("MessageBox");
-        UIMsg message = Fill(box.AddComponent<UIMsg>());
-        box.AddComponent<UIMsgBox>();
-        UIMsgButton ok = new GameObject("OK").AddComponent<UIMsgButton>();
-        ok.m_UIMsg = message;
+        UIMsgButton ok = TransformPage(pages);
 
         // The soldier, highlighted on the team page, is transformed; the message's OK confirms.
         Open(pages, PageMessage.PageTeam);
