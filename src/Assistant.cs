@@ -1043,7 +1043,7 @@ public class Assistant : Creature
                 mSkillFilledSprite.gameObject.SetActive(false);
             }
         }
-        else
+        else if (mSkillFilledSprite != null)
         {
             if (!mSkillFilledSprite.gameObject.activeSelf)
             {
@@ -1197,7 +1197,8 @@ public class Assistant : Creature
                 GameApp.GetInstance().GetNetworkManager().SendRequest(request);
             }
 
-            AssistantSkillButton.SetActive(false);
+            if (AssistantSkillButton != null)
+                AssistantSkillButton.SetActive(false);
             BecomeDangerous(false);
 
             mLeader.ReleasePositionSlot(this);
