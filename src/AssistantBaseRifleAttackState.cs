@@ -50,8 +50,12 @@ public class AssistantBaseRifleAttackState : CreatureState
                 pos.x -= HUDManager.HalfWidth;
                 pos.y -= HUDManager.HalfHeight;
                 pos *= HUDManager.Ratio;
-                // This relies on Start having made Mark; if the target first appears after Start,
-                // Mark may still be null here.
+                // If the target first appears after Start, Mark is made here.
+                if (creature.Mark == null)
+                {
+                    creature.Mark = ObjectPool.sGetInstance().HUDAllocate(InGameHUD.GetInstance().AssitantLockTarget);
+                    creature.Mark.SetActive(true);
+                }
                 creature.Mark.transform.localPosition = pos;
             }
         }
