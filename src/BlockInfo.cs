@@ -281,7 +281,9 @@ public class BlockParam : EventParam
                     {
                         partner.GetTransform().parent = null;
                     }
+                    LocalPlayer.GetInstance().GetTransform().parent = null;
                     LocalPlayer.GetInstance().EnableGravity();
+                    LocalPlayer.GetInstance().InputController.Block = false;
                     break;
                 case EventFunction.cameraPath:
                     if(mCameraPathList != null)
