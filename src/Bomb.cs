@@ -413,7 +413,11 @@ public class Bomb : GameUnit
     {
         base.Deactivate();
 
-        // The HUD reference is dropped without being returned to the pool.
+        // The HUD label is returned to the pool before the reference is dropped.
+        if (mTimeDisplay != null)
+        {
+            ObjectPool.sGetInstance().HUDDeallocate(mTimeDisplay);
+        }
         mTimeDisplay = null;
     }
     
