@@ -374,6 +374,7 @@ public class Bullet : GameEntity//这个类代表一个游戏内单位子弹
         {
             if (mTargetUnit != null && mTargetUnit.InPlayingState() && mTargetUnit.isCanBeHit)
             {
+                targetUnit = mTargetUnit;
                 if (IsHitTimerReady(mTargetUnit) && DoBulletCheck(mTargetUnit))
                 {
                     AddHitTimer(mTargetUnit);
@@ -554,7 +555,7 @@ public class Bullet : GameEntity//这个类代表一个游戏内单位子弹
 
         if (GetPosition().y < mTargetPosition.y)
         {
-            if (mMoveState == EBulletMoveState.Aim || mMoveState == EBulletMoveState.Parabola)
+            if (mMoveState == EBulletMoveState.Aim || (mMoveState == EBulletMoveState.Parabola && mParabolaSpeed.y < 0))
             {
                 entityObject.SetActive(false);
 
