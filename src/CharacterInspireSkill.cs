@@ -152,7 +152,7 @@ public class PassiveInspireSkill : PassiveSkill
     {
         GameUnit owner = manager.GetOwner();
         // Restore HP
-        owner.OnHeal(null, owner.MaxHp * 0.1f);
+        owner.OnHeal(null, owner.MaxHp * mCharacterInspireSkill.mHealRatio);
 
         // Retriggering extends the end time without stacking the stat bonus.
         mStopTime = Time.time + mCharacterInspireSkill.mDuration;
