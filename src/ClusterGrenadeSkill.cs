@@ -206,8 +206,7 @@ public class ClusterGrenadeSkill : StaySkill
     }
 
     /// <summary>
-    /// Explodes anything still in flight at once; unlike Update, this path does not check
-    /// isCanBeHit.
+    /// Explodes anything still in flight at once.
     /// </summary>
     public override void Clear()
     {
@@ -221,8 +220,11 @@ public class ClusterGrenadeSkill : StaySkill
 
                 foreach (GameUnit gameUnit in list)
                 {
-                    DamageProperty damage = mOwner.MakeDamageToEnemy(gameUnit, this);
-                    gameUnit.OnGeneralHit(mOwner, damage);
+                    if (gameUnit.isCanBeHit)
+                    {
+                        DamageProperty damage = mOwner.MakeDamageToEnemy(gameUnit, this);
+                        gameUnit.OnGeneralHit(mOwner, damage);
+                    }
                 }
             }
             ObjectPool.sGetInstance().Deallocate(mGrenade);
@@ -244,8 +246,11 @@ public class ClusterGrenadeSkill : StaySkill
 
                     foreach (GameUnit gameUnit in list)
                     {
-                        DamageProperty damage = mOwner.MakeDamageToEnemy(gameUnit, mSmallGrenadeSkill);
-                        gameUnit.OnGeneralHit(mOwner, damage);
+                        if (gameUnit.isCanBeHit)
+                        {
+                            DamageProperty damage = mOwner.MakeDamageToEnemy(gameUnit, mSmallGrenadeSkill);
+                            gameUnit.OnGeneralHit(mOwner, damage);
+                        }
                     }
                 }
             }
