@@ -29,8 +29,8 @@ public class CreatureRangeAttackState : CreatureState
 
         
 
-        // This assumes the skill was found; a null skill throws here when the weapon is hidden.
-        if (creature.ShouldHideWeapon)
+        // The weapon is hidden and shown only when the skill was found.
+        if (creature.ShouldHideWeapon && skill != null)
         {
             if (creature.IsAnimTriggered(skill.AttackCheckRange.x))
             {
