@@ -13,7 +13,7 @@ public class CreatureRifleAttackState : CreatureState
     public override void Start(Creature creature)
 	{
 		creature.PlayAnim(creature.GetRangeAttackAnim());
-        creature.ResetAttack(ESkillType.CreatureMeleeAttack);
+        creature.ResetAttack(ESkillType.CreatureRangeAttack);
 
         if (creature.Target != null)
         {
