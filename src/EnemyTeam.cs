@@ -61,7 +61,7 @@ public class EnemyTeam : WaveParam
         UpdateList();
         if (IsInEvent)
         {
-            if (mLeaderList.Count > 0 && mLeaderList.Count == 0)
+            if (mLeaderList.Count > 0 && mTeamMemberList.Count == 0)
             {
                 foreach (WaveInfoParam param in m_WaveParam)
                 {
