@@ -97,7 +97,7 @@ public class EventParam
             {
                 // A randomised chest unlocks both its poor and its rich variants as well as
                 // itself.
-                if (chest.gameObject.GetComponent<ChestRandomScript>() != null)
+                if (chest != null && chest.gameObject.GetComponent<ChestRandomScript>() != null)
                 {
                     chest.gameObject.GetComponent<ChestRandomScript>().poor.GetComponent<ChestEntity>().IsCanOpen = true;
                     chest.gameObject.GetComponent<ChestRandomScript>().rich.GetComponent<ChestEntity>().IsCanOpen = true;
