@@ -329,11 +329,10 @@ public class FloatingIsland : MonoBehaviour {
 			foreach(GameUnit player in GameWorld.GetInstance().GetPlayerList()){
 				// Players are placed 30 units above the boat's new place.
 				player.GetTransform().position = secondPlace + new Vector3(0, 30, 0);
-				Camera.main.transform.parent = null;
-				TopviewCamera.GetInstance ().SetCameraLastPosition (Camera.main.transform.position);
 				i++;
 			}
 			Camera.main.transform.parent = null;
+			TopviewCamera.GetInstance ().SetCameraLastPosition (Camera.main.transform.position);
 		} else {
 			boat.transform.position = thirdPlace;
 			//update player position
@@ -469,6 +468,8 @@ public class FloatingIsland : MonoBehaviour {
 
 		boat.transform.position = OriginPosition;
 		boat.transform.rotation = mOriginRotation;
+		isLastIslandsMoved = false;
+		checkTime = 0.0f;
 
 		// Start resets the state, the index and the one-time flags, and hides the cut-scene
 		// islands.
