@@ -108,9 +108,10 @@ public class GameEntity
         if (entityObject != null)
         {
             ObjectPool.sGetInstance().Deallocate(entityObject);
+            if (animationObject != entityObject)
+                ObjectPool.sGetInstance().Deallocate(animationObject);
             entityObject = null;
             entityTransform = null;
-            ObjectPool.sGetInstance().Deallocate(animationObject);
             animationObject = null;
             animation = null;
         }
