@@ -488,6 +488,7 @@ public class GameScene
             {
                 // destroy gear
                 mGearList[dead_target].Destory();
+                mGearList.Remove(dead_target);
             }
         }
         // Cleared after the loop because the list cannot be modified while it is being enumerated.
