@@ -479,8 +479,9 @@ public class GameUnit : GameEntity
     /// Simulates the decay of a push ahead of time to predict the total displacement and how long
     /// it lasts. It uses the current frame's deltaTime as a fixed step, so the result depends on
     /// frame rate. For example, at 0.02 s per step, a linear push of 10 decaying at 50 per second
-    /// takes about 10 steps and gives roughly 2 units of travel. If deltaTime is 0 the loop never
-    /// ends. With any decay type other than these two the result is zero, and duration is zero too.
+    /// takes about 10 steps and gives roughly 2 units of travel. If deltaTime is 0, or the linear
+    /// decay speed is not positive, no travel is predicted. With any decay type other than these two
+    /// the result is zero, and duration is zero too.
     /// </summary>
     private Vector3 CalculateMoveDelta(Vector3 hitForce, ref float duration)
     {
@@ -488,11 +489,14 @@ public class GameUnit : GameEntity
 
         duration = 0;
 
+        if (Time.deltaTime <= 0)
+            return moveDelta;
+
         if (mImpactDecaysType == EPushForceDecay.Linear)
         {
             // A squared magnitude of 0.04 means a force of 0.2; the same threshold is used in
             // UpdateImpact, IsNoExternalForce and UpdateCharacterControllerMove.
-            while (hitForce.sqrMagnitude > 0.04)
+            while (hitForce.sqrMagnitude > 0.04 && mImpactDecaySpeed > 0)
             {
                 moveDelta += hitForce * 2 * Time.deltaTime;
                 duration += Time.deltaTime;
