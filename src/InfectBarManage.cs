@@ -82,9 +82,9 @@ public class InfectBarManage : MonoBehaviour
             if (InfectUpgradeNeedTime >= timeCycle)
             {
                 int tmpInt = 0;
-                // Whole cycles that elapsed are granted at once. For example, 4000 seconds with a
+                // Whole cycles that elapsed are granted at once, up to the maximum. For example, 4000 seconds with a
                 // 1800-second cycle adds 2 props and leaves 400 seconds toward the next one.
-                tmpInt = (int)(InfectUpgradeNeedTime / timeCycle);
+                tmpInt = Math.Min((int)(InfectUpgradeNeedTime / timeCycle), CreatureParameter.GetInstance().InfectIntervalTime.InfectNum - GameWorld.GetInstance().WorldEconomic.GetNumOfInfectProps);
                 GameWorld.GetInstance().WorldEconomic.GetNumOfInfectProps += tmpInt;
                 InfectUpgradeNeedTime = InfectUpgradeNeedTime % timeCycle;
             }
