@@ -585,13 +585,14 @@ public class InputController
     bool isUseLastCamera = false;
 
     /// <summary>
-    /// Takes a snapshot of the main camera's current pose in a new GameObject, which is used for
+    /// Takes a snapshot of the main camera's current pose in a GameObject made once, which is used for
     /// the movement basis until input is released.
     /// </summary>
     public void CameraDirectionChangeModify()
     {
         isUseLastCamera = true;
-        lastCameraTransformObject = new GameObject();
+        if (lastCameraTransformObject == null)
+            lastCameraTransformObject = new GameObject();
         lastCameraTransformObject.transform.rotation = Camera.main.transform.rotation;
         lastCameraTransformObject.transform.position = Camera.main.transform.position;
     }
