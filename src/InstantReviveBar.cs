@@ -91,9 +91,9 @@ public class InstantReviveBar : MonoBehaviour
 
     void TryReviveAssistant()
     {
-        // Only the minutes part of the remaining time is priced, and the cost is at least 1. For
+        // The whole remaining time in minutes is priced, and the cost is at least 1. For
         // example, 4 minutes at a rate of 2 gives (4+1)×2 = 10.
-        cost = (int)((intervalFromDie.Minutes + 1) * mAssistantReviveCost.TimeToMithrilRate);
+        cost = (int)(((int)intervalFromDie.TotalMinutes + 1) * mAssistantReviveCost.TimeToMithrilRate);
         if(cost<1)
         {
             cost = 1;
@@ -103,7 +103,7 @@ public class InstantReviveBar : MonoBehaviour
 
     public void TryUpgradeBeforeReviveAssistant()
     {
-        cost = (int)((intervalFromDie.Minutes + 1) * mAssistantReviveCost.TimeToMithrilRate);
+        cost = (int)(((int)intervalFromDie.TotalMinutes + 1) * mAssistantReviveCost.TimeToMithrilRate);
         if (cost < 1)
         {
             cost = 1;
