@@ -362,7 +362,7 @@ public class Knight : Boss
 
     public override void StartGetUp()
     {
-        SetState(KNIGHT_BORN_GETUP_STATE);
+        SetState(KNIGHT_GETUP_STATE);
     }
 
     public override void Activate()
