@@ -41,10 +41,10 @@ public class LocalizationManager
         }
         set
         {
-            // Setting the same language again does nothing, so the table is not reloaded; a fresh
-            // instance starts at the enum's default value, and assigning that value first loads
-            // nothing.
-            if (mLanguage != value)
+            // Setting a language that resolves to the current one does nothing, so the table is not
+            // reloaded; a fresh instance starts at the enum's default value, which no assignment
+            // resolves to, so the first assignment always loads.
+            if (mLanguage != (value == SystemLanguage.Chinese ? value : SystemLanguage.English))
             {
                 // Only Chinese is kept as is; every other language falls back to English, so the
                 // resource path is always "Localization/Chinese" or "Localization/English".
