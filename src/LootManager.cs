@@ -388,6 +388,7 @@ public class LootManager {
     public void Clean() {
         
         foreach (GameObject entity in mAllVenus) {
+            mLootList.Remove(entity);
             ObjectPool.sGetInstance().Deallocate(entity);
         }
         mAllVenus.Clear();
@@ -415,6 +416,7 @@ public class LootManager {
             LootVenus loot = venusEntity.GetComponent<LootVenus>();
             if (loot.GetUid() == uid) {
                 ObjectPool.sGetInstance().Deallocate(venusEntity);
+                mLootList.Remove(venusEntity);
                 // The break is required, because continuing a foreach after Remove throws.
                 mAllVenus.Remove(venusEntity);
                 break;
