@@ -186,7 +186,8 @@ public class MainScript : MonoBehaviour , UIMsgListener{
                 {
                     UITeam.m_instance.ExitLobby();
                 }
-                UILoadingNet.m_instance.Hide();
+                if (null != UILoadingNet.m_instance)
+                    UILoadingNet.m_instance.Hide();
                 UIMsgBox.instance.CloseMessage();
             }
         }
