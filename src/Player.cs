@@ -1412,10 +1412,9 @@ public class Player : GameUnit
 					// Calculate the distance and angle between the enemy and the vector towards the right
 					Vector3 enemyVector = enemy.GetTransform().position - pos;
 					float dist = Vector3.Magnitude(enemyVector);
-					// enemyVector is not normalised, so this dot grows with distance and is
-					// compared against a cosine. Far enemies pass the cone test more easily than
-					// near ones.
-					float dot = Vector3.Dot(trans.forward, enemyVector);
+					// enemyVector is normalised, so this dot is the cosine of the angle to the
+					// enemy and is compared against the cone's cosine.
+					float dot = Vector3.Dot(trans.forward, enemyVector.normalized);
 					// Only check for angle less than the angle between the left and the right vectors
 					if (dot >= Cos && dist <= minDist)
 					{
@@ -1649,14 +1648,14 @@ public class Player : GameUnit
             this.mSkillList[ESkillType.Spray].mPlayerState = PLAYER_SPRAY_STATE01;
             this.mSkillList[ESkillType.CrazyRush] = this.mSkillTree.GetSkill(ESkillType.CrazyRush);
             this.mSkillList[ESkillType.CrazyRush].mPlayerState = PLAYER_CRAZY_RUSH_STATE01;
-        }
 
-        this.mSkillList[ESkillType.Online_CrazyRush].Init(mFightConfig.GetSkillByType(ESkillType.Online_CrazyRush));
-        this.mSkillList[ESkillType.Online_CrazyRush].mPlayerState = ONLINE_CRAZY_RUSH;
-        this.mSkillList[ESkillType.Online_PoisonGas].Init(mFightConfig.GetSkillByType(ESkillType.Online_PoisonGas));
-        this.mSkillList[ESkillType.Online_PoisonGas].mPlayerState = ONLINE_POISON_GAS_STATE;
-        this.mSkillList[ESkillType.Online_CurvedShot].Init(mFightConfig.GetSkillByType(ESkillType.Online_CurvedShot));
-        this.mSkillList[ESkillType.Online_CurvedShot].mPlayerState = ONLINE_PRE_SHOT_STATE;
+            this.mSkillList[ESkillType.Online_CrazyRush].Init(mFightConfig.GetSkillByType(ESkillType.Online_CrazyRush));
+            this.mSkillList[ESkillType.Online_CrazyRush].mPlayerState = ONLINE_CRAZY_RUSH;
+            this.mSkillList[ESkillType.Online_PoisonGas].Init(mFightConfig.GetSkillByType(ESkillType.Online_PoisonGas));
+            this.mSkillList[ESkillType.Online_PoisonGas].mPlayerState = ONLINE_POISON_GAS_STATE;
+            this.mSkillList[ESkillType.Online_CurvedShot].Init(mFightConfig.GetSkillByType(ESkillType.Online_CurvedShot));
+            this.mSkillList[ESkillType.Online_CurvedShot].mPlayerState = ONLINE_PRE_SHOT_STATE;
+        }
     }
 
     public bool StartSkill()
