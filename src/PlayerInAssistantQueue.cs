@@ -9,7 +9,8 @@ public class PlayerInAssistantQueue : RoleBase
 
     void Start()
     {
-        Init();
+        if (mAvatar == null)
+            Init();
     }
 
     void OnEnable()
