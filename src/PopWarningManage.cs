@@ -146,14 +146,15 @@ public class PopWarningManage : UIPopupBehaviour
 
         // Hides before invoking, so a callback that opens another popup is not hidden afterwards.
         Hide();
-        if (mDelegate != null)
-        {
-            mDelegate();
-        }
+        PopWarningManage.Delegate yesDelegate = mDelegate;
         // Both callbacks are cleared after either answer, so a stale handler never fires on the
-        // next popup; a callback set during mDelegate() is wiped too.
+        // next popup; a callback set during the confirm callback is kept.
         mDelegate = null;
         mDelegate_NO = null;
+        if (yesDelegate != null)
+        {
+            yesDelegate();
+        }
     }
 
     public override void OnNo(GameObject go)
