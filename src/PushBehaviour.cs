@@ -77,7 +77,7 @@ public class PushBehaviour : MonoBehaviour
 
     void OnTriggerStay(Collider collision)
     {
-        if (collision.gameObject.layer == PhysicsLayer.PLAYER)  //collision with player
+        if (PushPlayer && collision.gameObject.layer == PhysicsLayer.PLAYER)  //collision with player
         {
             // The key is this object itself, so one timer limits pushes of the local player from
             // any trigger contact. The player is pushed away from this object.
