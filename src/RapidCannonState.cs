@@ -46,6 +46,11 @@ public class RapidCannonState : CreatureSkillAttackState
 
         if (creature.GameUnitType == EGameUnitType.ENEMY && target != null) //    实际的坐标
         {
+            if (skill.Mark == null)
+            {
+                skill.Start(creature);
+            }
+
             // The mark moves at MarkMoveSpeed toward a point 2 units above the target, so fast
             // targets can outrun it.
             skill.MarkPosition = Vector3.MoveTowards(skill.MarkPosition,
