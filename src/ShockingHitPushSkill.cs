@@ -58,10 +58,9 @@ public class ShockingHitPushSkill : StaySkill
 			{
 				return;
 			}
-			else if (element.mStatus == EStatus.OVER)
+			else if (data == null && element.mStatus == EStatus.OVER)
 			{
 				data = element;
-				break;
 			}
 		}
 
