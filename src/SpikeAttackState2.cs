@@ -99,9 +99,11 @@ public class SpikeAttackState2 : CreatureState
                 creature.ResetAttack(mSkillType);
                 spikeSkill.Start(creature);
 
-                // This path calls Mark.SetActive without a null check, though Start only creates
-                // Mark for bosses.
-                creature.Mark.SetActive(false);
+                // Start only creates Mark for bosses, so Mark may be null on this path.
+                if (creature.Mark != null)
+                {
+                    creature.Mark.SetActive(false);
+                }
                 spikeSkill.CurrentBatch++;
             }
         }
