@@ -67,6 +67,7 @@ public class StartMenuManage : MonoBehaviour {
 			if(Achiever.Value>=Achievement.AchievermentFullMarkDic[Achiever.Key])
 			{
 				go.GetComponent<AchievermentItemManage>().Complete.SetActive(true);
+				go.GetComponent<AchievermentItemManage>().Unfinished.SetActive(false);
 				Complete++;
 			}
 			else
