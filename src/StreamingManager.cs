@@ -240,6 +240,11 @@ public class StreamingManager : MonoBehaviour {
 				    data = new StreamingData();
                     data.mName = request.name;
                     data.mAssetBundle = www.assetBundle;
+                    if (data.mAssetBundle == null)
+                    {
+                        Debug.LogWarning("failed to load prefab " + request.name + " " + www.error);
+                        continue;
+                    }
 
                     data.mGameObject = UnityEngine.Object.Instantiate(data.mAssetBundle.mainAsset) as GameObject;
                     allLoadedData.Add(data.mName,data);
