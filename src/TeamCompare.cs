@@ -57,6 +57,7 @@ public class TeamCompare : UIPageController
            
             if (mIcon != null)
             {
+                mIcon.gameObject.SetActive(true);
                 SetIcon(mIcon, (ECreatureType)assistant.mType);
             }
 
