@@ -638,6 +638,7 @@ public class TopviewCamera
 
                 mToPos = cameraInfo.delta;
 				mDelta = cameraInfo.delta;
+                useLookAt = cameraInfo.useLookAt;
                 mCamera.transform.rotation = cameraInfo.rotation;
                 mToRot = cameraInfo.rotation;
   
