@@ -319,9 +319,9 @@ public class UIRoomList : MonoBehaviour, InGameMenuListener, UIMsgListener {
 			// duplicate key.
 			m_rooms.Add(room.getRoomID(),roomGo);
 		}
-		// With nothing selected, the first room is selected automatically. Join appears only when
-		// a room is selected and the list is not empty.
-		if (m_currRoomId == -1 && m_roomList.Count > 0)
+		// With nothing selected, or the selected room gone, the first room is selected. Join appears
+		// only when a room is selected and the list is not empty.
+		if ((m_currRoomId == -1 || !m_rooms.ContainsKey(m_currRoomId)) && m_roomList.Count > 0)
 		{
 			Selection(m_roomList[0].getRoomID());
 		}
