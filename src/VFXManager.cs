@@ -112,6 +112,8 @@ public class VFXManager
                 // A reused slot takes a fresh object from the pool, because Kill returned the old
                 // one.
                 pe.mObj  = ObjectPool.sGetInstance().Allocate(prefab, false);
+                pe.trailRenders.Clear();
+                pe.trailRenders.AddRange(pe.mObj.GetComponentsInChildren<TrailRenderer>());
                 break;
             }
         }
@@ -440,6 +442,7 @@ public class VFXManager
                 if (p.mAttachLife > float.Epsilon && Time.time - p.mTime > p.mAttachLife)
                 {
                     ReleaseGo(p.mParent);
+                    p.mParent = null;
                     p.mRefParent = null;
                     p.mObj.transform.parent = mFolderObject.transform;
                     p.mAttachLife = 0.0f;
