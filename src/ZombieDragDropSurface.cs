@@ -381,6 +381,7 @@ public class ZombieDragDropSurface : EquipBaseItem
                 }
                 else if (qube != null && !GameWorld.IsWeapon(qube.GoodsItemManage.Type) 
                     && ZombieUITool.IsAccessMatch(qube.GoodsItemManage.Type, (ECreatureType)mRole.mType)
+                    && CanDropSimple(qube.GoodsItemManage.Type, mEqSlotType)
                     && Vector3.Distance(qube.transform.position, EquipmentCursor.mInstance.GetEquipmentCursorPosition()) < 1.022F)
                 {
                     mRole.mEquipments.EquipAnAccessory(qube.GoodsItemManage.Type, (int)mEqSlotType-1);
