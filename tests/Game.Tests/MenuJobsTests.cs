@@ -272,6 +272,9 @@ public class MenuJobsTests
         Click(warning.YESButton);
         Assert.False(world.GetAssistantFighting(1).isReadyToFight);
         Assert.Equal(20, world.WorldEconomic.TotalCoin);
+        // The refusal asks to buy mithril, and its OK opens the store.
+        Click(warning.YESButton);
+        Assert.True(ZombieIAP.IsShowing);
         world.WorldEconomic.SetCash(50);
         bars[1].SendMessage("TryReviveAssistant");
         Click(warning.YESButton);
@@ -279,6 +282,19 @@ public class MenuJobsTests
         Assert.False(bars[1].gameObject.activeSelf);
         // The first revive also earns its achievement's coins.
         Assert.Equal(20 + Achievement.AchievermentMoney[EAchievermentType.UNDEAD], world.WorldEconomic.TotalCoin);
+
+        // At level 7, one that has just fallen waits 70 minutes, and every minute of it is
+        // priced: (69 + 1) * 5 = 350 coins, refused with 349.
+        SerializedAssistant fallen = world.GetAssistantFighting(0);
+        fallen.mLevel = 7;
+        fallen.isReadyToFight = false;
+        fallen.mReviveTimeMange.deathTime = DateTime.Now;
+        bars[0].gameObject.SetActive(true);
+        Engine.Step();
+        world.WorldEconomic.SetCash(349);
+        bars[0].SendMessage("TryReviveAssistant");
+        Click(warning.YESButton);
+        Assert.False(fallen.isReadyToFight);
     }
 
     // The menu scene's page switch with blank pages; the test adds what its page shows.

@@ -147,6 +147,32 @@ public class RoomTests : System.IDisposable
 		Assert.Equal("2", mine.randId.text);
 	}
 
+	// The robot opens a room as its idle state does, and waits for the server's answer.
+	void OpenRoom(Robot robot, string name)
+	{
+		robot.sendingCreatingRoomRequest = true;
+		robot.network.SendRequest(new CreateRoomRequest(name, -1, 2, false, 0, 0, 1, 500, 0, 11, string.Empty, 0, 0, 10, 0, 0, 0));
+		Pump(() => !robot.sendingCreatingRoomRequest, mRobots.ToArray());
+	}
+
+	[Fact]
+	public void ARefreshedListThatLacksTheChosenRoomChoosesItsFirstRoom()
+	{
+		StartGame();
+		Robot robot = new Robot(0, "127.0.0.1", mServer.Port);
+		mRobots.Add(robot);
+		Pump(() => robot.channelID > 0, mRobots.ToArray());
+		OpenRoom(robot, "Robot0's room");
+		EnterLobby();
+		Pump(() => mRoomList.GetCurRoom() != null, mRobots.ToArray());
+
+		// A new room of the robot's closes its first one; then the list is refreshed.
+		OpenRoom(robot, "Robot0's new room");
+		UICamera.Notify(mRoomList.m_refreshBtn, "OnClick", null);
+		Pump(() => mRoomList.GetCurRoom() != null && mRoomList.GetCurRoom().getRoomName() == "Robot0's new room", mRobots.ToArray());
+		Assert.True(mRoomList.m_join.activeSelf);
+	}
+
 	[Fact]
 	public void TheKillTextsNameTheKillerAndTheSecondsAndTheKilled()
 	{
