@@ -709,9 +709,9 @@ public class Assistant : Creature
         else
         {
             SetTargetPosition(mTargetPositionTransform.position);
-            // bj is used as the distance target after SetTargetPosition. It is expected to hold
+            // mTargetPos is used as the distance target after SetTargetPosition. It is expected to hold
             // the target position just set.
-            DoHelpAttack(Vector3.Distance(GetPosition(), bj), EActState.TO_HELP_ATTACK_POSITION);
+            DoHelpAttack(Vector3.Distance(GetPosition(), mTargetPos), EActState.TO_HELP_ATTACK_POSITION);
         }
     }
 
@@ -757,7 +757,7 @@ public class Assistant : Creature
         }
         else
         {
-            DoHelpAttack(Vector3.Distance(GetPosition(), bj), EActState.TO_HELP_ATTACK_POSITION);
+            DoHelpAttack(Vector3.Distance(GetPosition(), mTargetPos), EActState.TO_HELP_ATTACK_POSITION);
         }
     }
 
@@ -797,7 +797,7 @@ public class Assistant : Creature
         else
         {
             SetTargetPosition(mLeader.FindHelpAttackTargetPosition(mIndex));
-            DoHelpAttack(Vector3.Distance(GetPosition(), bj), EActState.TO_HELP_ATTACK_POSITION);
+            DoHelpAttack(Vector3.Distance(GetPosition(), mTargetPos), EActState.TO_HELP_ATTACK_POSITION);
         }
 
         if (ignoreCD)

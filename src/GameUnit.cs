@@ -1536,7 +1536,7 @@ public class GameUnit : GameEntity
         mMotionFeedback = differ;
     }
 
-	protected Vector3 bj;
+	protected Vector3 mTargetPos;
 	
 	public GameUnit Target {
 		get { return mTarget; }
@@ -1544,8 +1544,8 @@ public class GameUnit : GameEntity
 	}
 	
 	public Vector3 TargetPosition {
-		get { return bj; }
-        set{ bj = value; }
+		get { return mTargetPos; }
+        set{ mTargetPos = value; }
 	}
 	
 	public Vector3 GetCharacterControllerPosition()
@@ -1577,9 +1577,9 @@ public class GameUnit : GameEntity
 	/// </summary>
 	public void SetTargetPosition(Vector3 pos)
 	{
-		bj = pos;
-		bj.y = entityTransform.position.y;
-		this.TargetLookPosition = (bj - this.entityTransform.position).normalized * 0.5f + bj;
+		mTargetPos = pos;
+		mTargetPos.y = entityTransform.position.y;
+		this.TargetLookPosition = (mTargetPos - this.entityTransform.position).normalized * 0.5f + mTargetPos;
 	}
 
     public virtual bool InPlayingState()
