@@ -312,7 +312,7 @@ public class BattleJobsTests : IDisposable
     {
         LocalPlayer player = Level();
         Resources.RegisterPrefab("Entity/Bullet", typeof(SphereCollider));
-        Enemy archer = Spawn(ECreatureType.ARCHER_ENEMY, new Vector3(0, 0, 10));
+        Spawn(ECreatureType.ARCHER_ENEMY, new Vector3(0, 0, 10));
         Run(3f);
         Assert.True(player.Hp < player.MaxHp);
     }

@@ -166,7 +166,7 @@ public class MenuJobsTests
     [Fact]
     public void WonLevelIsSavedAndTheSettlePageShowsThePlayersGains()
     {
-        GameWorld world = Level(true);
+        Level(true);
         // Gains of the level: 250 experience.
         LocalPlayer.GetInstance().Experience = 250;
         PopupWin win = InGameHUD.GetInstance().PlayerWinPopup;
@@ -423,7 +423,7 @@ public class MenuJobsTests
     [Fact]
     public void OptionButtonsSetSoundAndAimAndTheIdLabelShowsTheDeviceId()
     {
-        GameWorld world = NewProfile();
+        NewProfile();
         GameApp.GetInstance().UUID = "device-7";
         GameObject page = Hidden("Options");
         StartMenuManage menu = page.AddComponent<StartMenuManage>();
