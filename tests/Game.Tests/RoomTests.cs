@@ -137,7 +137,7 @@ public class RoomTests : System.IDisposable
 		GameObject row = board.grid.transform.GetChild(0).gameObject;
 		UICamera.Notify(board.backButton, "OnClick", null);
 		UICamera.Notify(mRoomList.m_leaderboardBtn, "OnClick", null);
-		Pump(() => row == null, mRobots.ToArray());
+		Pump(() => row == null && board.grid.GetComponentsInChildren<UIRank>().Length == 2, mRobots.ToArray());
 		Engine.Step();
 
 		// Neither has played yet: both at score 0, in the order they logged in.
