@@ -48,14 +48,18 @@ public class DamageProperty
 
     private void Reset()
     {
+        this.PushDecayType = EPushForceDecay.Lerp;
         this.hitForce = Vector3.zero;
+        this.PushDecayTime = 0.0f;
         this.damage = 0.0f;
+        this.CriticalDamage = 1.0f;
         this.hitpoint = Vector3.zero;
         this.IsCritical = false;
         this.IsFloatingAttack = false;
         this.CanCauseHitState = true;
         this.isLocal = false;
         this.IsHelpAttack = false;
+        this.IsStaticDamage = false;
         this.skillType = ESkillType.PlayerNormalAttack;
         this.entityTransform = null;
         this.debuffs = null;
