@@ -319,6 +319,11 @@ public class FloatingIsland : MonoBehaviour {
 	}
 	void ResetBoatPosition(bool isfirstChange)
 	{
+		// needRecord is set at the end and cleared at the next cut-scene start, so this runs once
+		// per finish wave.
+		if (needRecord) {
+			return;
+		}
 		if (isfirstChange) {
 			boat.transform.position = secondPlace;
 			//update player position

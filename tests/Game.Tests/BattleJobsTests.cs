@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
@@ -231,6 +232,34 @@ public class BattleJobsTests : IDisposable
         touch.phase = phase;
         touch.position = new Vector2(x, y);
         return touch;
+    }
+
+    [Fact]
+    public void AFinishedCutScenePutsThePlayerAboveTheBoatsNewPlaceOnceAndLetsHimMoveOn()
+    {
+        LocalPlayer player = Level();
+        EnemySpawnManager.GetInstance().Pause();
+        GameObject islands = Hidden("FloatingIsland");
+        FloatingIsland floating = islands.AddComponent<FloatingIsland>();
+        floating.boat = new GameObject("boat");
+        floating.boat.AddComponent<Animation>();
+        floating.IslandList.Add(new GameObject("island0"));
+        floating.IslandList.Add(new GameObject("island1"));
+        floating.IslandSpawnList.Add(new GameObject("spawn"));
+        floating.CutSceneIslands.Add(new GameObject("cut1"));
+        floating.CutScenePoints.Add(new GameObject("point1"));
+        islands.SetActive(true);
+        IDictionary waves = (IDictionary)typeof(EnemySpawnManager).GetField("m_TriggerList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(EnemySpawnManager.GetInstance());
+        waves["cut scene1"] = new EnemySpawnTrigger();
+        Engine.Step();
+        waves.Clear();
+        waves["cut scene1 finish"] = new EnemySpawnTrigger();
+        Engine.Step();
+        Assert.True(player.GetPosition().y > 90f);
+
+        player.SetPosition(Vector3.zero);
+        Engine.Step();
+        Assert.True(player.GetPosition().y < 10f);
     }
 
     [Fact]
