@@ -37,7 +37,7 @@ public class HUDManager
     /// </summary>
     private static string[] mLevelNamesEn =
     {
-        "StartMenu_C",			    // MTAIN_MENU_SCENE
+        "StartMenu_EN",			    // MTAIN_MENU_SCENE
         "Loading",			        // LOADING_SCENE
         "MultiScenes",			    // MULTI_SCENE
 		"TeamSetup",			    // LOBBY_SCENE
@@ -56,7 +56,7 @@ public class HUDManager
     /// </summary>
     private static string[] mlevelNamesCh =
     {
-        "StartMenu_EN",			    // MTAIN_MENU_SCENE
+        "StartMenu_C",			    // MTAIN_MENU_SCENE
 		"Loading",			        // LOADING_SCENE
         "MultiScenes",			    // MULTI_SCENE
 		"TeamSetup_CH",			    // LOBBY_SCENE
