@@ -10,8 +10,8 @@ public class LootChest : LootScript
     }
 	
     // Update is called once per frame
-    void Update()
+    protected override void Update()
     {
-	
+        base.Update();
     }
 }
