@@ -51,6 +51,10 @@ public class SkillTests
         Assert.Equal((int)((100f - defense) * 1.5f * 0.7f), unit.CalculateDecreaseHP(null, dp));
         RunSeconds(2.1f);
         Assert.Equal((int)((100f - defense) * 1.5f), unit.CalculateDecreaseHP(null, dp));
+        unit.BaseDefensePower = 1000f;
+        Assert.Equal(1, unit.CalculateDecreaseHP(null, dp));
+
+        unit.BaseDefensePower = 20f;
         // A shared instance comes back clean three calls later: a mine cart's static damage and a
         // critical multiplier do not carry into a critical hit that names none.
         DamageProperty cart = Hit(100f);
@@ -61,8 +65,6 @@ public class SkillTests
         DamageProperty later = Hit(100f);
         later.IsCritical = true;
         Assert.Equal((int)(100f - defense), unit.CalculateDecreaseHP(null, later));
-        unit.BaseDefensePower = 1000f;
-        Assert.Equal(1, unit.CalculateDecreaseHP(null, dp));
     }
 
     [Fact]
